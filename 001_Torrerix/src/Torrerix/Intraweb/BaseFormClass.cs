@@ -1,0 +1,26 @@
+namespace Torrerix.Intraweb
+{
+
+using Elrevia.Delphi.System;
+using Elrevia.Vcl;
+using Elrevia.Delphi;
+using Elrevia.Vcl.SysInit;
+using Elrevia.Delphi.Classes;
+using Elrevia.Delphi.SysUtils;
+using Torrerix.Intraweb.Units;
+
+	[TAlias(typeof(BaseForm.BaseFormClassInfo))]
+	[TClassRef(typeof(Torrerix.Intraweb.BaseForm))]
+	public class BaseFormClass : TAliasTypeBase
+	{
+
+		public BaseFormClass() : base()
+		{
+		}
+		public System.Type GetOriginalType()
+		{
+			System.Type Result = typeof(BaseForm.BaseFormClassInfo);
+			return Result;
+		}
+	}
+}

@@ -1,0 +1,4 @@
+namespace Torrerix.Intraweb
+{
+	public delegate void ActionHandler();
+}

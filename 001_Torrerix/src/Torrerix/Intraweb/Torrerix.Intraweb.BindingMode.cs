@@ -1,0 +1,10 @@
+namespace Torrerix.Intraweb
+{
+	/// <summary>
+	/// Default is the only member.
+	/// </summary>
+	public enum BindingMode : byte
+	{
+		Default = 0
+	}
+}

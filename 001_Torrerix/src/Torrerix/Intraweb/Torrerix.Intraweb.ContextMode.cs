@@ -1,0 +1,7 @@
+namespace Torrerix.Intraweb
+{
+	public enum ContextMode : byte
+	{
+		Default = 0
+	}
+}

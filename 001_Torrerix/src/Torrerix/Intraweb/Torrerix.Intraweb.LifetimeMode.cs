@@ -1,0 +1,7 @@
+namespace Torrerix.Intraweb
+{
+	public enum LifetimeMode : byte
+	{
+		Default = 0
+	}
+}

@@ -1,0 +1,84 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+namespace Torrerix.Intraweb {
+using Torrerix.Intraweb.Languages.DotNET;
+using Elrevia.Vcl.Comps;
+using Elrevia.Vcl.OldTypes;
+using Elrevia.Vcl.Windows;
+using Elrevia.Vcl.VclComObj;
+using Elrevia.Vcl;
+using Elrevia.Delphi;
+using Elrevia.Vcl.Design.DesignIntf;
+using Elrevia.Vcl.Design.DesignEditors;
+using System.Runtime.Serialization;
+using System;
+    
+    #region Classes
+    
+    #region WebPicture
+    public class WebPicture : TPicture, ISerializable
+    {
+        static WebPicture()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Torrerix.Intraweb.Units.NetClasses).TypeHandle);
+        }
+        
+        public WebPicture()
+        {
+        }
+        
+        [Browsable(true)]
+        public int Width
+        {
+            get
+            {
+                int Result = 0;
+                Result = base.Width;
+                return Result;
+            }
+        }
+        
+        [Browsable(true)]
+        public int Height
+        {
+            get
+            {
+                int Result = 0;
+                Result = base.Height;
+                return Result;
+            }
+        }
+        
+        #region Class reference
+        [ComVisible(false)]
+        [CLSCompliant(false)]
+        public class WebPictureClassInfo : TPicture.PictureMetaclass
+        {
+            public static WebPictureClassInfo Instance177;
+            
+            public WebPictureClassInfo()
+            {
+                FInstanceTypeHandle = typeof(WebPicture).TypeHandle;
+                FClassParent = TPicture.PictureMetaclass.Instance;
+            }
+            
+            static WebPictureClassInfo()
+            {
+                Instance177 = new WebPictureClassInfo();
+                RuntimeHelpers.RunClassConstructor(typeof(WebPicture).TypeHandle);
+            }
+            
+            public override object CreateInstance()
+            {
+                object Result = null;
+                Result = new WebPicture();
+                return Result;
+            }
+        }
+        #endregion
+    }
+    #endregion
+    
+    #endregion
+}

@@ -1,0 +1,7 @@
+namespace Torrerix.Intraweb
+{
+	public enum ScopeMode : byte
+	{
+		Default = 0
+	}
+}

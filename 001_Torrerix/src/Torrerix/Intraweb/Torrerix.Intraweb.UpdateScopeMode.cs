@@ -1,0 +1,7 @@
+namespace Torrerix.Intraweb
+{
+	public enum UpdateScopeMode : byte
+	{
+		Default = 0
+	}
+}

@@ -1,0 +1,17 @@
+using Elrevia.Delphi.Units;
+using Torrerix.Intraweb.Html;
+using Torrerix.Intraweb.Java.Awt;
+namespace Torrerix.Intraweb.Units{
+
+    /// <summary>
+    /// Holds the shared container layout; Prepare does nothing.
+    /// </summary>
+    public sealed class BaseContainerLayoutUnit {
+        public static void Prepare()
+        {
+        }
+        static class LayoutHolder {
+            private static BaseContainerLayout containerLayout;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Torrerix.IntraWeb.Design;
+using Elrevia.Delphi;
+using Elrevia.Delphi.Classes;
+using Elrevia.Vcl;
+using Elrevia.Vcl.Units;
+using Elrevia.Vcl.Units.Controls;
+using Elrevia.Vcl.Units.StdCtrls;
+using Elrevia.Vcl.Units.Types;
+
+namespace Torrerix.Intraweb.Units
+{
+	public sealed class CompTabControl
+	{
+		internal static bool tabSortingEnabled;
+		internal static int tabSortingVersion;
+		public static int TabOrderCompare(object Item1, object Item2)
+		{
+			int Result;
+			int Order1 = ((TabPage)Item1).TabOrder;
+			int Order2 = ((TabPage)Item2).TabOrder;
+			if (Order1 != Order2) {
+				if (Order1 > Order2) {
+					Result = 1;
+				} else {
+					Result = -1;
+				}
+			} else {
+				Result = 0;
+			}
+			return Result;
+		}
+		
+		public static void RegisterInternalFiles()
+		{
+			IWServer.AddInternalFile(Elrevia.Delphi.StringDecryptor.DecryptString("", 766944253), Elrevia.Delphi.StringDecryptor.DecryptString("", 834024531));
+			IWServer.AddInternalFile(Elrevia.Delphi.StringDecryptor.DecryptString("", 1673361047), Elrevia.Delphi.StringDecryptor.DecryptString("", 1387678324));
+		}
+		
+		
+	}
+}

@@ -1,0 +1,15 @@
+namespace Torrerix.Intraweb.Units {
+    using Elrevia.Delphi;
+    using Elrevia.Delphi.Units;
+    using Elrevia.Vcl;
+    using Elrevia.Vcl.Units;
+    
+    
+    public sealed class GridCellConverterUnit {
+        
+        internal static string ConverterKey;
+        
+        public static void InitializeConverter() {
+        }
+    }
+}

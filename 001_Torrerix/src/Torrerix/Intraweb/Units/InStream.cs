@@ -1,0 +1,20 @@
+namespace Torrerix.Intraweb.Units {
+	using Elrevia.Vcl;
+	using Elrevia.Delphi;
+	using Torrerix.Intraweb;
+	using Torrerix.Intraweb.DB;
+	public sealed class InStream {
+		static InStream() {
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Classes).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(InGlobal).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(InStreamVCL).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(InStack).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.SysUtils).TypeHandle);
+			InitializeStreams();
+		}
+		
+		public static void InitializeStreams() {
+		}
+	}
+}

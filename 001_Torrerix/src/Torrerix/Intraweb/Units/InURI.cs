@@ -1,0 +1,10 @@
+namespace Torrerix.Intraweb.Units {
+	using Elrevia.Vcl;
+	using Elrevia.Delphi;
+	using Torrerix.Intraweb;
+	using Torrerix.Intraweb.DB;
+	public sealed class InURI {
+		public static void InitializeUri() {
+		}
+	}
+}

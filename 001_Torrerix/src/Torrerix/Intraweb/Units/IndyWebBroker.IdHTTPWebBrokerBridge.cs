@@ -1,0 +1,17 @@
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+
+using Elrevia.Vcl.Classes;
+using Elrevia.Vcl.Controls;
+
+using Elrevia.Vcl.Units;
+
+namespace Torrerix.Intraweb.Units
+{
+	public sealed class InHTTPWebBrokerBridge
+	{
+		public static void ReservedBridgeHook()
+		{
+		}
+	}
+}

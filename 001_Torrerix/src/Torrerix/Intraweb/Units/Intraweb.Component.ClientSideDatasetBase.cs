@@ -1,0 +1,19 @@
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+
+using Elrevia.Vcl.Classes;
+using Elrevia.Vcl.Db;
+using Elrevia.Vcl.Forms;
+
+using Elrevia.Delphi.Units;
+using Elrevia.Vcl.Units;
+
+namespace Torrerix.Intraweb.Units
+{
+	public sealed class ClientSideDatasetBaseUnit
+	{
+		public static void ReservedDatasetHook()
+		{
+		}
+	}
+}

@@ -1,0 +1,32 @@
+namespace Torrerix.Intraweb.Units
+{
+	using System.Windows.Forms;
+	using Elrevia.Delphi.Runtime;
+	using Elrevia.Delphi;
+	using Elrevia.Delphi.System;
+	using Elrevia.Vcl;
+	using Elrevia.Vcl.SysUtils;
+	using Elrevia.Vcl.Variants;
+	using Elrevia.Vcl.Classes;
+	using Elrevia.Vcl.Types;
+	
+	
+	public sealed class InBaseComponent
+	{
+		internal static bool initialized;
+		
+		static InBaseComponent()
+		{
+			initialized = false;
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Classes).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Variants).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(InGlobal).TypeHandle);
+			Initialize();
+		}
+		
+		public static void Initialize()
+		{
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using EzLibCLR;
+using Elrevia.Vcl.Controls;
+using Elrevia.Vcl;
+using Elrevia.Vcl.TypesWindows;
+
+namespace Torrerix.Intraweb.Units
+{
+    public sealed class CompButton
+    {
+	    //Methods
+
+	    public static void Initialize()
+	    {
+	    }
+
+	    //Nested Types
+
+	    private sealed class CompButtonFields
+	    {
+		    //Fields
+
+		    private CustomButton customButton;
+
+		    private Button button;
+	    }
+    }
+}
