@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Xml.Serialization;
 using System.Text;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 using Torrerix.IntraWeb.Studio.DBCheck;
 using Torrerix.IntraWeb.Studio.Backend.Helpers;
 using Torrerix.IntraWeb.Studio.Backend.DataAccess;

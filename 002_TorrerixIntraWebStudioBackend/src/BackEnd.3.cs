@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using Torrerix.Base.Jobs;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 using Torrerix.IntraWeb.Studio.Backend.DataAccess;
 
 namespace Torrerix.IntraWeb.Studio.Backend

@@ -6,7 +6,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
 
     using Torrerix.Base.Jobs;
 
-    using FirebirdSql.Data.Firebird;
+    using FirebirdSql.Data.FirebirdClient;
 
     using Torrerix.IntraWeb.Studio.Backend.DataAccess;
 

@@ -12,7 +12,7 @@ using NicoMICHEL;
 using System.Reflection.Emit;
 using Torrerix.IntraWeb.Studio.Core;
 using Torrerix.Base.Jobs;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 
 #endregion
 

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 
 using Torrerix.Base.Jobs;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 
 using Torrerix.IntraWeb.Studio.Core;
 using Torrerix.IntraWeb.Studio.DB;

@@ -9,7 +9,7 @@ using System.ComponentModel;
 using Torrerix.Base.Jobs;
 
 
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 
 
 using System.Security.Cryptography;

@@ -2,7 +2,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
     using System;
     using System.Data;
     using System.Xml.XPath;
-    using FirebirdSql.Data.Firebird;
+    using FirebirdSql.Data.FirebirdClient;
     using Torrerix.Base;
     using Torrerix.Base.Jobs;
     using System.Collections.Specialized;

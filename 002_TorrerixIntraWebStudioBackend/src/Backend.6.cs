@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Threading;
 using Torrerix.Base.Jobs;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 
 
 namespace Torrerix.IntraWeb.Studio.Backend

@@ -29,12 +29,12 @@ namespace Torrerix.IntraWeb.Studio.Backend
 		{
             _backEnd = backend;
             // replicated data for faster calcs and such
-            FirebirdSql.Data.Firebird.FbConnection AConnection = _backEnd.GetConnection();
+            FirebirdSql.Data.FirebirdClient.FbConnection AConnection = _backEnd.GetConnection();
             // The transaction only groups the loads and the license check; the connection is
             // always closed even if the rollback throws.
             try
             {
-                FirebirdSql.Data.Firebird.FbTransaction ATransaction = AConnection.BeginTransaction();
+                FirebirdSql.Data.FirebirdClient.FbTransaction ATransaction = AConnection.BeginTransaction();
                 try
                 {
                     // Loads into _projectDS, which the web.config adjustment later reads for
@@ -126,7 +126,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
             // A fresh tree is loaded on each call, so flags set by SetFilesToAlwaysDeploy apply to
             // this run only.
             _projectTree = new ProjectTree();
-            FirebirdSql.Data.Firebird.FbConnection AConnection = _backEnd.GetConnection();
+            FirebirdSql.Data.FirebirdClient.FbConnection AConnection = _backEnd.GetConnection();
             try
             {
                 _projectTree.Load(AConnection, _projectInfo.ID, _deployInfo.ID);

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Text.RegularExpressions;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 using Torrerix.Base;
 using Torrerix.IntraWeb.Studio.DBCheck;
 using System.Xml;

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 using Torrerix.Base;
 
 namespace Torrerix.IntraWeb.Studio.Backend.DataAccess {

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 
 using Torrerix.Base.Jobs;
 using Torrerix.IntraWeb.Studio;

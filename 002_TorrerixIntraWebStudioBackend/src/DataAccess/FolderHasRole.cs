@@ -1,12 +1,12 @@
 using System.Data;
 using System.Data.SqlClient;
 
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 
-using FbCommand = FirebirdSql.Data.Firebird.FbCommand;
-using FbDataReader = FirebirdSql.Data.Firebird.FbDataReader;
-using FbParameter = FirebirdSql.Data.Firebird.FbParameter;
-using FbTransaction = FirebirdSql.Data.Firebird.FbTransaction;
+using FbCommand = FirebirdSql.Data.FirebirdClient.FbCommand;
+using FbDataReader = FirebirdSql.Data.FirebirdClient.FbDataReader;
+using FbParameter = FirebirdSql.Data.FirebirdClient.FbParameter;
+using FbTransaction = FirebirdSql.Data.FirebirdClient.FbTransaction;
 
 namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
 {

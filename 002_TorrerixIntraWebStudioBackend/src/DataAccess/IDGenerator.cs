@@ -2,7 +2,7 @@ namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
 {
     using System;
     using System.Text.RegularExpressions;
-    using FirebirdSql.Data.Firebird;
+    using FirebirdSql.Data.FirebirdClient;
 
     /// <summary>
     /// Generates new IDs.

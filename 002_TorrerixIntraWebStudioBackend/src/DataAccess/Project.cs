@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 
 namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
 {

@@ -1,7 +1,7 @@
 namespace Torrerix.IntraWeb.Studio.DB.Logic
 {
     using Torrerix.IntraWeb.Studio.Backend;
-    using FirebirdSql.Data.Firebird;
+    using FirebirdSql.Data.FirebirdClient;
     using System;
 
     /// <summary>
