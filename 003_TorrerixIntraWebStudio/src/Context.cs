@@ -36,7 +36,7 @@ namespace Torrerix.IntraWeb.Studio
          _backend.SetConnectString(configString);
          // Each call creates a new backend from the license configuration, replacing any earlier
          // one. The report endpoint is reset to its default at the same time.
-         _reportWSURI = @"http://issues.example/IssueReporter.asmx";
+         _reportWSURI = System.Configuration.ConfigurationManager.AppSettings["IssueReporterURL"] ?? @"http://issues.example/IssueReporter.asmx";
       }
       
       public ProjectDS.ProjectAccessDescriptorRow CurrentProjectAccessDescriptor
@@ -609,7 +609,7 @@ namespace Torrerix.IntraWeb.Studio
       private static int newRowID = -2;
       private Commands _commands;
       
-      private String _reportWSURI = "http://issues.example/IssueReporter.asmx"; 
+      private String _reportWSURI = System.Configuration.ConfigurationManager.AppSettings["IssueReporterURL"] ?? "http://issues.example/IssueReporter.asmx"; 
       
  public static string PreferredErrorReportEmail
  {
