@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
-using Elrevia.Delphi.RTL;
 namespace Elrevia.Delphi
 {
     [TUnitName("Elrevia.Delphi.System")]

@@ -1,7 +1,6 @@
 namespace Elrevia.Vcl
 {
 	using Elrevia.Delphi;
-	using Elrevia.Delphi.System;
 	using Elrevia.Vcl.Units;
 	using System;
 	using System.ComponentModel;

@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
-using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 #pragma warning disable 1591
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
-using Elrevia.Vcl.Types;
 namespace Elrevia.Vcl {
         /// <remarks>
         ///   <para>Instances of the class maintain a link from a client object to a

@@ -6,17 +6,11 @@ using System.Runtime.InteropServices;
 using System.Data.Common;
 using Elrevia.Vcl;
 using System.ComponentModel;
-using WebBrokerSupport;
 using System.Windows.Forms;
 using System.Web;
 using Torrerix.Intraweb;
-using Torrerix.Intraweb.Urls;
-using Torrerix.Intraweb.Security;
 using System.Security.Cryptography;
 using System.Drawing;
-using Torrerix.Intraweb.Multipurpose;
-using Torrerix.Intraweb.Sessions;
-using Torrerix.Intraweb.Modal;
 
 [TUnitName("Torrerix.Intraweb.CompActiveX")]
 [ToolboxBitmap(typeof(Torrerix.Intraweb.ActiveX),"ActiveX.bmp")]

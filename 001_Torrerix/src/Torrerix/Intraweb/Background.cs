@@ -6,7 +6,6 @@ using Elrevia.Vcl;
 
 using System.ComponentModel;
 
-using Torrerix.Intraweb.Component;
 using Torrerix.Intraweb;
 
 namespace Torrerix.Intraweb

@@ -1,12 +1,8 @@
 namespace Torrerix.Intraweb
 {
 
-using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
-using Elrevia.Vcl.SysInit;
-using Elrevia.Delphi.Classes;
-using Elrevia.Delphi.SysUtils;
 using Torrerix.Intraweb.Units;
 
 	[TAlias(typeof(BaseForm.BaseFormClassInfo))]

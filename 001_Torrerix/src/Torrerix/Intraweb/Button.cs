@@ -2,12 +2,8 @@ namespace Torrerix.Intraweb
 {
 
 using System;
-using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
-using Elrevia.Vcl.SysInit;
-using Elrevia.Delphi.Classes;
-using Elrevia.Delphi.SysUtils;
 using Torrerix.Intraweb.Units;
 using Elrevia.Vcl.Units;
 using System.Drawing;

@@ -1,5 +1,4 @@
 using Elrevia.Vcl;
-using Elrevia.Vcl.Design.DesignEditors;
 using System;
 using System.ComponentModel;
 using System.Drawing;

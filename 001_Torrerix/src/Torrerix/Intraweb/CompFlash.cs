@@ -4,7 +4,6 @@ namespace Torrerix.Intraweb
 	using Elrevia.Delphi;
 	using Elrevia.Vcl;
 	using Elrevia.Vcl.Units;
-	using Torrerix.Intraweb.Design;
 	using Torrerix.Intraweb.Units;
 	using System.Runtime.InteropServices;
 	using System.Drawing;

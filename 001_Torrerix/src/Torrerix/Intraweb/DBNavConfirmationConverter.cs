@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Elrevia.Delphi.Classes;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
 

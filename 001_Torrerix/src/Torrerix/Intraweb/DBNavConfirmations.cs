@@ -2,10 +2,8 @@ using Torrerix.Intraweb.Units;
 using System;
 using System.Runtime.InteropServices;
 using System.Web;
-using Elrevia.Delphi.Classes;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Windows;
 
 namespace Torrerix.Intraweb
 {

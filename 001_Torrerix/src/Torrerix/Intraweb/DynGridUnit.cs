@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 using Elrevia.Delphi;
-using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 using Torrerix.Intraweb.Units;
 

@@ -4,8 +4,6 @@ namespace Torrerix.Intraweb
 	using System.Runtime.CompilerServices;
 	using System.Runtime.InteropServices;
 	using Elrevia.Delphi;
-	using Elrevia.Delphi.Retrofit;
-	using Elrevia.Delphi.Retrofit.VCL;
 
 	using Torrerix.Intraweb;		
 

@@ -1,9 +1,5 @@
 using System;
-using base_pas;
 using Elrevia.Delphi;
-using Elrevia.Delphi.System;
-using Elrevia.Delphi.Classes;
-using Elrevia.Delphi.SysUtils;
 
 namespace Torrerix.Intraweb
 {

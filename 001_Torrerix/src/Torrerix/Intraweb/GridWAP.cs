@@ -4,9 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
 using Elrevia.Delphi;
-using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using Elrevia.NetCLR.DelphiAnsiStringMarshaler;
 using ResourceStrings = Torrerix.Intraweb.Units.ResourceStrings;
 using SysUtils = Elrevia.Vcl.Units.SysUtils;
 

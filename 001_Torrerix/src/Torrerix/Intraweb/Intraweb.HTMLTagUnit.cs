@@ -3,7 +3,6 @@ namespace Torrerix.Intraweb
 	using System;
 	using System.Runtime.InteropServices;
 	using Elrevia.Delphi;
-	using Torrerix.Intraweb.SystemUtils;
 	using System.Windows.Forms;
 	using Torrerix.Intraweb.DB;
 

@@ -4,7 +4,6 @@ namespace Torrerix.Intraweb
 	using Elrevia.Delphi;
 	using Elrevia.Vcl;
 	using System.Runtime.InteropServices;
-	using Torrerix.Intraweb.Design;
 	using Torrerix.Intraweb.Units;
 	using System.Drawing;
 	using System.ComponentModel;

@@ -7,7 +7,6 @@ using System.Web;
 using System.Windows.Forms;
 
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using Elrevia.Vcl;
 using Torrerix.Intraweb;
 using Torrerix.Intraweb.Units;

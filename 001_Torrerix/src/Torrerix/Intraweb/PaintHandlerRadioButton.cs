@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using Torrerix.Intraweb.Units;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;

@@ -4,11 +4,7 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
-using Elrevia.Delphi.SysInit;
-using Elrevia.Vcl.Design.DesignIntf;
 using Torrerix.Intraweb.Units;
-using Torrerix.Intraweb.Design;
 
 namespace Torrerix.Intraweb
 {

@@ -3,7 +3,6 @@ namespace Torrerix.Intraweb
 	using System;
 	using Elrevia.Delphi;
 	using Elrevia.Vcl;
-	using Torrerix.Intraweb.Design;
 	using Torrerix.Intraweb.Units;
 	using System.Runtime.InteropServices;
 	using System.Drawing;

@@ -5,8 +5,6 @@ using System.Runtime.InteropServices;
 using System.Security;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using Elrevia.NetCLR.DelphiAnsiStringMarshaler;
-using Elrevia.Delphi.System;
 using BaseInterfaces = Torrerix.Intraweb.Units.BaseInterfaces;
 
 namespace Torrerix.Intraweb

@@ -19,7 +19,9 @@ namespace Torrerix.Intraweb
         hcTRACE = 6,
         hcOPTION = 7
     }
+#if REPEAT_THashFunc // built from HashTable.cs
     public delegate ushort THashFunc(string AKey);
+#endif
     public delegate void TIWCalendarDateChange(TDateTime ADate);
     public delegate void TIWCalendarGetDateInformation(TDateTime ADate, TStrings VInformation);
     /// <summary>

@@ -334,9 +334,11 @@ namespace Torrerix.Intraweb {
   /// enabled.
   /// </summary>
   public unsafe delegate void TInSynchronizeThreadEvent(TInThread AThread, void* AData);
+#if REPEAT_TInContextDelegates // built from InContext.dcs.cs
   public delegate void TInContextAfterRun(TInContext AContext);
   public delegate void TInContextBeforeRun(TInContext AContext);
   public delegate bool TInContextRun(TInContext AContext);
+#endif
   public delegate void TInExceptionThreadEvent(TInThread AThread, System.Exception AException);
   public delegate void TOnCloseSessionEvent(IWApplication ASession);
   public delegate void TReceivedFileEvent(object ASender, string AFilename);

@@ -11,7 +11,6 @@ namespace Torrerix.Intraweb
 {
 	using Torrerix.Intraweb.Units;
 	using Elrevia.Delphi;
-	using Elrevia.Delphi.System;
 	using Microsoft.Win32;
 	
 	[Elrevia.Delphi.TUnitName("Torrerix.Intraweb.RenderContext")]

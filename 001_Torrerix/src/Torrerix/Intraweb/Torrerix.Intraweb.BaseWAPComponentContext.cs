@@ -1,7 +1,5 @@
 using System.Runtime.CompilerServices;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Exceptions;
-using Elrevia.Delphi.Retro;
 
 namespace Torrerix.Intraweb
 {

@@ -1,4 +1,3 @@
-using Torrerix.Intraweb.Exceptions;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -9,10 +8,6 @@ using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
-using Torrerix.IntrawebDB;
-using Torrerix.Intraweb.Classes;
-using Torrerix.Intraweb.Html40;
-using Torrerix.Intraweb.Http;
 using Torrerix.Intraweb.Units;
 
 namespace Torrerix.Intraweb

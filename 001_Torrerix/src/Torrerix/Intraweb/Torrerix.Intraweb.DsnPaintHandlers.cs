@@ -3,18 +3,11 @@ using System.CodeDom.Compiler;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
-using Elrevia.Vcl.Design.DesignIntf;
-using Elrevia.Vcl.Design.DesignEditors;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl.Units;
 using Torrerix.Intraweb.Units;
-using Elrevia.Data.Units;
-using Torrerix.Intraweb.DB.Units;
-using Elrevia.Vcl.Design.ColnEdit;
-using Elrevia.Vcl.Menus;
-using Elrevia.Vcl.Forms;
 
 namespace Torrerix.Intraweb
 {

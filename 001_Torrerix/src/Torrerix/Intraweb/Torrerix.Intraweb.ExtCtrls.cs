@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 namespace Torrerix.Intraweb {
 using Elrevia.Vcl.Units;
 using Torrerix.Intraweb.Units;
-using Torrerix.Intraweb.Languages.DotNET;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
 using System;

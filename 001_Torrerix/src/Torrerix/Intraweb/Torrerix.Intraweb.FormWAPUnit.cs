@@ -8,11 +8,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using Elrevia.Delphi.System;
-using Elrevia.Delphi.Classes;
-using Elrevia.Delphi.SysUtils;
-using Elrevia.Vcl.SysUtils;
-using Elrevia.Vcl.Classes;
 using Torrerix.Intraweb;
 using Torrerix.Intraweb.Units;
 

@@ -1,5 +1,4 @@
 using System;using System.Collections.Generic;using System.Linq;using System.Text;using Elrevia.Vcl;using Elrevia.Delphi;
-using Elrevia.Vcl.Design;
 namespace Torrerix.Intraweb
 {
 	[Elrevia.Delphi.TUnitName("Torrerix.Intraweb.HTMLContainerUnit")]

@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl;
-using Elrevia.Delphi.System;
 using Elrevia.Delphi;
-using Elrevia.Vcl.Classes;
 
 namespace Torrerix.Intraweb {
 	[TUnitName("Torrerix.Intraweb.HTMLTagUnit")]

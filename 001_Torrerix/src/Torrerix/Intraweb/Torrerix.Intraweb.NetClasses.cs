@@ -2,15 +2,8 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 namespace Torrerix.Intraweb {
-using Torrerix.Intraweb.Languages.DotNET;
-using Elrevia.Vcl.Comps;
-using Elrevia.Vcl.OldTypes;
-using Elrevia.Vcl.Windows;
-using Elrevia.Vcl.VclComObj;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
-using Elrevia.Vcl.Design.DesignIntf;
-using Elrevia.Vcl.Design.DesignEditors;
 using System.Runtime.Serialization;
 using System;
     

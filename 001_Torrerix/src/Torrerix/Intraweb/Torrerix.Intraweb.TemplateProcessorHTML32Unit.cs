@@ -8,8 +8,6 @@ using System.Drawing;
 using System.Resources;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
-using Elrevia.Vcl.Design;
-using Torrerix.Intraweb.Rtti;
 using Torrerix.Intraweb.Units;
 
 

@@ -1,10 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
-using Elrevia.Delphi.Exceptions;
-using Elrevia.Delphi.Retro;
-using Elrevia.Delphi.SysUtils;
 
 namespace Torrerix.Intraweb
 {

@@ -5,12 +5,8 @@ using System.Runtime.InteropServices;
 using System.Security;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using Elrevia.NetCLR.DelphiAnsiStringMarshaler;
-using Elrevia.Delphi.System;
 using SysConst = Elrevia.Vcl.Units.SysConst;
 using SysUtils = Elrevia.Vcl.Units.SysUtils;
-using Torrerix.Intraweb.Controls;
-using HelpIDs = Torrerix.Intraweb.Units.HelpIDs;
 using ResourceStrings = Torrerix.Intraweb.Units.ResourceStrings;
 using System.ComponentModel.Design;
 

@@ -5,13 +5,9 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 
 using Elrevia.Delphi;
-using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
-using Elrevia.Vcl.SysInit;
 
-using Elrevia.Delphi.Classes;
-using Elrevia.Delphi.SysUtils;
 
 	using Torrerix.Intraweb.Units;
 

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Security;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using Elrevia.NetCLR.DelphiAnsiStringMarshaler;
 
 namespace Torrerix.Intraweb
 {

@@ -14,7 +14,7 @@ using Elrevia.Delphi;
 
 namespace Elrevia.Delphi.Units
 {
-	public sealed class System
+	public sealed partial class System
 	{
 		public const bool False = false;
 		public const bool True = true;

@@ -727,21 +727,21 @@ namespace Elrevia.Vcl.Units
         public static double YearSpan([In] TDateTime ANow, [In] TDateTime AThen)
         {
             double Dividend;
-            double num = double.IsFinite(Dividend = DateUtils.DaySpan(ANow, AThen) / DateUtils.ApproxDaysPerYear) ? Dividend : throw new OverflowException();
+            double num = !double.IsNaN(Dividend = DateUtils.DaySpan(ANow, AThen) / DateUtils.ApproxDaysPerYear) && !double.IsInfinity(Dividend) ? Dividend : throw new OverflowException();
             return num;
         }
 
         public static double MonthSpan([In] TDateTime ANow, [In] TDateTime AThen)
         {
             double Dividend;
-            double yearSpan = double.IsFinite(Dividend = DateUtils.DaySpan(ANow, AThen) / DateUtils.ApproxDaysPerMonth) ? Dividend : throw new OverflowException();
+            double yearSpan = !double.IsNaN(Dividend = DateUtils.DaySpan(ANow, AThen) / DateUtils.ApproxDaysPerMonth) && !double.IsInfinity(Dividend) ? Dividend : throw new OverflowException();
             return yearSpan;
         }
 
         public static double WeekSpan([In] TDateTime ANow, [In] TDateTime AThen)
         {
             double Dividend;
-            double weekSpan = double.IsFinite(Dividend = DateUtils.DaySpan(ANow, AThen) / 7.0) ? Dividend : throw new OverflowException();
+            double weekSpan = !double.IsNaN(Dividend = DateUtils.DaySpan(ANow, AThen) / 7.0) && !double.IsInfinity(Dividend) ? Dividend : throw new OverflowException();
             return weekSpan;
         }
 
@@ -754,28 +754,28 @@ namespace Elrevia.Vcl.Units
         public static double HourSpan([In] TDateTime ANow, [In] TDateTime AThen)
         {
             double Multiplicand;
-            double num = double.IsFinite(Multiplicand = 24.0 * DateUtils.AbsoluteDateDifference(ANow, AThen)) ? Multiplicand : throw new OverflowException();
+            double num = !double.IsNaN(Multiplicand = 24.0 * DateUtils.AbsoluteDateDifference(ANow, AThen)) && !double.IsInfinity(Multiplicand) ? Multiplicand : throw new OverflowException();
             return num;
         }
 
         public static double MinuteSpan([In] TDateTime ANow, [In] TDateTime AThen)
         {
             double Multiplicand;
-            double num = double.IsFinite(Multiplicand = 1440.0 * DateUtils.AbsoluteDateDifference(ANow, AThen)) ? Multiplicand : throw new OverflowException();
+            double num = !double.IsNaN(Multiplicand = 1440.0 * DateUtils.AbsoluteDateDifference(ANow, AThen)) && !double.IsInfinity(Multiplicand) ? Multiplicand : throw new OverflowException();
             return num;
         }
 
         public static double SecondSpan([In] TDateTime ANow, [In] TDateTime AThen)
         {
             double Multiplicand;
-            double num = double.IsFinite(Multiplicand = 86400.0 * DateUtils.AbsoluteDateDifference(ANow, AThen)) ? Multiplicand : throw new OverflowException();
+            double num = !double.IsNaN(Multiplicand = 86400.0 * DateUtils.AbsoluteDateDifference(ANow, AThen)) && !double.IsInfinity(Multiplicand) ? Multiplicand : throw new OverflowException();
             return num;
         }
 
         public static double MilliSecondSpan([In] TDateTime ANow, [In] TDateTime AThen)
         {
             double Multiplicand;
-            double num = double.IsFinite(Multiplicand = 8.64E+07 * DateUtils.AbsoluteDateDifference(ANow, AThen)) ? Multiplicand : throw new OverflowException();
+            double num = !double.IsNaN(Multiplicand = 8.64E+07 * DateUtils.AbsoluteDateDifference(ANow, AThen)) && !double.IsInfinity(Multiplicand) ? Multiplicand : throw new OverflowException();
             return num;
         }
 
@@ -802,7 +802,7 @@ namespace Elrevia.Vcl.Units
             TDateTime dateTime;
             double num1;
             double num2;
-            dateTime = (TDateTime)(double.IsFinite(num1 = (AValue * 24.0 + (double.IsFinite(num2 = (double)ANumberOfHours) ? num2 : throw new OverflowException())) / 24.0) ? num1 : throw new OverflowException());
+            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 24.0 + (double.IsFinite(num2 = (double)ANumberOfHours) ? num2 : throw new OverflowException())) / 24.0) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
             return dateTime;
         }
 
@@ -811,7 +811,7 @@ namespace Elrevia.Vcl.Units
             TDateTime dateTime;
             double num1;
             double num2;
-            dateTime = (TDateTime)(double.IsFinite(num1 = (AValue * 1440.0 + (double.IsFinite(num2 = (double)ANumberOfMinutes) ? num2 : throw new OverflowException())) / 1440.0) ? num1 : throw new OverflowException());
+            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 1440.0 + (double.IsFinite(num2 = (double)ANumberOfMinutes) ? num2 : throw new OverflowException())) / 1440.0) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
             return dateTime;
         }
 
@@ -820,7 +820,7 @@ namespace Elrevia.Vcl.Units
             TDateTime dateTime;
             double num1;
             double num2;
-            dateTime = (TDateTime)(double.IsFinite(num1 = (AValue * 86400.0 + (double.IsFinite(num2 = (double)ANumberOfSeconds) ? num2 : throw new OverflowException())) / 86400.0) ? num1 : throw new OverflowException());
+            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 86400.0 + (double.IsFinite(num2 = (double)ANumberOfSeconds) ? num2 : throw new OverflowException())) / 86400.0) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
             return dateTime;
         }
 
@@ -829,7 +829,7 @@ namespace Elrevia.Vcl.Units
             TDateTime dateTime;
             double num1;
             double num2;
-            dateTime = (TDateTime)(double.IsFinite(num1 = (AValue * 8.64E+07 + (double.IsFinite(num2 = (double)ANumberOfMilliSeconds) ? num2 : throw new OverflowException())) / 8.64E+07) ? num1 : throw new OverflowException());
+            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 8.64E+07 + (double.IsFinite(num2 = (double)ANumberOfMilliSeconds) ? num2 : throw new OverflowException())) / 8.64E+07) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
             return dateTime;
         }
 
@@ -1113,7 +1113,7 @@ namespace Elrevia.Vcl.Units
         public static TValueRelationship CompareDateTime([In] TDateTime A, [In] TDateTime B)
         {
             double difference;
-            if ((double.IsFinite(difference = System.Math.Abs(A - B)) ? difference : throw new OverflowException()) < OneMillisecond)
+            if ((!double.IsNaN(difference = System.Math.Abs(A - B)) && !double.IsInfinity(difference) ? difference : throw new OverflowException()) < OneMillisecond)
                 return (TValueRelationship)0;
             else if (A < B)
                 return TValueRelationship.MinValue;
@@ -1124,7 +1124,7 @@ namespace Elrevia.Vcl.Units
         public static bool SameDateTime([In] TDateTime A, [In] TDateTime B)
         {
             double difference;
-            bool flag = (double.IsFinite(difference = System.Math.Abs(A - B)) ? difference : throw new OverflowException()) < OneMillisecond;
+            bool flag = (!double.IsNaN(difference = System.Math.Abs(A - B)) && !double.IsInfinity(difference) ? difference : throw new OverflowException()) < OneMillisecond;
             return flag;
         }
 
@@ -1148,7 +1148,7 @@ namespace Elrevia.Vcl.Units
         {
             double difference;
             double distance;
-            if ((double.IsFinite(distance = System.Math.Abs(double.IsFinite(difference = s.Frac((double)A) - s.Frac((double)B)) ? difference : throw new OverflowException())) ? distance : throw new OverflowException()) < OneMillisecond)
+            if ((!double.IsNaN(distance = System.Math.Abs(double.IsFinite(difference = s.Frac((double)A) - s.Frac((double)B)) ? difference : throw new OverflowException())) && !double.IsInfinity(distance) ? distance : throw new OverflowException()) < OneMillisecond)
                 return (TValueRelationship)0;
             else if (s.Frac((double)A) < s.Frac((double)B))
                 return TValueRelationship.MinValue;
@@ -1159,8 +1159,8 @@ namespace Elrevia.Vcl.Units
         public static bool SameTime([In] TDateTime A, [In] TDateTime B)
         {
             double difference;
-            double distance = System.Math.Abs(double.IsFinite(difference = s.Frac((double)A) - s.Frac((double)B)) ? difference : throw new OverflowException());
-            bool flag = (double.IsFinite(distance) ? distance : throw new OverflowException()) < OneMillisecond;
+            double distance = System.Math.Abs(!double.IsNaN(difference = s.Frac((double)A) - s.Frac((double)B)) && !double.IsInfinity(difference) ? difference : throw new OverflowException());
+            bool flag = (!double.IsNaN(distance) && !double.IsInfinity(distance) ? distance : throw new OverflowException()) < OneMillisecond;
             return flag;
         }
 
@@ -1218,7 +1218,7 @@ namespace Elrevia.Vcl.Units
                 - 3 * (((int)AYear + 4900 + ((int)AMonth - 14) / 12) / 100) / 4
                 + (int)ADay;
             double Value;
-            return double.IsFinite(Value = (double)julianDay - 32075.5 + s.Frac((double)AValue)) ? Value : throw new OverflowException();
+            return !double.IsNaN(Value = (double)julianDay - 32075.5 + s.Frac((double)AValue)) && !double.IsInfinity(Value) ? Value : throw new OverflowException();
         }
 
         public static TDateTime JulianDateToDateTime([In] double AValue)
@@ -1282,8 +1282,8 @@ namespace Elrevia.Vcl.Units
         {
             double seconds;
             double days;
-            double Dividend = double.IsFinite(seconds = (double)AValue) ? seconds : throw new OverflowException();
-            TDateTime date = (TDateTime)(double.IsFinite(days = Dividend / 86400.0 + 25569.0) ? days : throw new OverflowException());
+            double Dividend = !double.IsNaN(seconds = (double)AValue) && !double.IsInfinity(seconds) ? seconds : throw new OverflowException();
+            TDateTime date = (TDateTime)(!double.IsNaN(days = Dividend / 86400.0 + 25569.0) && !double.IsInfinity(days) ? days : throw new OverflowException());
             return date;
         }
 

@@ -9,7 +9,6 @@ namespace Elrevia.Vcl.Units {
     using Elrevia.Vcl;
     using Microsoft.Win32;
     using System.Text;
-    using Elrevia.Delphi.System;
 
     
     public sealed partial class Graphics {

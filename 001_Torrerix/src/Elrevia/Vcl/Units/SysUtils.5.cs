@@ -2,7 +2,6 @@ using System;
 using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl;
-using Elrevia.Vcl.Types;
 
 namespace Elrevia.Vcl.Units
 {

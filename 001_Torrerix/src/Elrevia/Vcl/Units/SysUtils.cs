@@ -4,7 +4,6 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Globalization;
 using System.Threading;
-using Elrevia.Vcl.Types;
 using Elrevia.Delphi;
 
 namespace Elrevia.Vcl.Units

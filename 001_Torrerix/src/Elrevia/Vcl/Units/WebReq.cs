@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
-using Elrevia.Delphi.Literals;
 using System.Runtime.CompilerServices;
 
 namespace Elrevia.Vcl.Units

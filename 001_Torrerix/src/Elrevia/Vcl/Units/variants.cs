@@ -2,8 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
-using Elrevia.Delphi.System;
-using Elrevia.Delphi.Classes;
 
 namespace Elrevia.Vcl.Units
 {

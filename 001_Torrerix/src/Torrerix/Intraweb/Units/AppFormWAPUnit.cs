@@ -2,7 +2,6 @@ using System.Runtime.CompilerServices;
 using Elrevia.Delphi.Units;
 
 
-using Torrerix.Intraweb.WAP;
 
 namespace Torrerix.Intraweb.Units
 {

@@ -1,6 +1,4 @@
 using Elrevia.Delphi.Units;
-using Torrerix.Intraweb.Html;
-using Torrerix.Intraweb.Java.Awt;
 namespace Torrerix.Intraweb.Units{
 
     /// <summary>

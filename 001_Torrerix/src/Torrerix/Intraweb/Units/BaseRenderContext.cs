@@ -1,14 +1,6 @@
 using System.ComponentModel;
 using Elrevia.Delphi.Units;
-using Elrevia.Vcl.Design.DesignIntf;
 using Elrevia.Vcl.Units;
-using Torrerix.Intraweb.ActnPack;
-using Torrerix.Intraweb.Forms;
-using Torrerix.Intraweb.Gadgets;
-using Torrerix.Intraweb.Html;
-using Torrerix.Intraweb.Js;
-using Torrerix.Intraweb.Main;
-using Torrerix.Intraweb.Services;
 namespace Torrerix.Intraweb.Units{
     /// <summary>
     /// Holds the shared render contexts and builds a control's full name from its chain of

@@ -1,8 +1,5 @@
 using Torrerix.Intraweb.DB;
-using Torrerix.IntraWeb;
-using EzLibCLR;
 using Elrevia.Delphi;
-using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
 

@@ -1,13 +1,8 @@
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Torrerix.IntraWeb.Design;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
-using Elrevia.Vcl.Units.Controls;
-using Elrevia.Vcl.Units.StdCtrls;
-using Elrevia.Vcl.Units.Types;
 
 namespace Torrerix.Intraweb.Units
 {

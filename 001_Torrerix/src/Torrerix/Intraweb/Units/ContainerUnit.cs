@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using Elrevia.Delphi.Units;
-using Elrevia.Vcl.Design.DesignIntf;
-using Torrerix.Intraweb.Html;
 namespace Torrerix.Intraweb.Units{
     /// <summary>
     /// Orders controls and containers by InternalTabOrder.

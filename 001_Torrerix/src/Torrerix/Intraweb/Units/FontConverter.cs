@@ -1,11 +1,7 @@
 using System.Drawing;
 using System.Drawing.Design;
 using Elrevia.Delphi.Units;
-using Elrevia.Vcl.Design.DesignIntf;
 using Elrevia.Vcl.Units;
-using Torrerix.Intraweb.Html;
-using Torrerix.Intraweb.Idraw;
-using Torrerix.Intraweb.Utils;
 namespace Torrerix.Intraweb.Units{
     /// <summary>
     /// Holds the shared web font converter.

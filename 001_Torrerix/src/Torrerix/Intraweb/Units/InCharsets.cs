@@ -1,10 +1,8 @@
 namespace Torrerix.Intraweb.Units {
     using Elrevia.Vcl;
-    using Elrevia.Vcl.Classes;
     using Elrevia.Delphi;
     using Elrevia.Delphi.Units;
     using Elrevia.Vcl.Units;
-    using Elrevia.Delphi.System;
     
     
     public sealed partial class InCharsets {

@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 
-using Elrevia.Vcl.Classes;
 
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;

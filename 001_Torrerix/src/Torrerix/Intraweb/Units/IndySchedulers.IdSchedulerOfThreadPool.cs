@@ -1,7 +1,6 @@
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 
-using Elrevia.Vcl.Classes;
 
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;

@@ -1,9 +1,6 @@
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 
-using Elrevia.Vcl.Classes;
-using Elrevia.Vcl.Db;
-using Elrevia.Vcl.Forms;
 
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;

@@ -1,9 +1,6 @@
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 
-using Elrevia.Vcl.Classes;
-using Elrevia.Vcl.Controls;
-using Elrevia.Vcl.Forms;
 
 using Elrevia.Vcl.Units;
 

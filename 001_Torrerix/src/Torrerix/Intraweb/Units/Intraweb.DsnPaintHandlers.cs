@@ -1,7 +1,6 @@
 namespace Torrerix.Intraweb.Units
 {
 	using System.Windows.Forms;
-	using Elrevia.Delphi.Runtime;
 	using Elrevia.Delphi;
 	
 	

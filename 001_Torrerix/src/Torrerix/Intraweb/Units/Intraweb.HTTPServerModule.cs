@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 
-using Elrevia.Vcl.Classes;
 
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;

@@ -3,11 +3,6 @@ using System;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 
-using Elrevia.Vcl.Classes;
-using Elrevia.Vcl.Controls;
-using Elrevia.Vcl.Forms;
-using Elrevia.Vcl.Dialogs;
-using Elrevia.Vcl.Db;
 
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;

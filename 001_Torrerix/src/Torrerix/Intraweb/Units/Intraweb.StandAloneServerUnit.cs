@@ -4,14 +4,6 @@ using System.Windows.Forms;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 
-using Elrevia.Vcl.Classes;
-using Elrevia.Vcl.Controls;
-using Elrevia.Vcl.Languages;
-using Elrevia.Vcl.Forms;
-using Elrevia.Vcl.ExtCtrls;
-using Elrevia.Vcl.Buttons;
-using Elrevia.Vcl.Dialogs;
-using Elrevia.Vcl.Graphics;
 
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;

@@ -3,17 +3,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Xml.XPath;
-using Torrerix.IntraWeb.Design;
-using Torrerix.IntraWeb.jcl;
-using Torrerix.IntraWeb.Resources.German.IW410;
-using Torrerix.IntraWeb.Resources.German.IW500;
 using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
-using Elrevia.Vcl.Units.Controls;
-using Elrevia.Vcl.Units.StdCtrls;
-using Elrevia.Vcl.Units.Types;
 
 namespace Torrerix.Intraweb.Units
 {

@@ -1,7 +1,4 @@
-using Elrevia.Vcl.Design.DesignIntf;
 using Elrevia.Vcl.Units;
-using Torrerix.Intraweb.Html;
-using Torrerix.Intraweb.Utils;
 namespace Torrerix.Intraweb.Units{
     /// <summary>
     /// Holds the shared HTML component and page contexts; Warmup does nothing.

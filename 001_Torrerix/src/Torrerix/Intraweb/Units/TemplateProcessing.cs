@@ -5,8 +5,6 @@ using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
-using Elrevia.Vcl.Units.StdCtrls;
-using Elrevia.Vcl.Units.Types;
 
 namespace Torrerix.Intraweb.Units
 {

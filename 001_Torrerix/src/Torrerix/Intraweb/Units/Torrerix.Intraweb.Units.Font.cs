@@ -16,14 +16,9 @@ using Torrerix.Intraweb;
 using Elrevia.Vcl;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;
-using Torrerix.Intraweb.Adapters;
-using Elrevia.Delphi.Adapters;
-using Elrevia.Delphi.Adapters.Adapters2;
-using Elrevia.Delphi.Helpers;
 
 namespace Torrerix.Intraweb.Units
 {
-	using Torrerix.Intraweb.Data;
 	
 	public sealed class Font
 	{

@@ -6,7 +6,6 @@ using Elrevia.Vcl.Units;
 using Elrevia.Delphi.Units;
 using Torrerix.Intraweb.DB;
 using Elrevia.Delphi;
-using Torrerix.Intraweb.Controls;
 namespace Torrerix.Intraweb.Units
 {
     public sealed class Utils

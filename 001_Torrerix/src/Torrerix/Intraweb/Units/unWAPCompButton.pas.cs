@@ -1,7 +1,4 @@
-using EzLibCLR;
-using Elrevia.Vcl.Controls;
 using Elrevia.Vcl;
-using Elrevia.Vcl.TypesWindows;
 
 namespace Torrerix.Intraweb.Units
 {

@@ -1,11 +1,6 @@
 using System.Runtime.InteropServices;
-using EzLibCLR;
-using Elrevia.Delphi.Literals;
-using Elrevia.Delphi.System;
 using Elrevia.Delphi;
-using Elrevia.Vcl.SysInit;
 using Elrevia.Vcl;
-using Elrevia.Vcl.Jpeg;
 
 namespace Torrerix.Intraweb.Units
 {

@@ -1,16 +1,9 @@
 using System.Runtime.CompilerServices;
 using Torrerix.Intraweb.DB;
-using Torrerix.IntraWeb;
-using EzLibCLR;
-using Elrevia.Delphi.Literals;
-using Elrevia.Delphi.System;
 using Elrevia.Delphi.Units;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using Elrevia.Vcl.Consts;
-using Elrevia.Vcl.Jpeg;
 using Elrevia.Vcl.Units;
-using Elrevia.Vcl.TypesWindows;
 
 namespace Torrerix.Intraweb.Units
 {

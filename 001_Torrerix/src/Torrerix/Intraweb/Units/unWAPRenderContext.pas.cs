@@ -1,6 +1,4 @@
-using EzLibCLR;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Literals;
 using Elrevia.Vcl;
 
 namespace Torrerix.Intraweb.Units

@@ -1,9 +1,5 @@
 using Torrerix.Intraweb.DB;
-using Torrerix.IntraWeb;
-using Elrevia.Delphi.Literals;
 using Elrevia.Vcl;
-using Elrevia.Vcl.StdConstsUnit;
-using Elrevia.Vcl.SysUtils;
 
 namespace Torrerix.Intraweb.Units
 {
