@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Text;
 using FirebirdSql.Data.FirebirdClient;
 using Torrerix.IntraWeb.Studio.DBCheck;
-using Torrerix.IntraWeb.Studio.Backend.Helpers;
 using Torrerix.IntraWeb.Studio.Backend.DataAccess;
 namespace Torrerix.IntraWeb.Studio.Backend
 {

@@ -915,7 +915,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
                     }
                     else {
                         // Every other save schedules the after-save work asynchronously.
-                        DoAsyncAction_2(AsyncActionCode.SaveDocItem, ADocItemID, false);
+                        DoAsyncAction((int)AsyncActionCode.SaveDocItem, ADocItemID, false);
                     }
                 }
                 catch {

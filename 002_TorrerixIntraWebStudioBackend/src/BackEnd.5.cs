@@ -6,11 +6,8 @@ using System.Resources;
 using System.Security.Cryptography;
 using System.Text;
 using Microsoft.Win32;
-using IBSurgeonLib;
 using System.Security.Policy;
-using NicoMICHEL;
 using System.Reflection.Emit;
-using Torrerix.IntraWeb.Studio.Core;
 using Torrerix.Base.Jobs;
 using FirebirdSql.Data.FirebirdClient;
 
@@ -687,7 +684,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
             }
             // A name clash is checked against both folders and documents in the target, because
             // the two share one namespace.
-            if (GetFolder_2(ANewParentID, GetFolder(AFolderID).Name) != null)
+            if (GetFolder(ANewParentID, GetFolder(AFolderID).Name) != null)
             {
                 throw new ObjectAlreadyExistsException("A file or folder with that name already exists.");
             }
@@ -754,7 +751,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 
                     // Remaining work for the move is handed to the asynchronous action queue
                     // rather than done here.
-                    DoAsyncAction_2(AsyncAction.aaMoveFolder, AFolderID, false);
+                    DoAsyncAction((int)AsyncAction.aaMoveFolder, AFolderID, false);
                 }
                 catch
                 {

@@ -4,14 +4,13 @@ using System.Data;
 using Torrerix.Base.Jobs;
 using FirebirdSql.Data.FirebirdClient;
 
-using Torrerix.IntraWeb.Studio.Core;
 using Torrerix.IntraWeb.Studio.DB;
 using Torrerix.IntraWeb.Studio.DB.Logic;
 
 using Torrerix.IntraWeb.Studio.Backend.DataAccess;
 using Torrerix.IntraWeb.Studio.DBCheck;
 
-using Torrerix.IntraWeb.Studio.Renderer;
+using DeployContext = Torrerix.IntraWeb.Studio.Backend.Renderer;
 
 namespace Torrerix.IntraWeb.Studio.Backend
 {
@@ -1057,7 +1056,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
             {
                 // The folder is created through CreateFolder_2 with orderNum before the delta
                 // transaction.
-                FolderInfo newFolder = this.CreateFolder_2(parentFolderID, name, orderNum);
+                FolderInfo newFolder = this.CreateFolder(parentFolderID, name, orderNum);
                 newFolderID = newFolder.ID;
 
                 FbConnection conn = this.GetConnection();

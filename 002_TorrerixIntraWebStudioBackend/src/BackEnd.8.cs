@@ -1087,7 +1087,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 
 			{
 
-				DocInfo info = CreateDoc_3(folderID, projectID, name, docType, title, index);
+				DocInfo info = CreateDoc(folderID, projectID, name, docType, title, index);
 
 
 

@@ -6,8 +6,6 @@ namespace Torrerix.IntraWeb.Studio.Backend {
     using Torrerix.Base;
     using Torrerix.Base.Jobs;
     using System.Collections.Specialized;
-    using Torrerix.IntraWeb.Studio.Core;
-    using Torrerix.IntraWeb.Studio.Core.Database;
     using Torrerix.IntraWeb.Studio.DBCheck;
 
     public partial class BackEnd {
@@ -143,7 +141,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
                 throw new ObjectAlreadyExistsException("The specified file or directory already exists.");
             }
 
-            if (GetFolder_2(AFolderID, AName) != null) {
+            if (GetFolder(AFolderID, AName) != null) {
                 throw new ObjectAlreadyExistsException("The specified file or directory already exists.");
             }
         }
@@ -255,7 +253,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
             }
 
             // The variable's value is read from its item in the owning project's default language.
-            return _renderer.GetVarValue(GetDocItem_2(AVarDoc.ID, GetProject(ADoc.ProjectID).DefaultLanguage).ID, "", schema);
+            return _renderer.GetVarValue(GetDocItem(AVarDoc.ID, GetProject(ADoc.ProjectID).DefaultLanguage).ID, "", schema);
         }
 
 
@@ -269,7 +267,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
             DocInfo AVarDoc = GetDocumentByName(AFolder.ID, AProperty, false);
             
             if (AVarDoc != null) {
-                return _renderer.GetVarValue(GetDocItem_2(AVarDoc.ID, GetProject(AVarDoc.ProjectID).DefaultLanguage).ID, "", schema);
+                return _renderer.GetVarValue(GetDocItem(AVarDoc.ID, GetProject(AVarDoc.ProjectID).DefaultLanguage).ID, "", schema);
             }
 
             ProjectInfo AProject = GetProject(GetProjectIDFromFolderID(AFolder.ID));
@@ -767,7 +765,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
                                 if (_configuration.StandAlone) {
                                     RepairDB(false);
                                 } else {
-                                    DoAsyncAction_2(ASyncActionType.RepairDB, -1, false);
+                                    DoAsyncAction((int)ASyncActionType.RepairDB, -1, false);
                                 }
                             }
                         }

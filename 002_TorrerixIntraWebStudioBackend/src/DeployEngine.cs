@@ -363,7 +363,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
                         docNameForDeployment = GetDocumentNameForDeployment(docInfo, languageISO) + ".aspx";
                         string documentPath = path + docNameForDeployment;
 
-                        int d = _backEnd.GetDocItem_3(docInfo.ID, language.LanguageID, _deployContext.Project.DefaultLanguage).ID;
+                        int d = _backEnd.GetDocItem(docInfo.ID, language.LanguageID, _deployContext.Project.DefaultLanguage).ID;
                         byte[] fileContent = _deployContext.GetFileContentForPublishing(d, docInfo.ProjectID, language.LanguageID);
                         deployLocation.Put(documentPath, new MemoryStream(fileContent, true));
 
@@ -385,7 +385,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
                     docNameForDeployment = GetDocumentNameForDeployment(docInfo, "") + ".aspx";
                     string documentPath = path + docNameForDeployment;
                         
-                    int d = _backEnd.GetDocItem_2(docInfo.ID, language.LanguageID).ID;
+                    int d = _backEnd.GetDocItem(docInfo.ID, language.LanguageID).ID;
                     byte[] fileContent = _deployContext.GetFileContentForPublishing(d, docInfo.ProjectID, language.LanguageID);
                     deployLocation.Put(documentPath, new MemoryStream(fileContent, true));
 

@@ -201,7 +201,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
         if (doc.DocumentType == DocumentType.FolderDocument) {
           return "";
         }
-        Int32 docItemID = _backend.GetDocItem_3(doc.ID, language.ID, defaultLanguageID).ID;
+        Int32 docItemID = _backend.GetDocItem(doc.ID, language.ID, defaultLanguageID).ID;
         String result = GetDocumentItemContentBody(docItemID,  markupSchema);
         result = EvaluateIterators(doc.ID, result, language.ID, markupSchema);
         result = EvaluateNavigationVariables(doc.ID, result, markupSchema);
@@ -218,11 +218,11 @@ namespace Torrerix.IntraWeb.Studio.Backend {
       }
 
       if (varName == "SUMMARY") {
-        return _backend.GetDocItem_3(doc.ID, language.ID, defaultLanguageID).ShortDescription;
+        return _backend.GetDocItem(doc.ID, language.ID, defaultLanguageID).ShortDescription;
       }
 
       if (varName == "TITLE") {
-        return _backend.GetDocItem_3(doc.ID, language.ID, defaultLanguageID).Title;
+        return _backend.GetDocItem(doc.ID, language.ID, defaultLanguageID).Title;
       }
 
       if (varName == "FOLDERTITLE") {
@@ -257,7 +257,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
 
       // Variables with build-in prefix
       if (varName.StartsWith(CBuildInVarPrefix)) {
-        DocItemInfo itm = _backend.GetDocItem_3(doc.ID, language.ID, defaultLanguageID);
+        DocItemInfo itm = _backend.GetDocItem(doc.ID, language.ID, defaultLanguageID);
         String varN = varName.Substring(CBuildInVarPrefix.Length);
         if (varN == "YEAR") {
           DateTime date = DateTime.Now;
@@ -417,7 +417,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
       // Check for document variable first
       DocInfo docVariable = _backend.GetVariable(doc, doc.Name + "$" + varNameStripped, false);
       if (docVariable != null && docVariable != null) {
-        Int32 docItemID = _backend.GetDocItem_3(docVariable.ID, language.ID, defaultLanguageID).ID;
+        Int32 docItemID = _backend.GetDocItem(docVariable.ID, language.ID, defaultLanguageID).ID;
         String result = GetProjectVariableContentBody(docItemID, markupSchema);
         if (parameterString != "") {
           // {%PROJECT.<var_name>??<var_param_name>=<param_value>??<var_param_name>=<param_value>??...%}
@@ -439,7 +439,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
         // Else check for scoped project variable
         docVariable = _backend.GetVariable(doc, varNameStripped, true);
         if (docVariable != null) {
-          Int32 docItemID = _backend.GetDocItem_3(docVariable.ID, language.ID, defaultLanguageID).ID;
+          Int32 docItemID = _backend.GetDocItem(docVariable.ID, language.ID, defaultLanguageID).ID;
           String result = GetProjectVariableContentBody(docItemID, markupSchema);
           if (parameterString != "") {
             String[] parameterList = IWSTagsProcessor.SplitWithEscape(parameterString, "??", "\\??");
@@ -1355,7 +1355,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
     public String IterateFile(Int32 AFileID, String AFolder, String AIteratorName,
         String AContent, Int32 ALang, MarkupSchema schema) {
       DocInfo LFile = _backend.GetDoc(AFileID);
-      DocItemInfo LFileItem = _backend.GetDocItem_3(LFile.ID, ALang, _backend.GetProject(LFile.ProjectID).DefaultLanguage);
+      DocItemInfo LFileItem = _backend.GetDocItem(LFile.ID, ALang, _backend.GetProject(LFile.ProjectID).DefaultLanguage);
       if (AIteratorName != "") {
         AIteratorName += ".";
       }
@@ -1423,7 +1423,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
         AContent = AContent.Replace("{%" + AIteratorName + "DOC.", "{%DOC." + LDoc.ID.ToString() + ".");
         AContent = AContent.Replace("{%" + AIteratorName + "FOLDER.", "{%FOLDER." + LDoc.ParentFolderID.ToString() + ".");
 
-        DocItemInfo di = _backend.GetDocItem_3(LDoc.ID, ALang, _backend.GetProject(LDoc.ProjectID).DefaultLanguage);
+        DocItemInfo di = _backend.GetDocItem(LDoc.ID, ALang, _backend.GetProject(LDoc.ProjectID).DefaultLanguage);
         AContent = AContent.Replace("{%" + AIteratorName + "DISPLAY_URL%}", "{%URL.DOC." + LDoc.ID.ToString() + "%}");
         AContent = AContent.Replace("{%" + AIteratorName + "URL%}", "{%URL.DOC." + LDoc.ID.ToString() + "%}");
 
@@ -1642,7 +1642,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
     {
       DocInfo templateDocInfo = _backend.GetDoc(ATemplateID);
 
-      String result = _backend.FileContentToString(_backend.GetFileContentRaw(_backend.GetDocItem_3(templateDocInfo.ID,
+      String result = _backend.FileContentToString(_backend.GetFileContentRaw(_backend.GetDocItem(templateDocInfo.ID,
         ALang, ADefaultLang).ID));
 
       // Each parent template wraps the result so far in its {%BODY%}. Only a loop that returns to
@@ -1654,7 +1654,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
         templateDocInfo = _backend.GetDoc(templateDocInfo.Template);
 
         String templateContent = _backend.FileContentToString(_backend.GetFileContentRaw(
-          _backend.GetDocItem_3(templateDocInfo.ID, ALang, ADefaultLang).ID));
+          _backend.GetDocItem(templateDocInfo.ID, ALang, ADefaultLang).ID));
 
         // Normalize IWS tags in template body to allow further processing
         templateContent = IWSTagsProcessor.NormalizeIWSTags(templateContent);
@@ -1887,7 +1887,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
         String subfolder = AUrl.Substring(0, i);
 
         // Find subdir
-        FolderInfo subfolderInfo = _backend.GetFolder_2(AFolder.ID, subfolder);
+        FolderInfo subfolderInfo = _backend.GetFolder(AFolder.ID, subfolder);
         if (subfolderInfo != null) {
           AUrl = AUrl.Substring(i + 1);
           return GetFolderFromUrl(AProjectID, subfolderInfo, AUrl);
@@ -1896,7 +1896,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
         return null;
       }
       // The last segment is looked up as a subfolder. It is null if the folder does not exist.
-      return _backend.GetFolder_2(AFolder.ID, AUrl);
+      return _backend.GetFolder(AFolder.ID, AUrl);
     }
 
     private String Fetch(ref String AFrom, String ASeparator) {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Torrerix.IntraWeb.Studio.Backend;
 using Torrerix.Base.Jobs;
-using Torrerix.IntraWeb.Studio.HTMLEditor;
 using System.Diagnostics;
 using System.IO;
 using System.Data;
@@ -14,7 +13,7 @@ using Torrerix.Base;
 namespace Torrerix.IntraWeb.Studio
 {
 #region Commands
-	public class Commands
+	public partial class Commands
 	{
 		private Context _context;
 

@@ -7,6 +7,7 @@ using System.Text;
 using System.IO;
 using Torrerix.IntraWeb.Studio.Backend;
 using Torrerix.Base.Jobs;
+using Torrerix.Base;
 
 namespace Torrerix.IntraWeb.Studio
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Torrerix.Base;
-using Torrerix.IntraWeb.Studio.Backend.Project;
 using Torrerix.IntraWeb.Studio.Backend;
 
 namespace Torrerix.IntraWeb.Studio

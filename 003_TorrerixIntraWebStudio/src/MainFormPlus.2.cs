@@ -4,7 +4,6 @@ using System.Resources;
 using System.Windows.Forms;
 using Torrerix.IntraWeb.Studio.Backend;
 using System.IO;
-using Torrerix.Core2.UI;
 using System.Collections.Generic;
 using Torrerix.Base.Jobs;
 using System.Deployment.Application;
@@ -327,18 +326,18 @@ namespace Torrerix.IntraWeb.Studio
             }
 
             // Delete temporary files
-            if (this.TempDir != "")
+            if (TempDir != "")
             {
                 try
                 {
-                    Directory.Delete(this.TempDir, true);
+                    Directory.Delete(TempDir, true);
                 }
                 catch (Exception)
                 {
                 }
 
                 // Cleared even when Delete failed, so cleanup is not tried again.
-                this.TempDir = "";
+                TempDir = "";
             }
 
         }
@@ -379,7 +378,7 @@ namespace Torrerix.IntraWeb.Studio
             }
             catch (Exception E)
             {
-                this.HandleException(E);
+                HandleException(E);
             }
         }
 
@@ -393,7 +392,7 @@ namespace Torrerix.IntraWeb.Studio
             }
             catch (Exception E)
             {
-                this.HandleException(E);
+                HandleException(E);
             }
         }
 

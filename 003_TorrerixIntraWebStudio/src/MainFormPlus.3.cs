@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Xml.XPath;
 
-using Torrerix.Core2.UI.Components;
 using Torrerix.IntraWeb.Studio.Backend;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;

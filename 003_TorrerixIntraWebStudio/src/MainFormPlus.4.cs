@@ -11,11 +11,6 @@ using DevComponents.DotNetBar;
 
 using Torrerix.IntraWeb;
 using Torrerix.IntraWeb.Studio.Backend;
-using IntraWeb;
-using IntraWeb.Utils;
-using IntraWeb.INetConnection;
-using Torrerix.IntraWeb.Studio.Core.UI;
-using Torrerix.IntraWeb.Studio.Core.UI.Wizards;
 using Torrerix.IntraWeb.Studio.DBCheck;
 
 namespace Torrerix.IntraWeb.Studio

@@ -12,7 +12,6 @@ using Torrerix.IntraWeb.Studio.Wizards;
 
 using System.Security.Cryptography;
 using System.Data;
-using ADC = Torrerix.Core2.UI;
 using Torrerix.Base;
 using DevComponents.DotNetBar;
 

@@ -26,6 +26,8 @@ namespace Torrerix.IntraWeb.Studio
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
       Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(MainFormPlus.DefaultExceptionHandler);
+      // Stand-alone ("personal") mode: the repository, settings and licence live in the user's data folder.
+      Backend.LicenseManager.Initialise(new Backend.Configuration { StandAlone = true, DataDir = MainFormPlus.GetDataDir() });
       Application.Run(new MainFormPlus());
     }
 

@@ -3,12 +3,10 @@ using DevComponents.DotNetBar;
 using System.Windows.Forms;
 using Torrerix.Base;
 using QWhale.Syntax;
-using Torrerix.IntraWeb.AST;
 using QWhale.Editor;
 using QWhale.Common;
 using System.Drawing.Design;
 using DevComponents.Editors;
-using Torrerix.IntraWeb.Studio.GlobalNames;
 using QWhale.Menus;
 
 namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla

@@ -52,9 +52,7 @@ namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
       string query = @"SELECT COUNT(*) FROM PROJECTHASLANG WHERE PROJECT_ID = " + projectID;
       using (var cmd = new FbCommand(query, tx.Connection, tx))
       {
-        // The count comes back boxed and is unboxed straight to int, so this relies on the
-        // provider returning an Int32 for COUNT(*).
-        return ((int)cmd.ExecuteScalar());
+        return System.Convert.ToInt32(cmd.ExecuteScalar());
       }
     }
     #endregion
@@ -74,7 +72,7 @@ namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
       using (q)
       {
         q.CommandText = "select Count(PROJECTHASLANG_ID) from PROJECTHASLANG where PROJECT_ID=" + projectID + " and LANGUAGE_ID=" + language.ID;
-        HasRecords = (int)q.ExecuteScalar();
+        HasRecords = System.Convert.ToInt32(q.ExecuteScalar());
       }
       // Any count above zero counts as enabled, so duplicate link rows are still treated as one
       // enabled language.

@@ -102,7 +102,7 @@ namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
 						tx.Connection, tx);
 					// A project counts as multi-language only when it has more than one
 					// PROJECTHASLANG row; a single language gives false.
-					projectInfoNode.IsMultiLanguage = ((int)cmd.ExecuteScalar() > 1);
+					projectInfoNode.IsMultiLanguage = (Convert.ToInt32(cmd.ExecuteScalar()) > 1);
 				}
 			}
 			finally
@@ -247,7 +247,7 @@ namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
 					
 					FbCommand cmdLangs = new FbCommand("SELECT COUNT(*) FROM PROJECTHASLANG WHERE PROJECT_ID = " + projectRow.ID, 
 						tx.Connection, tx);
-					projectRow.IsMultiLanguage = ((int)cmdLangs.ExecuteScalar() > 1);
+					projectRow.IsMultiLanguage = (Convert.ToInt32(cmdLangs.ExecuteScalar()) > 1);
 					cmdLangs.Dispose();
 					ds.Project.AddProjectRow(projectRow);
 				}

@@ -30,7 +30,7 @@ namespace Elrevia.Delphi
     public enum MethodKind
     {
         mkProcedure, mkFunction, mkConstructor, mkDestructor, mkClassProcedure, mkClassFunction,
-        mkClassConstructor, mkOperatorOverload, mkSafeProcedure, mkSafeFunction
+        mkClassConstructor, mkOperatorOverload, mkSafeProcedure, mkSafeFunction, mkSSMethod
     }
 
     [Flags]
@@ -42,9 +42,19 @@ namespace Elrevia.Delphi
         __fastcall = 0x8
     }
 
+    [Flags]
+    public enum TMethodImplementationOptions : uint
+    {
+        System = 0x1,
+        Direct = 0x2
+    }
+
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public class TMethodAttribute : Attribute
     {
+        // marks a static (class) method: [TMethod(TMethodAttribute.msStatic)]
+        public const uint msStatic = 0x4;
+        public TMethodAttribute(TMethodImplementationOptions AOptions) { FFlags = (uint)AOptions; }
         private uint FFlags;
         private MethodKind FKind;
         public TMethodAttribute(uint AFlags) { FFlags = AFlags; }

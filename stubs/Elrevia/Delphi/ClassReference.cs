@@ -8,6 +8,7 @@ namespace Elrevia.Delphi
     public class ClassReference
     {
         public RuntimeTypeHandle FInstanceTypeHandle;
+        public ClassReference FClassParent;
         protected Type FDelegator;
 
         public ClassReference() { }

@@ -45,18 +45,30 @@ namespace Elrevia.Vcl
     {
         public int X;
         public int Y;
+
+        public static TPoint Create(int AX, int AY) { TPoint P; P.X = AX; P.Y = AY; return P; }
+
+        // the point (-1, -1) marks "no point"
+        public bool IsInvalid() { return X == -1 && Y == -1; }
     }
 
     public struct TSmallPoint
     {
         public short x;
         public short y;
+
+        public static TSmallPoint Create(short AX, short AY) { TSmallPoint P; P.x = AX; P.y = AY; return P; }
+
+        public bool IsInvalid() { return x == -1 && y == -1; }
     }
 
     public struct TSize
     {
         public int cx;
         public int cy;
+
+        public int Width { get { return cx; } }
+        public int Height { get { return cy; } }
     }
 
     public struct TRect
@@ -65,13 +77,47 @@ namespace Elrevia.Vcl
         public int Top;
         public int Right;
         public int Bottom;
+
+        public static TRect Create(int ALeft, int ATop, int ARight, int ABottom)
+        {
+            TRect R; R.Left = ALeft; R.Top = ATop; R.Right = ARight; R.Bottom = ABottom; return R;
+        }
+
+        public static TRect Bounds(int ALeft, int ATop, int AWidth, int AHeight)
+        {
+            return Create(ALeft, ATop, ALeft + AWidth, ATop + AHeight);
+        }
+
+        public TPoint TopLeft { get { return TPoint.Create(Left, Top); } }
+        public TPoint BottomRight { get { return TPoint.Create(Right, Bottom); } }
+
+        public bool IsEmpty() { return Right <= Left || Bottom <= Top; }
+
+        public bool Contains(TPoint P) { return P.X >= Left && P.X < Right && P.Y >= Top && P.Y < Bottom; }
+
+        public TPoint GetCenterPoint() { return TPoint.Create((Left + Right) / 2, (Top + Bottom) / 2); }
+
+        public TRect GetOffset(int DX, int DY) { return Create(Left + DX, Top + DY, Right + DX, Bottom + DY); }
+
+        public bool GetIntersect(TRect R2, out TRect ARect)
+        {
+            ARect = Create(Math.Max(Left, R2.Left), Math.Max(Top, R2.Top), Math.Min(Right, R2.Right), Math.Min(Bottom, R2.Bottom));
+            if (ARect.IsEmpty()) { ARect = default(TRect); return false; }
+            return true;
+        }
+
+        public bool GetUnion(TRect R2, out TRect ARect)
+        {
+            if (R2.IsEmpty()) ARect = this;
+            else if (IsEmpty()) ARect = R2;
+            else ARect = Create(Math.Min(Left, R2.Left), Math.Min(Top, R2.Top), Math.Max(Right, R2.Right), Math.Max(Bottom, R2.Bottom));
+            return !ARect.IsEmpty();
+        }
     }
 }
 
 namespace Elrevia.Vcl.Units
 {
-    public enum TMbcsByteType : byte { mbSingleByte, mbLeadByte, mbTrailByte }
-
     public struct TFormatSettings
     {
         public string CurrencyString;

@@ -6,6 +6,20 @@ using System.Runtime.InteropServices;
 namespace Elrevia.Vcl
 {
     [StructLayout(LayoutKind.Sequential)]
+    public struct _EXCEPTION_POINTERS
+    {
+        public IntPtr ExceptionRecord;
+        public IntPtr ContextRecord;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct _FILETIME
+    {
+        public uint dwLowDateTime;
+        public uint dwHighDateTime;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
     public struct _RTL_CRITICAL_SECTION
     {
     }
@@ -28,6 +42,20 @@ namespace Elrevia.Vcl
     [StructLayout(LayoutKind.Sequential)]
     public struct tagLOGFONT
     {
+        public int lfHeight;
+        public int lfWidth;
+        public int lfEscapement;
+        public int lfOrientation;
+        public int lfWeight;
+        public byte lfItalic;
+        public byte lfUnderline;
+        public byte lfStrikeOut;
+        public byte lfCharSet;
+        public byte lfOutPrecision;
+        public byte lfClipPrecision;
+        public byte lfQuality;
+        public byte lfPitchAndFamily;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)] public string lfFaceName;
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -58,16 +86,53 @@ namespace Elrevia.Vcl
     [StructLayout(LayoutKind.Sequential)]
     public struct tagTEXTMETRIC
     {
+        public int tmHeight;
+        public int tmAscent;
+        public int tmDescent;
+        public int tmInternalLeading;
+        public int tmExternalLeading;
+        public int tmAveCharWidth;
+        public int tmMaxCharWidth;
+        public int tmWeight;
+        public int tmOverhang;
+        public int tmDigitizedAspectX;
+        public int tmDigitizedAspectY;
+        public char tmFirstChar;
+        public char tmLastChar;
+        public char tmDefaultChar;
+        public char tmBreakChar;
+        public byte tmItalic;
+        public byte tmUnderlined;
+        public byte tmStruckOut;
+        public byte tmPitchAndFamily;
+        public byte tmCharSet;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     public struct tagEXCEPINFO
     {
+        public ushort wCode;
+        public ushort wReserved;
+        [MarshalAs(UnmanagedType.BStr)] public string bstrSource;
+        [MarshalAs(UnmanagedType.BStr)] public string bstrDescription;
+        [MarshalAs(UnmanagedType.BStr)] public string bstrHelpFile;
+        public uint dwHelpContext;
+        public IntPtr pvReserved;
+        public IntPtr pfnDeferredFillIn;
+        public int scode;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     public struct _SYSTEMTIME
     {
+        public ushort wYear;
+        public ushort wMonth;
+        public ushort wDayOfWeek;
+        public ushort wDay;
+        public ushort wHour;
+        public ushort wMinute;
+        public ushort wSecond;
+        public ushort wMilliseconds;
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -78,6 +143,9 @@ namespace Elrevia.Vcl
     [StructLayout(LayoutKind.Sequential)]
     public struct tagLOGBRUSH
     {
+        public uint lbStyle;
+        public uint lbColor;
+        public uint lbHatch;
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -88,11 +156,17 @@ namespace Elrevia.Vcl
     [StructLayout(LayoutKind.Sequential)]
     public struct tagLOGPEN
     {
+        public uint lopnStyle;
+        public TPoint lopnWidth;
+        public uint lopnColor;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     public struct _cpinfo
     {
+        public uint MaxCharSize;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)] public byte[] DefaultChar;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 12)] public byte[] LeadByte;
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -178,16 +252,38 @@ namespace Elrevia.Vcl
     [StructLayout(LayoutKind.Sequential)]
     public struct _COSERVERINFO
     {
+        public uint dwReserved1;
+        [MarshalAs(UnmanagedType.LPWStr)] public string pwszName;
+        public IntPtr pAuthInfo;
+        public uint dwReserved2;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     public struct tagMULTI_QI
     {
+        public IntPtr IID;
+        [MarshalAs(UnmanagedType.IUnknown)] public object Itf;
+        public int hr;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     public struct tagENHMETAHEADER
     {
+        public uint iType;
+        public uint nSize;
+        public TRect rclBounds;
+        public TRect rclFrame;
+        public uint dSignature;
+        public uint nVersion;
+        public uint nBytes;
+        public uint nRecords;
+        public ushort nHandles;
+        public ushort sReserved;
+        public uint nDescription;
+        public uint offDescription;
+        public uint nPalEntries;
+        public TSize szlDevice;
+        public TSize szlMillimeters;
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -208,11 +304,24 @@ namespace Elrevia.Vcl
     [StructLayout(LayoutKind.Sequential)]
     public struct _TIME_ZONE_INFORMATION
     {
+        public int Bias;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)] public string StandardName;
+        public _SYSTEMTIME StandardDate;
+        public int StandardBias;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)] public string DaylightName;
+        public _SYSTEMTIME DaylightDate;
+        public int DaylightBias;
     }
 
     [StructLayout(LayoutKind.Sequential)]
-    public struct _OSVERSIONINFO
+    public unsafe struct _OSVERSIONINFO
     {
+        public uint dwOSVersionInfoSize;
+        public uint dwMajorVersion;
+        public uint dwMinorVersion;
+        public uint dwBuildNumber;
+        public uint dwPlatformId;
+        public fixed char szCSDVersion[128];
     }
 
     [StructLayout(LayoutKind.Sequential)]

@@ -143,7 +143,7 @@ public struct TMethod
   }
 }
 
-[AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum)]
+[AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Field | AttributeTargets.Property)]
 
 [TUnitName("Elrevia.Delphi.System")]
 public class TAliasAttribute : Attribute
@@ -153,6 +153,10 @@ public class TAliasAttribute : Attribute
   public TAliasAttribute(Type AOriginalType)
   {
     this.FOriginalType = AOriginalType;
+  }
+
+  public TAliasAttribute(Type AOriginalType, string AName) : this(AOriginalType)
+  {
   }
 
   [Browsable(false)]
@@ -342,7 +346,7 @@ public class TClassRefAttribute : Attribute
 };
 
 [TUnitName("Elrevia.Delphi.System")]
-[AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Method)]
+[AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Parameter)]
 public class TIdentifierAttribute : Attribute
 {
   private String FName;

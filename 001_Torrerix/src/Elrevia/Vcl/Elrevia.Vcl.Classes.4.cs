@@ -92,38 +92,38 @@ namespace Elrevia.Vcl
 	  {
 	    return TObjectHelper.ClassType(this);
 	  }
-	  [TMethod(TMethodKind.mkSSMethod)]
+	  [TMethod(MethodKind.mkSSMethod)]
 	  public static string ClassName(FilerAccessClass Self)
 	  {
 	    return TObjectHelper.ClassName(Self);
 	  }
-	  [TMethod(TMethodKind.mkSSMethod)]
+	  [TMethod(MethodKind.mkSSMethod)]
 	  public static bool ClassNameIs(FilerAccessClass Self,[In] string Name)
 	  {
 	    return TObjectHelper.ClassNameIs(Self,Name);
 	  }
-	  [TMethod(TMethodKind.mkSSMethod)]
+	  [TMethod(MethodKind.mkSSMethod)]
 	  [return:TAliasType(typeof(ClassReference))]
 	  public static ClassReference ClassParent(FilerAccessClass Self)
 	  {
 	    return TObjectHelper.ClassParent(Self);
 	  }
-	  [TMethod(TMethodKind.mkSSMethod)]
+	  [TMethod(MethodKind.mkSSMethod)]
 	  public static Type ClassInfo(FilerAccessClass Self)
 	  {
 	    return TObjectHelper.ClassInfo(Self);
 	  }
-	  [TMethod(TMethodKind.mkSSMethod)]
+	  [TMethod(MethodKind.mkSSMethod)]
 	  public static bool InheritsFrom(FilerAccessClass Self,ClassReference AClass)
 	  {
 	    return TObjectHelper.InheritsFrom(Self,AClass);
 	  }
-	  [TMethod(TMethodKind.mkSSMethod)]
+	  [TMethod(MethodKind.mkSSMethod)]
 	  public static MemberInfo MethodAddress(FilerAccessClass Self,[In] string AName)
 	  {
 	    return TObjectHelper.MethodAddress(Self,AName);
 	  }
-	  [TMethod(TMethodKind.mkSSMethod)]
+	  [TMethod(MethodKind.mkSSMethod)]
 	  public static string MethodName(FilerAccessClass Self,MemberInfo ACode)
 	  {
 	    return TObjectHelper.MethodName(Self,ACode);
@@ -340,38 +340,38 @@ namespace Elrevia.Vcl
 		{
 			return TObjectHelper.ClassType(this);
 		}
-		[TMethod(TMethodKind.mkSSMethod)]
+		[TMethod(MethodKind.mkSSMethod)]
 		public static string ClassName(MemberNameComparerClass Self)
 		{
 			return TObjectHelper.ClassName(Self);
 		}
-		[TMethod(TMethodKind.mkSSMethod)]
+		[TMethod(MethodKind.mkSSMethod)]
 		public static bool ClassNameIs(MemberNameComparerClass Self,[In] string Name)
 		{
 			return TObjectHelper.ClassNameIs(Self,Name);
 		}
-		[TMethod(TMethodKind.mkSSMethod)]
+		[TMethod(MethodKind.mkSSMethod)]
 		[return:TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(MemberNameComparerClass Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
-		[TMethod(TMethodKind.mkSSMethod)]
+		[TMethod(MethodKind.mkSSMethod)]
 		public static Type ClassInfo(MemberNameComparerClass Self)
 		{
 			return TObjectHelper.ClassInfo(Self);
 		}
-		[TMethod(TMethodKind.mkSSMethod)]
+		[TMethod(MethodKind.mkSSMethod)]
 		public static bool InheritsFrom(MemberNameComparerClass Self,ClassReference AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self,AClass);
 		}
-		[TMethod(TMethodKind.mkSSMethod)]
+		[TMethod(MethodKind.mkSSMethod)]
 		public static MemberInfo MethodAddress(MemberNameComparerClass Self,[In] string AName)
 		{
 			return TObjectHelper.MethodAddress(Self,AName);
 		}
-		[TMethod(TMethodKind.mkSSMethod)]
+		[TMethod(MethodKind.mkSSMethod)]
 		public static string MethodName(MemberNameComparerClass Self,MemberInfo ACode)
 		{
 			return TObjectHelper.MethodName(Self,ACode);

@@ -10,17 +10,17 @@ namespace Torrerix.Intraweb {
 	using Torrerix.Intraweb.Units;
 	
 	[TUnitName("Torrerix.Intraweb.BaseComponentUnit")]
-	public abstract class BaseComponent : TPlatformComponent, IIWBaseComponent {
+	public abstract partial class BaseComponent : TPlatformComponent, IIWBaseComponent {
 
 		[ComVisibleAttribute(false)]
 		[CLSCompliant(false)]
-		public class BaseComponentFactory : TPlatformComponent.ko {
+		public class BaseComponentFactory : TPlatformComponent.TPlatformComponentClass {
 			
 			public static BaseComponent.BaseComponentFactory ComponentFactory;
 			
 			public BaseComponentFactory() {
 				this.FInstanceTypeHandle = typeof(BaseComponent).TypeHandle;
-				this.FClassParent = TPlatformComponent.ko.ctw;
+				this.FClassParent = TPlatformComponent.TPlatformComponentClass.Instance;
 			}
 			
 			static BaseComponentFactory() {

@@ -12,7 +12,7 @@ namespace Torrerix.Intraweb
 
 	[Designer("Torrerix.Intraweb.Design.IWControlDesigner, Torrerix.Intraweb.Design")]
 	[ToolboxItem(false), TUnitName("Torrerix.Intraweb.BaseControlUnit")]
-	public class BaseControl : NETBaseControl, IIWBaseControl
+	public partial class BaseControl : NETBaseControl, IIWBaseControl
 	{
 		internal BaseControlImplementation controlImplementation;
 
@@ -82,11 +82,11 @@ namespace Torrerix.Intraweb
 			this.PaintTo(ACanvas);
 		}
 
-		protected internal override TCanvas get_Canvas()
+		protected internal override TCanvas Canvas { get
 		{
 			TCanvas canvas = this.controlImplementation.GetCanvas();
 			return canvas;
-		}
+		} }
 
 		protected internal virtual void DoClick()
 		{
@@ -232,14 +232,14 @@ namespace Torrerix.Intraweb
 		}
 
 		[SpecialName]
-		public override bool get_Visible()
+		public virtual bool get_Visible()
 		{
 			bool visible = base.Visible;
 			return visible;
 		}
 
 		[SpecialName]
-		public override void set_Visible([In] bool Value)
+		public virtual void set_Visible([In] bool Value)
 		{
 			base.Visible = Value;
 		}
@@ -300,12 +300,12 @@ namespace Torrerix.Intraweb
 		/// owner.
 		/// </summary>
 		[ComVisible(false), CLSCompliant(false)]
-		public class BaseControlMetaclass : NETBaseControl.BaseControlInfo
+		public class BaseControlMetaclass : NETBaseControl.ControlClassInfo
 		{
 			public BaseControlMetaclass()
 			{
 				this.FInstanceTypeHandle = typeof(BaseControl).TypeHandle;
-				this.FClassParent = NETBaseControl.BaseControlInfo.Instance;
+				this.FClassParent = NETBaseControl.ControlClassInfo.Shared;
 			}
 
 			static BaseControlMetaclass()

@@ -8,7 +8,7 @@ namespace Torrerix.Intraweb {
 	using Torrerix.Intraweb.Units;
 	
 	[TUnitName("Torrerix.Intraweb.BaseHTMLComponentUnit")]
-	public abstract class BaseHTMLComponent : BaseComponent, IIWBaseHTMLComponent, IIWBaseComponent {
+	public abstract partial class BaseHTMLComponent : BaseComponent, IIWBaseHTMLComponent, IIWBaseComponent {
 
 		[ComVisibleAttribute(false)]
 		[CLSCompliant(false)]

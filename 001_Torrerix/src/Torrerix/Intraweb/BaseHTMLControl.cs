@@ -7,7 +7,7 @@ using Torrerix.Intraweb.Units;
 
 namespace Torrerix.Intraweb
 {
-	public class BaseHTMLControl : BaseControl, IIWBaseComponent, IIWBaseHTMLComponent, IIWBaseHTMLControl, IIWTabOrder
+	public partial class BaseHTMLControl : BaseControl, IIWBaseComponent, IIWBaseHTMLComponent, IIWBaseHTMLControl, IIWTabOrder
 	{
 		internal bool editableFlag;
 		internal bool nonEditableAsLabelFlag;

@@ -12,7 +12,7 @@ namespace Torrerix.Intraweb
 	///Summary description for BaseWAPComponent.
 	///</summary>
 	[TUnitName("Torrerix.Intraweb.BaseWAPComponentUnit")]
-	public class BaseWAPComponent : BaseComponent, IIWBaseWAPComponent, IIWBaseComponent
+	public partial class BaseWAPComponent : BaseComponent, IIWBaseWAPComponent, IIWBaseComponent
 	{
 		[CLSCompliant(false), ComVisible(false)]
 		public class BaseWAPComponentClass : BaseComponent.BaseComponentFactory
@@ -136,12 +136,12 @@ namespace Torrerix.Intraweb
 			return this.InterfaceInstance();
 		}
 		
-		public override TDotNetStringList get_ExtraTagParams()
+		public virtual TDotNetStringList get_ExtraTagParams()
 		{
 			return base.ExtraTagParams;
 		}
 		
-		public override void set_ExtraTagParams([In] TDotNetStringList Value)
+		public virtual void set_ExtraTagParams([In] TDotNetStringList Value)
 		{
 			base.ExtraTagParams = Value;
 		}

@@ -11,7 +11,7 @@ namespace Torrerix.Intraweb
     /// Classe base para os containers.
     /// </summary>
     [TUnitName("Torrerix.Intraweb.ContainerUnit")]
-    public abstract class Container : BaseContainer, IIWBaseContainer
+    public abstract partial class Container : BaseContainer, IIWBaseContainer
     {
         /// <summary>
         /// Only one render handler is held: adding to OnRender replaces it rather than chaining.
@@ -466,7 +466,7 @@ namespace Torrerix.Intraweb
     /// Classe base para conter os componentes WebDevice.
     /// </summary>
     [TUnitName("Torrerix.Intraweb.NETBaseContainer")]
-    public class BaseContainer : NETBaseControl, ILoading
+    public partial class BaseContainer : NETBaseControl, ILoading
     {
         internal Color bodyColor;
 
@@ -587,13 +587,13 @@ namespace Torrerix.Intraweb
         /// </summary>
         [CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
-        public class BaseContainerMetaclass : NETBaseControl.BaseControlInfo
+        public class BaseContainerMetaclass : NETBaseControl.ControlClassInfo
         {
             public static BaseContainerMetaclass Instance = new BaseContainerMetaclass();
             public BaseContainerMetaclass()
             {
                 this.FInstanceTypeHandle = typeof(BaseContainer).TypeHandle;
-                this.FClassParent = NETBaseControl.BaseControlInfo.cuq;
+                this.FClassParent = NETBaseControl.ControlClassInfo.Shared;
             }
             public override object CreateInstance()
             {

@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 
 
 [TUnitName("Torrerix.Intraweb.Control32Unit")]
-public class Control32 : CustomControl32, IIWInputControl {
+public partial class Control32 : CustomControl32, IIWInputControl {
 	
 	public Control32() {
 	}

@@ -10,7 +10,7 @@ namespace Torrerix.Intraweb {
     [TUnitName("Torrerix.Intraweb.Control32Unit")]
     [ToolPalette("IntraWeb 3.2 Controls")]
     [ToolboxItemFilter("AppForm32")]
-    public class CustomControl32 : BaseHTMLControl, IIWHTML32Control, IIWHTML32Component, IIWBaseHTMLComponent, IIWBaseComponent, IIWBaseHTMLControl {
+    public partial class CustomControl32 : BaseHTMLControl, IIWHTML32Control, IIWHTML32Component, IIWBaseHTMLComponent, IIWBaseComponent, IIWBaseHTMLControl {
         [CLSCompliant(false)]
         [ComVisible(false)]
         public class CustomControl32Factory : BaseHTMLControl.BaseHTMLControlFactory {
@@ -194,13 +194,13 @@ namespace Torrerix.Intraweb {
             return this.InterfaceInstance();
         }
         
-        public override TDotNetStringList get_ExtraTagParams() {
+        public virtual TDotNetStringList get_ExtraTagParams() {
             TDotNetStringList Result;
             Result = base.ExtraTagParams;
             return Result;
         } // get_ExtraTagParams
         
-        public override void set_ExtraTagParams([In] TDotNetStringList Value) {
+        public virtual void set_ExtraTagParams([In] TDotNetStringList Value) {
             base.ExtraTagParams = Value;
         } // set_ExtraTagParams
         
@@ -236,7 +236,7 @@ namespace Torrerix.Intraweb {
             return Result;
         } // get_ComponentName
         
-        public override string get_HTMLName() {
+        public virtual string get_HTMLName() {
             string Result;
             Result = base.HTMLName;
             return Result;

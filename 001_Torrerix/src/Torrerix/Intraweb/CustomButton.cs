@@ -10,7 +10,7 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 
 	[TUnitName("Torrerix.Intraweb.CompButton")]
-	public class CustomButton : CustomControl, IIWSubmitControl
+	public partial class CustomButton : CustomControl, IIWSubmitControl
 	{
 		// IIWSubmitControl methods.
 		TSubmitProc IIWSubmitControl.getSubmitProc() { return this.getSubmitProc(); }

@@ -18,7 +18,7 @@ namespace Torrerix.Intraweb
 	/// </para>
 	/// </remarks>
 	[Elrevia.Delphi.TUnitName("Torrerix.Intraweb.CompListbox")]
-	public class CustomComboBox : CustomListCombo, IIWInputControl, IIWSubmitControl
+	public partial class CustomComboBox : CustomListCombo, IIWInputControl, IIWSubmitControl
 	{
 
 		// Members
@@ -445,7 +445,7 @@ namespace Torrerix.Intraweb
       return base.Editable;
     }
 
-    public override void set_Editable( bool aValue )
+    protected internal override void set_Editable( bool aValue )
     {
       base.Editable = aValue;
     }

@@ -10,7 +10,7 @@ using Torrerix.Intraweb.Units;
 using new_AnsiString = System.String;
 
 namespace Torrerix.Intraweb {
-    [TUnitName("Torrerix.Intraweb.CompEdit")] public class CustomFile : CustomControl, IIWInputControl, IIWSubmitControl {
+    [TUnitName("Torrerix.Intraweb.CompEdit")] public partial class CustomFile : CustomControl, IIWInputControl, IIWSubmitControl {
         protected internal string FSubmitParam;
         protected internal Color FBGColor;
         protected internal Color FFrameBGColor;

@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 using Torrerix.Intraweb.Units;
 
 [ToolPalette("Intraweb Controls"), Elrevia.Delphi.TUnitName("Torrerix.Intraweb.RegionUnit"), ToolboxItemFilter("AppForm", ToolboxItemFilterType.Allow)]
-public class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseComponent, IIWBaseHTMLComponent, IIWBaseControl, IIWBaseHTMLControl, IIWHTML40Control, IIWHTML40Component, IIWTabOrder, IIWBaseContainer
+public partial class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseComponent, IIWBaseHTMLComponent, IIWBaseControl, IIWBaseHTMLControl, IIWHTML40Control, IIWHTML40Component, IIWTabOrder, IIWBaseContainer
 {
     [System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
     public class CustomRegionTypeInfo : HTMLContainer.ContainerFactory
@@ -243,11 +243,11 @@ public class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseComponent,
         return Result;
     }
     
-    protected internal override Elrevia.Vcl.TCanvas get_Canvas()
+    protected internal override Elrevia.Vcl.TCanvas Canvas { get
     {
         Elrevia.Vcl.TCanvas Result = this.baseImplementation.GetCanvas();
         return Result;
-    }
+    } }
     
     protected internal IIWBaseContainer ParentContainer()
     {
@@ -509,11 +509,6 @@ public class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseComponent,
     
     protected internal void set_RenderSize(/* final */ bool AValue)
     {
-    }
-    
-    void IIWHTML40Control.set_RenderSize(/* final */ bool AValue)
-    {
-        this.set_RenderSize(AValue);
     }
     
     protected internal ScriptEvents get_ScriptEvents()
@@ -983,14 +978,14 @@ public class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseComponent,
         
     }
     
-    public override bool get_Visible()
+    public override bool Visible { get
     {
         bool Result = this.htmlImplementation.GetVisible();
         return Result;
     }
     
-    public override void set_Visible(bool Value)
-    {
+    set
+    { bool Value = value;
         base.Visible = Value;
         this.htmlImplementation.SetVisible(Value);
         if (this.Parent is BaseContainer)
@@ -998,7 +993,7 @@ public class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseComponent,
             ((BaseContainer) this.Parent).ForceAlign();
         }
         this.refreshPending = true;
-    }
+    } }
     
     public int get_TabOrder()
     {

@@ -10,7 +10,7 @@ namespace Torrerix.Intraweb {
     [TUnitName("Torrerix.Intraweb.Region32Unit")]
     [ToolPalette("IntraWeb 3.2 Controls")]
     [ToolboxItemFilter("AppForm32")]
-    public class CustomRegion32 : HTMLContainer, IIWHTML32Container, IIWBaseControl, IIWBaseComponent, IIWBaseHTMLComponent, IIWBaseHTMLControl, IIWHTML32Control, IIWHTML32Component, IIWTabOrder, IIWBaseContainer {
+    public partial class CustomRegion32 : HTMLContainer, IIWHTML32Container, IIWBaseControl, IIWBaseComponent, IIWBaseHTMLComponent, IIWBaseHTMLControl, IIWHTML32Control, IIWHTML32Component, IIWTabOrder, IIWBaseContainer {
         [CLSCompliant(false)]
         [ComVisible(false)]
         public class CustomRegion32Factory : HTMLContainer.ContainerFactory {
@@ -236,11 +236,11 @@ namespace Torrerix.Intraweb {
             return Result;
         } // get_WebFont
         
-        protected internal override TCanvas get_Canvas() {
+        protected internal override TCanvas Canvas { get {
             TCanvas Result;
             Result = baseImplementation.GetCanvas();
             return Result;
-        } // get_Canvas
+        } } // get_Canvas
         
         protected internal void PaintTo(TCanvas ACanvas) {
             baseImplementation.PaintTo(ACanvas);
@@ -466,14 +466,14 @@ namespace Torrerix.Intraweb {
         } // OnCreate
         
         [System.Runtime.CompilerServices.SpecialName()]
-        public override bool get_Visible() {
+        public virtual bool get_Visible() {
             bool Result;
             Result = base.Visible;
             return Result;
         } // get_Visible
         
         [System.Runtime.CompilerServices.SpecialName()]
-        public override void set_Visible(bool Value) {
+        public virtual void set_Visible(bool Value) {
             base.Visible = Value;
         } // set_Visible
         

@@ -108,12 +108,12 @@ namespace Torrerix.Intraweb {
 
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public class CustomURLMetaclass : LinkBase.LinkBaseMetaclass {
+        public class CustomURLMetaclass : LinkBase.LinkControlFactory {
             public static CustomURLMetaclass Instance = new CustomURLMetaclass();
 
             public CustomURLMetaclass() : base() {
                 this.FInstanceTypeHandle = typeof (Torrerix.Intraweb.CustomURL).TypeHandle;
-                this.FClassParent = LinkBase.LinkBaseMetaclass.dif;
+                this.FClassParent = LinkBase.LinkControlFactory.Instance;
             }
 
             static CustomURLMetaclass() {

@@ -12,7 +12,7 @@ using System.Runtime.CompilerServices;
 namespace Torrerix.Intraweb
 {
 	[TUnitName("Torrerix.Intraweb.CompListbox32")]
-	public class CustomListbox32 : CustomListCombo32, IIWInputControl
+	public partial class CustomListbox32 : CustomListCombo32, IIWInputControl
 	{
 		protected internal bool FMultiSelect;
 		protected internal TList FSelectedList;
@@ -237,7 +237,7 @@ namespace Torrerix.Intraweb
 			return Result;
 		}
 		
-		public override void set_Editable(bool aValue)
+		public virtual void set_Editable(bool aValue)
 		{
 			base.Editable = aValue;
 		}

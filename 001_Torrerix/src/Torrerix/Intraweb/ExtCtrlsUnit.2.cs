@@ -306,7 +306,7 @@ public class WebImage : DynamicImage
 }
 
 [ToolPalette("Intraweb Controls"), TUnitName("Torrerix.Intraweb.ExtCtrlsUnit"), ToolboxBitmap(typeof(Torrerix.Intraweb.Timer), "Timer.bmp"), ToolboxItem(true), ToolboxItemFilter("AppForm")]
-public class Timer : BaseHTMLComponent, IIWHTML40Component, IIWSubmitControl
+public partial class Timer : BaseHTMLComponent, IIWHTML40Component, IIWSubmitControl
 {
     protected internal string FSubmitParam;
     protected internal new bool FEnabled;

@@ -7,7 +7,7 @@ using Elrevia.Delphi;
 namespace Torrerix.Intraweb
 {
 	[Elrevia.Delphi.TUnitName("Torrerix.Intraweb.ExtCtrlsUnit")]
-	public class CustomRadioGroup: CustomControl, IIWInputControl, IIWSubmitControl
+	public partial class CustomRadioGroup: CustomControl, IIWInputControl, IIWSubmitControl
 	{
 
 		protected internal string FSubmitParam;

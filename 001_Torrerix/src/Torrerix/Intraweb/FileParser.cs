@@ -194,7 +194,7 @@ public class FileParser : TAbstractContentParser, IDisposable
       }
     }
 
-  public override TAbstractWebRequestFiles GetFiles()
+  protected internal override TAbstractWebRequestFiles GetFiles()
     {
       TAbstractWebRequestFiles Result_= default;
       {
@@ -210,7 +210,7 @@ public class FileParser : TAbstractContentParser, IDisposable
       return Result_;
     }
 
-    public override TStrings GetContentFields()
+    protected internal override TStrings GetContentFields()
     {
       TStrings Result_= default;
       {
@@ -481,7 +481,7 @@ public class THTTPFile : TAbstractWebRequestFile, IDisposable
     
   public THTTPFile() : base()
     {
-      this.TempFilePath = ServerControllerBase.NewCacheFile(ServerControllerBase.ov.cxx, string.Intern(StringDecryptor.DecryptString("", 1479092628)), false);
+      this.TempFilePath = ServerControllerBase.NewCacheFile(ServerControllerBase.ServerControllerFactory.Instance212, string.Intern(StringDecryptor.DecryptString("", 1479092628)), false);
 
       NETFileParser.cea5a26447edcaa9(TempFilePath);
 

@@ -9,7 +9,7 @@ using Torrerix.Intraweb.Units;
 namespace Torrerix.Intraweb
 {
   [TUnitName("Torrerix.Intraweb.FormUnit")]
-  public class Form : BaseHTMLForm, IIWHTML40Container, IIWHTML40Form, IIWBaseContainer
+  public partial class Form : BaseHTMLForm, IIWHTML40Container, IIWHTML40Form, IIWBaseContainer
   {
     internal bool activeControlChanged;
     internal bool resizePrediction;
@@ -305,7 +305,7 @@ namespace Torrerix.Intraweb
 			LIsPartialUpdate = PageContext.WebApplication.IsPartialUpdate;
 			if (! (LIsPartialUpdate))
 			{
-				LFileName = ServerControllerBase.NewCacheFile(Elrevia.Delphi.Units.System.dyy(Global.GServerController) as ServerControllerBase.ov, StringDecryptor.DecryptString("", 1771423280), true);
+				LFileName = ServerControllerBase.NewCacheFile(Elrevia.Delphi.Units.System.dyy(Global.GServerController) as ServerControllerBase.ServerControllerFactory, StringDecryptor.DecryptString("", 1771423280), true);
 				LIFrame = PageContext.BodyTag.Contents.AddTag("iframe", false);
 				LIFrame.AddStringParam("src", WebApplication.UserCacheURL + SysUtils.ExtractFileName(LFileName));
 				LIFrame.AddStringParam("FRAMEBORDER", "0");

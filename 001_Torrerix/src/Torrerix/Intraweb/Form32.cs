@@ -11,7 +11,7 @@ using Torrerix.Intraweb.Units;
 namespace Torrerix.Intraweb
 {
 	[Elrevia.Delphi.TUnitName("Torrerix.Intraweb.Form32Unit")]
-	public class Form32 : BaseHTMLForm, IIWHTML32Container, IIWHTML32Form, IIWBaseContainer
+	public partial class Form32 : BaseHTMLForm, IIWHTML32Container, IIWHTML32Form, IIWBaseContainer
 	{
 		#region Fields
 		internal PageContext32 pageContext;
@@ -167,7 +167,7 @@ namespace Torrerix.Intraweb
 			base.Dispose(ADispose);
 		} // Dispose
 
-		public override void RenderComponents(ContainerContext AContainerContext, BasePageContext APageContext)
+		protected internal override void RenderComponents(ContainerContext AContainerContext, BasePageContext APageContext)
 		{
 			base.RenderComponents(AContainerContext, APageContext);
 			Container32Layout layout = AContainerContext.LayoutManager as Container32Layout;

@@ -7,7 +7,7 @@ namespace Torrerix.Intraweb {
     using Elrevia.Delphi;
 
     [TUnitName("Torrerix.Intraweb.BaseWAPControlUnit")]
-    public class BaseWAPControl : BaseControl, IIWBaseComponent, IIWBaseWAPComponent, IIWBaseWAPControl, IIWTabOrder {
+    public partial class BaseWAPControl : BaseControl, IIWBaseComponent, IIWBaseWAPComponent, IIWBaseWAPControl, IIWTabOrder {
         /// <remarks>Access is Public</remarks>
         [TMethodAttribute(4u)]
         public static string TextToWML(WAPControlClassInfo Self, [In] string AText, [In] [DefaultParameterValue(true)] bool AConvertEOLs, [In] [DefaultParameterValue(false)] bool AConvertSpaces) {
@@ -107,7 +107,7 @@ namespace Torrerix.Intraweb {
         /// </remarks>
         [return: TAliasType(typeof(BaseComponentContext.ComponentContextMeta))]
         protected internal virtual BaseComponentContext.ComponentContextMeta ComponentContextClass() {
-            BaseComponentContext.ComponentContextMeta result = BaseWAPComponentContext.WAPComponentContextClassInfo.dkr;
+            BaseComponentContext.ComponentContextMeta result = BaseWAPComponentContext.WAPComponentContextClassInfo.Instance186;
             return result;
         }
         BaseComponentContext.ComponentContextMeta IIWBaseComponent.ComponentContextClass() {

@@ -16,7 +16,7 @@ namespace Torrerix.Intraweb
 	[System.Drawing.ToolboxBitmapAttribute(typeof(GridWAP), "GridWAP.bmp")]
 	[TUnitName("Torrerix.Intraweb.GridsWAP")]
 	[ToolboxItem(true)]
-	public class GridWAP : CustomGridWAP, IIWSubmitControl
+	public partial class GridWAP : CustomGridWAP, IIWSubmitControl
 	{
 		[CLSCompliant(false), ComVisible(false)]
 		public class GridWAPClass : CustomGridWAP.CustomGridWAPFactory

@@ -5,7 +5,7 @@ using System;
 namespace Torrerix.Intraweb
 {
 	[Elrevia.Delphi.TUnitName("Torrerix.Intraweb.HTTPServer")]
-	public class HTTPServerModule : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.IComponentBase, Elrevia.Vcl.IDesignPersistent
+	public partial class HTTPServerModule : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.IComponentBase, Elrevia.Vcl.IDesignPersistent
 	{
 		internal int BitsPerSecondValue = 0;
 
@@ -532,44 +532,44 @@ namespace Torrerix.Intraweb
 			return Elrevia.Delphi.TObjectHelper.ClassType(this);
 		}
 
-		[Elrevia.Delphi.TMethod(Elrevia.Delphi.TMethodKind.mkClassFunction)]
+		[Elrevia.Delphi.TMethod(Elrevia.Delphi.MethodKind.mkClassFunction)]
 		public static string ClassName(HTTPServerModuleClass Self)
 		{
 			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 
-		[Elrevia.Delphi.TMethod(Elrevia.Delphi.TMethodKind.mkClassFunction)]
+		[Elrevia.Delphi.TMethod(Elrevia.Delphi.MethodKind.mkClassFunction)]
 		public static bool ClassNameIs(HTTPServerModuleClass Self, [In] string Name)
 		{
 			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 
-		[Elrevia.Delphi.TMethod(Elrevia.Delphi.TMethodKind.mkClassFunction)]
+		[Elrevia.Delphi.TMethod(Elrevia.Delphi.MethodKind.mkClassFunction)]
 		[return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ClassReference))]
 		public static Elrevia.Delphi.ClassReference ClassParent(HTTPServerModuleClass Self)
 		{
 			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 
-		[Elrevia.Delphi.TMethod(Elrevia.Delphi.TMethodKind.mkClassFunction)]
+		[Elrevia.Delphi.TMethod(Elrevia.Delphi.MethodKind.mkClassFunction)]
 		public static System.Type ClassInfo(HTTPServerModuleClass Self)
 		{
 			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 
-		[Elrevia.Delphi.TMethod(Elrevia.Delphi.TMethodKind.mkClassFunction)]
+		[Elrevia.Delphi.TMethod(Elrevia.Delphi.MethodKind.mkClassFunction)]
 		public static bool InheritsFrom(HTTPServerModuleClass Self, Elrevia.Delphi.ClassReference AClass)
 		{
 			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
-		[Elrevia.Delphi.TMethod(Elrevia.Delphi.TMethodKind.mkClassFunction)]
+		[Elrevia.Delphi.TMethod(Elrevia.Delphi.MethodKind.mkClassFunction)]
 		public static System.Reflection.MemberInfo MethodAddress(HTTPServerModuleClass Self, [In] string AName)
 		{
 			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 
-		[Elrevia.Delphi.TMethod(Elrevia.Delphi.TMethodKind.mkClassFunction)]
+		[Elrevia.Delphi.TMethod(Elrevia.Delphi.MethodKind.mkClassFunction)]
 		public static string MethodName(HTTPServerModuleClass Self, System.Reflection.MemberInfo ACode)
 		{
 			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);

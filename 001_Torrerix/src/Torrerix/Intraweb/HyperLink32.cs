@@ -11,7 +11,7 @@ namespace Torrerix.Intraweb {
 	[ToolboxItem(true)]
 	[TUnitName("Torrerix.Intraweb.HTMLControls32")]
 	[ToolboxBitmap(typeof(Torrerix.Intraweb.HyperLink32), "HyperLink32.bmp")]
-	public class HyperLink32 : LinkBase32, IIWSubmitControl {
+	public partial class HyperLink32 : LinkBase32, IIWSubmitControl {
 		protected internal string FSubmitParam;
 		
 		protected internal override void Submit([System.Runtime.InteropServices.In()] string AValue) {

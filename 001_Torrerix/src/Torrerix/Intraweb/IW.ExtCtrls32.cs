@@ -14,7 +14,7 @@ using Elrevia.Vcl.Units;
 namespace Torrerix.Intraweb
 {
     [TUnitNameAttribute("Torrerix.Intraweb.ExtCtrls32")]
-    public class CustomRadioGroup32 : CustomControl32, IIWInputControl
+    public partial class CustomRadioGroup32 : CustomControl32, IIWInputControl
     {
         #region fields
         protected internal int FItemIndex;
@@ -129,7 +129,7 @@ namespace Torrerix.Intraweb
             return base.Editable;
         }
 
-        protected internal override void set_Editable(bool aValue)
+        protected internal virtual void set_Editable(bool aValue)
         {
             base.Editable = aValue;
         }

@@ -399,7 +399,7 @@ namespace Torrerix.Intraweb
 		public override HTMLTag RenderHTML(BaseHTMLComponentContext AContext)
 		{
 			HTMLTag ResultTag = null;
-			string CacheFileName = ServerControllerBase.NewCacheFile(ServerControllerBase.ov.cxx, string.Intern(".jpg"), true);
+			string CacheFileName = ServerControllerBase.NewCacheFile(ServerControllerBase.ServerControllerFactory.Instance212, string.Intern(".jpg"), true);
 			if (!((FPicture.Graphic == null || FPicture.Graphic.Empty))) {
 				Torrerix.Intraweb.Units.JpegOptionsUnit.ToJPEGFile(FPicture.Graphic, CacheFileName, FJpegOptions);
 				string sOriginalFileName = Path.GetFileName(CacheFileName);

@@ -58,7 +58,7 @@ namespace Torrerix.Intraweb
 	[global::Elrevia.Delphi.TUnitName("Torrerix.Intraweb.Container32LayoutUnit")]
 	[ToolPalette("Intraweb Components")]
 	[ToolboxItemFilter("AppForm32")]
-	public class Container32Layout : BaseContainerLayout
+	public partial class Container32Layout : BaseContainerLayout
 	{
 
 		/// <summary>

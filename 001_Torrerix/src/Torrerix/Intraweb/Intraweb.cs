@@ -11,7 +11,7 @@ namespace Torrerix.Intraweb
 	[DesignerAttribute("Torrerix.Intraweb.Design.IWComponentDesigner, Torrerix.Intraweb.Design", typeof(System.ComponentModel.Design.IDesigner))]
 	[ToolboxItemAttribute(false)]
 	[TUnitName("Torrerix.Intraweb.NetComponent")]
-	public class TPlatformComponent : System.ComponentModel.Component, IDisposable
+	public partial class TPlatformComponent : System.ComponentModel.Component, IDisposable
 	{
 		static TPlatformComponent()
 		{

@@ -227,12 +227,12 @@ namespace Torrerix.Intraweb {
 
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public class LinkMetaclass : LinkBase.LinkBaseMetaclass {
+        public class LinkMetaclass : LinkBase.LinkControlFactory {
             public static LinkMetaclass Instance = new LinkMetaclass();
 
             public LinkMetaclass() : base() {
                 this.FInstanceTypeHandle = typeof (Torrerix.Intraweb.Link).TypeHandle;
-                this.FClassParent = LinkBase.LinkBaseMetaclass.dif;
+                this.FClassParent = LinkBase.LinkControlFactory.Instance;
             }
 
             static LinkMetaclass() {

@@ -187,7 +187,7 @@ namespace Torrerix.Intraweb
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(MarkupLanguageTagCollection).TypeHandle);
 			}
 
-			public override object CreateInstance(MarkupLanguageElement AParentElement, [Elrevia.Delphi.TAliasType(typeof(MarkupLanguageTag.MarkupLanguageTagClass))] MarkupLanguageTag.MarkupLanguageTagClass ATagClass)
+			public virtual object CreateInstance(MarkupLanguageElement AParentElement, [Elrevia.Delphi.TAliasType(typeof(MarkupLanguageTag.MarkupLanguageTagClass))] MarkupLanguageTag.MarkupLanguageTagClass ATagClass)
 			{
 				object _temp_value_183 = new MarkupLanguageTagCollection(AParentElement, ATagClass);
 				return _temp_value_183;

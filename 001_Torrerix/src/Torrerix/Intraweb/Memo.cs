@@ -45,7 +45,7 @@ public class Memo : CustomMemo
 	#region "Nested Class MemoFactory"
 
 	[System.Runtime.InteropServices.ComVisible(false), CLSCompliant(false)]
-	public class MemoFactory : CustomMemo.CustomMemoFactory
+	public class MemoFactory : CustomMemo.MemoControlFactory
 	{
 		new public static Memo.MemoFactory Instance;
 
@@ -54,7 +54,7 @@ public class Memo : CustomMemo
 		public MemoFactory()
 		{
 			FInstanceTypeHandle = typeof(Torrerix.Intraweb.Memo).TypeHandle;
-			FClassParent = CustomMemo.CustomMemoFactory.Instance;
+			FClassParent = CustomMemo.MemoControlFactory.Instance;
 		}
 		#endregion
 

@@ -994,7 +994,7 @@ namespace Torrerix.Intraweb
     public partial class NETBaseControl
     {
         [ComVisible(false), CLSCompliant(false)]
-        public class ControlClassInfo : TPlatformComponent.ko
+        public class ControlClassInfo : TPlatformComponent.TPlatformComponentClass
         {
             public static NETBaseControl.ControlClassInfo Shared;
 
@@ -1009,7 +1009,7 @@ namespace Torrerix.Intraweb
                 // CreateInstance builds instances of the type recorded here, using either the
                 // parameterless or the owner constructor.
                 this.FInstanceTypeHandle = typeof(NETBaseControl).TypeHandle;
-                this.FClassParent = TPlatformComponent.ko.ctw;
+                this.FClassParent = TPlatformComponent.TPlatformComponentClass.Instance;
             }
             public override object CreateInstance()
             {

@@ -12,7 +12,7 @@ using Torrerix.Intraweb.Units;
 namespace Torrerix.Intraweb
 {
   [ToolboxBitmapAttribute(typeof(Torrerix.Intraweb.OrderedListbox), "OrderedListbox.bmp"), ToolboxItem(true)]
-  public class OrderedListbox : CustomControl, Torrerix.Intraweb.IIWInputControl, Torrerix.Intraweb.IIWSubmitControl
+  public partial class OrderedListbox : CustomControl, Torrerix.Intraweb.IIWInputControl, Torrerix.Intraweb.IIWSubmitControl
   {
     internal string submitValue;
     internal int buttonWidth;

@@ -144,8 +144,24 @@ namespace Torrerix.Intraweb
 				return new CustomListCombo32(AOwner);
 			}
 		}
+		protected internal bool FRequireSelection;
+		protected internal TDotNetStringList ItemList;
+
 		public CustomListCombo32() : base()
 		{
+		}
+
+		/// <summary>
+		/// Creates the item list; the list box hooks its change events after the base call.
+		/// </summary>
+		protected internal virtual void InitItems()
+		{
+			ItemList = new TDotNetStringList();
+		}
+
+		protected internal virtual void SetRequireSelection(bool AValue)
+		{
+			FRequireSelection = AValue;
 		}
 		public CustomListCombo32(TPlatformComponent AOwner) : base(AOwner)
 		{
@@ -552,6 +568,19 @@ namespace Torrerix.Intraweb
 			}
 		}
 		public CustomGrid() : base()
+		{
+		}
+
+		protected internal virtual void RenderCells(Component40Context AContext, HTMLTag AGridTag)
+		{
+		}
+
+		protected internal virtual bool IsValidCell(GridCell ACell)
+		{
+			return false;
+		}
+
+		protected internal virtual void Freeing(object AObject)
 		{
 		}
 		public CustomGrid(TPlatformComponent AOwner) : base(AOwner)

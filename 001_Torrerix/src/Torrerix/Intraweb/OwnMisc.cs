@@ -45,7 +45,7 @@ namespace Torrerix.Intraweb
 	/// <summary>
 	/// Border of a control: style, width and colour; CreateFrame wraps rendered content in it.
 	/// </summary>
-	public class BorderOptions : TPersistent
+	public class BorderOptions : System.MarshalByRefObject
 	{
 		protected internal int FNumericWidth;
 		protected internal string FStyle = "";
@@ -110,6 +110,19 @@ namespace Torrerix.Intraweb
 
 		public virtual void ProcessControls(ContainerContext AContainerContext, BasePageContext APageContext)
 		{
+			for (int i = 0; i <= AContainerContext.ComponentsCount - 1; i++)
+			{
+				ProcessControl(AContainerContext, APageContext, BaseWAPInterfaces.BaseWAPComponentInterface(AContainerContext.get_ComponentsList(i)));
+			}
+		}
+
+		public virtual void ProcessControl(ContainerContext AContainerContext, BasePageContext APageContext, IIWBaseWAPComponent AControl)
+		{
+		}
+
+		public virtual string RenderStyle(IIWBaseWAPControl AControl)
+		{
+			return "";
 		}
 
 		public override void Process(RenderStream AStream, ContainerContext AContainerContext, BasePageContext APageContext)

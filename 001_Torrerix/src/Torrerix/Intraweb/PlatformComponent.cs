@@ -13,13 +13,13 @@ public class PlatformComponent : TPlatformComponent, ISupportInitialize
 {
   [CLSCompliant(false)]
   [ComVisible(false)]
-  public class PlatformComponentFactory : TPlatformComponent.ko
+  public class PlatformComponentFactory : TPlatformComponent.TPlatformComponentClass
   {
     public static PlatformComponent.PlatformComponentFactory Instance;
     public PlatformComponentFactory()
     {
       FInstanceTypeHandle = typeof(PlatformComponent).TypeHandle;
-      FClassParent = TPlatformComponent.ko.ctw;
+      FClassParent = TPlatformComponent.TPlatformComponentClass.Instance;
     }
     static PlatformComponentFactory()
     {

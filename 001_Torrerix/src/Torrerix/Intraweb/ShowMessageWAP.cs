@@ -8,7 +8,7 @@ using SysUtils=Elrevia.Vcl.Units.SysUtils;
 namespace Torrerix.Intraweb {
 
   [TUnitName("Torrerix.Intraweb.AppFormWAPUnit")]
-  public class ShowMessageWAP : AppFormWAP, IIWMessageForm
+  public partial class ShowMessageWAP : AppFormWAP, IIWMessageForm
   {
     protected internal void ShowMessageOnClickWAPDefaultAction(object ASender)
     {

@@ -69,13 +69,13 @@ namespace Torrerix.Intraweb
         }
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class RandomAccessStreamFactory : TInStream.InStreamFactory
+        public class RandomAccessStreamFactory : TInStream.StreamClassRef
         {
             public static TInStreamRandomAccess.RandomAccessStreamFactory Instance;
             public RandomAccessStreamFactory()
             {
                 FInstanceTypeHandle = typeof(TInStreamRandomAccess).TypeHandle;
-                FClassParent = TInStream.InStreamFactory.Instance;
+                FClassParent = TInStream.StreamClassRef.SharedClassRef;
             }
             static RandomAccessStreamFactory()
             {

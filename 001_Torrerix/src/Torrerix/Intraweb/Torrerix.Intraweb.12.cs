@@ -140,6 +140,10 @@ namespace Torrerix.Intraweb {
   public enum WAPOutputTagType : byte {
     wotWML = 0,
     wotXHTMLMP = 1,
+    wotHDML = 2,
+    wotWMLRawXML = 3,
+    otWML = wotWML,
+    otXHTML = wotXHTMLMP,
   }
   /// <summary>
   /// These ordinals are distinct and sequential, with ltUnknown = 0 as the default for an
@@ -876,7 +880,7 @@ namespace Elrevia.Vcl {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     void OnViewChange(int dwAspect, int lindex);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    void OnRename([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IMoniker mk);
+    void OnRename([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] global::System.Runtime.InteropServices.ComTypes.IMoniker mk);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     void OnSave();
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -896,7 +900,7 @@ namespace Elrevia.Vcl {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     void OnViewChange(int dwAspect, int lindex);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    void OnRename([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IMoniker mk);
+    void OnRename([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] global::System.Runtime.InteropServices.ComTypes.IMoniker mk);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     void OnSave();
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -905,6 +909,6 @@ namespace Elrevia.Vcl {
     /// This method has no PreserveSig. A failing HRESULT from it is therefore turned into a managed
     /// exception, not returned.
     /// </summary>
-    void OnLinkSrcChange([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IMoniker mk);
+    void OnLinkSrcChange([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] global::System.Runtime.InteropServices.ComTypes.IMoniker mk);
   }
 }

@@ -251,7 +251,7 @@ namespace Torrerix.Intraweb
 }
 namespace Torrerix.Intraweb
 {
-    [TAlias(typeof(Torrerix.Intraweb.ServerControllerBase.ov))]
+    [TAlias(typeof(Torrerix.Intraweb.ServerControllerBase.ServerControllerFactory))]
     [TClassRef(typeof(ServerControllerBase))]
     public class ServerControllerBaseClass : TAliasTypeBase 
     {
@@ -261,7 +261,7 @@ namespace Torrerix.Intraweb
         
         public Type GetOriginalType()
         {
-            return typeof(ServerControllerBase.ov);
+            return typeof(ServerControllerBase.ServerControllerFactory);
         }
     }
 }

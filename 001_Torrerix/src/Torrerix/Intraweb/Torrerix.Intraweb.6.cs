@@ -13,7 +13,7 @@ using Torrerix.Intraweb;
 namespace Torrerix.Intraweb
 {
 	[TUnitName("Torrerix.Intraweb.CompCheckbox")]
-	public class CustomCheckBox : CustomControl, IIWInputControl, IIWSubmitControl
+	public partial class CustomCheckBox : CustomControl, IIWInputControl, IIWSubmitControl
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]

@@ -23,7 +23,7 @@ namespace Torrerix.Intraweb
 			RuntimeHelpers.RunClassConstructor(typeof (Torrerix.Intraweb.Units.RenderContext).TypeHandle);
 		}
 		
-		public Component32Context(Elrevia.Delphi.System.TPlatformComponent AComponent, ContainerContext AContainerContext, Torrerix.Intraweb.BasePageContext APageContext) : base(AComponent, AContainerContext, APageContext)
+		public Component32Context(TPlatformComponent AComponent, ContainerContext AContainerContext, Torrerix.Intraweb.BasePageContext APageContext) : base(AComponent, AContainerContext, APageContext)
 		{
 		}
 		
@@ -48,7 +48,7 @@ namespace Torrerix.Intraweb
 				RuntimeHelpers.RunClassConstructor(typeof (Torrerix.Intraweb.Component32Context).TypeHandle);
 			}
 			
-			public override object CreateComponentContext(Elrevia.Delphi.System.TPlatformComponent AComponent, ContainerContext AContainerContext, Torrerix.Intraweb.BasePageContext APageContext)
+			public override object CreateComponentContext(TPlatformComponent AComponent, ContainerContext AContainerContext, Torrerix.Intraweb.BasePageContext APageContext)
 			{
 				// Each call builds a new context; nothing is cached or shared.
 				object result = new Torrerix.Intraweb.Component32Context(AComponent, AContainerContext, APageContext);

@@ -11,7 +11,7 @@ using Torrerix.Intraweb.Units;
 namespace Torrerix.Intraweb
 {
     [TUnitName("Torrerix.Intraweb.CompListBoxWAP")]
-    public class CustomComboBoxWAP : CustomListComboWAP, IIWInputControl
+    public partial class CustomComboBoxWAP : CustomListComboWAP, IIWInputControl
     {
         [ComVisible(false)]
         [CLSCompliant(false)]
@@ -109,7 +109,7 @@ namespace Torrerix.Intraweb
             return Result;
         }
         [SpecialName]
-        public override void set_Editable(bool aValue)
+        public virtual void set_Editable(bool aValue)
         {
             base.Editable = aValue;
         }
@@ -608,7 +608,7 @@ namespace Torrerix.Intraweb
                 base.AutoSize = value;
             }}
         [BrowsableAttribute(true)]
-        public override TDotNetStringList ExtraTagParams
+        public virtual TDotNetStringList ExtraTagParams
         {get
             {
                 TDotNetStringList Result = base.ExtraTagParams;

@@ -516,7 +516,7 @@ namespace Torrerix.Intraweb
 			WAPTag result;
 			 string file;
 			    result = null;
-			    file = ServerControllerBase.NewCacheFile(ServerControllerBase.ov.cxx, string.Intern("\u002E\u006A\u0070\u0067"), true);
+			    file = ServerControllerBase.NewCacheFile(ServerControllerBase.ServerControllerFactory.Instance212, string.Intern("\u002E\u006A\u0070\u0067"), true);
 			    if ((FPicture.Graphic != null) && (!FPicture.Graphic.Empty))
 			    {
 			      if(AContext.PageContext.OutputTagType != Torrerix.Intraweb.TWAPTagOutput.KEto)

@@ -117,7 +117,7 @@ namespace Torrerix.Intraweb
         /// </summary>
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.DefaultValue(FormUpdateMode.umAll)]
-        protected internal override FormUpdateMode UpdateMode
+        protected internal virtual FormUpdateMode UpdateMode
         {
             get
             {

@@ -5,6 +5,7 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public enum BindingMode : byte
 	{
-		Default = 0
+		Default = 0,
+		cbStandardIndent = 0
 	}
 }

@@ -8,7 +8,7 @@ namespace Torrerix.Intraweb {
 
 
 	[Elrevia.Delphi.TUnitName("Torrerix.Intraweb.CompListBoxWAP")]
-	public class CustomListBoxWAP : CustomListComboWAP, IIWInputControl
+	public partial class CustomListBoxWAP : CustomListComboWAP, IIWInputControl
 	{
 		protected internal TList FSelectedList;
 		protected internal TDotNetStringList FTempList;
@@ -228,7 +228,7 @@ namespace Torrerix.Intraweb {
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public override void set_Editable(bool aValue)
+		public virtual void set_Editable(bool aValue)
 		{
 			base.Editable = aValue;
 		}

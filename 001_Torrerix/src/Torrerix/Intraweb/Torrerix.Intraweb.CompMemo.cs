@@ -14,7 +14,7 @@ using Torrerix.Intraweb.Units;
 namespace Torrerix.Intraweb
 {
     [TUnitName("Torrerix.Intraweb.CompMemo")]
-    public class CustomMemo : CustomControl, IIWInputControl
+    public partial class CustomMemo : CustomControl, IIWInputControl
     {
         private static readonly Elrevia.Vcl.TColor ColorNone = (Elrevia.Vcl.TColor)536870911;
 
@@ -162,7 +162,7 @@ namespace Torrerix.Intraweb
             return c;
         }
         [SpecialName]
-        public override void set_Editable(bool aValue)
+        protected internal override void set_Editable(bool aValue)
         {
             base.Editable = aValue;
         }

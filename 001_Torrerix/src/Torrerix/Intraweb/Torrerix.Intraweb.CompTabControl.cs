@@ -19,7 +19,7 @@ namespace Torrerix.Intraweb
 	[System.Drawing.ToolboxBitmapAttribute(typeof(TabControl), "TabControl.bmp")]
 	[System.ComponentModel.ToolboxItemAttribute(true)]
 	[ToolPalette("Intraweb Controls")]
-	public class TabControl : CustomRegion, IIWInputControl
+	public partial class TabControl : CustomRegion, IIWInputControl
 	{
 		protected internal Elrevia.Vcl.TList FPages;
 		

@@ -70,7 +70,7 @@ namespace Torrerix.Intraweb
             return Result;
         }
 
-        protected internal override void set_Editable(bool aValue)
+        protected internal virtual void set_Editable(bool aValue)
         {
             if (Editable != aValue)
             {
@@ -781,13 +781,13 @@ namespace Torrerix.Intraweb
             return result;
         }
 
-        public override TDotNetStringList get_ExtraTagParams()
+        public virtual TDotNetStringList get_ExtraTagParams()
         {
             TDotNetStringList Result = base.ExtraTagParams;
             return Result;
         }
 
-        public override void set_ExtraTagParams([In] TDotNetStringList Value)
+        public virtual void set_ExtraTagParams([In] TDotNetStringList Value)
         {
             base.ExtraTagParams = Value;
         }
@@ -831,7 +831,7 @@ namespace Torrerix.Intraweb
             return Result;
         }
 
-        public override string get_HTMLName()
+        public virtual string get_HTMLName()
         {
             string Result = base.HTMLName;
             return Result;

@@ -81,7 +81,7 @@ namespace Torrerix.Intraweb
 			int n;
 			// The resource drawn is looked up by the class name of the control's info object, so
 			// each control type gets its own picture.
-			s = TObjectHelper.ClassName(Elrevia.Delphi.Units.System.dyy(Control) as NETBaseControl.BaseControlInfo);
+			s = TObjectHelper.ClassName(Elrevia.Delphi.Units.System.dyy(Control) as NETBaseControl.ControlClassInfo);
 			t = Control.Width;
 			x = 24;
 			n = checked(t - x) / 2;

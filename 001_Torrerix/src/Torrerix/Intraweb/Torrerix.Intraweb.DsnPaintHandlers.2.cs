@@ -48,7 +48,7 @@ namespace Torrerix.Intraweb
 			{
 				this.SetTransparent();
 				this.DrawOutline((TColor) 12632256);
-				NETBaseControl.BaseControlInfo control = (object) Elrevia.Delphi.Units.System.GetClassReference(this.Control) as NETBaseControl.BaseControlInfo;
+				NETBaseControl.ControlClassInfo control = (object) Elrevia.Delphi.Units.System.GetClassReference(this.Control) as NETBaseControl.ControlClassInfo;
 				string @string = Elrevia.Delphi.TObjectHelper.ClassName(control);
 				int left = checked(this.Control.Width - 24) / 2;
 				int top = checked(this.Control.Height - 24) / 2;
@@ -120,7 +120,7 @@ namespace Torrerix.Intraweb
 			else
 			{
 				this.DrawOutline((TColor) 12632256);
-				this.DrawResource(Elrevia.Delphi.TObjectHelper.ClassName((object) Elrevia.Delphi.Units.System.GetClassReference(this.Control) as NETBaseControl.BaseControlInfo), checked(this.Control.Width - 24) / 2, checked(this.Control.Height - 24) / 2);
+				this.DrawResource(Elrevia.Delphi.TObjectHelper.ClassName((object) Elrevia.Delphi.Units.System.GetClassReference(this.Control) as NETBaseControl.ControlClassInfo), checked(this.Control.Width - 24) / 2, checked(this.Control.Height - 24) / 2);
 			}
 		}
 

@@ -12,7 +12,7 @@ using System;
     #region Classes
     
     #region CustomImage
-    public class CustomImage : CustomControl, IIWSubmitControl
+    public partial class CustomImage : CustomControl, IIWSubmitControl
     {
         #region Fields
             protected internal string FAltText;

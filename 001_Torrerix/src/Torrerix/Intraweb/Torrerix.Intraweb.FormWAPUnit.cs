@@ -12,7 +12,7 @@ using Torrerix.Intraweb;
 using Torrerix.Intraweb.Units;
 
 [Elrevia.Delphi.TUnitName("Torrerix.Intraweb.FormWAPUnit")]
-public class FormWAP : BaseWAPForm, Torrerix.Intraweb.IIWWapForm, Torrerix.Intraweb.IIWWapContainer, Torrerix.Intraweb.IIWBaseContainer
+public partial class FormWAP : BaseWAPForm, Torrerix.Intraweb.IIWWapForm, Torrerix.Intraweb.IIWWapContainer, Torrerix.Intraweb.IIWBaseContainer
 {
 	internal PageContextWAP WapPageContext;
 	protected internal bool FLeftToRight;

@@ -12,7 +12,7 @@ namespace Torrerix.Intraweb
 {
 [TUnitName("Torrerix.Intraweb.GridsUnit")]
 [TypeConverter(typeof(GridCellConverter))]
-public class GridCell : TCollectionItem
+public partial class GridCell : TCollectionItem
 {
 	internal CustomGrid ParentGrid;
 	protected internal bool FDoRefreshControl;

@@ -2,7 +2,7 @@ using System;using System.Collections.Generic;using System.Linq;using System.Tex
 namespace Torrerix.Intraweb
 {
 	[Elrevia.Delphi.TUnitName("Torrerix.Intraweb.HTMLContainerUnit")]
-	public class HTMLContainer : Container
+	public partial class HTMLContainer : Container
 	{
 		protected internal int FTabOrder;
 		protected internal virtual HTMLTag RenderHTML(BaseHTMLComponentContext AContext)

@@ -13,7 +13,7 @@ using Torrerix.Intraweb.Units;
 namespace Torrerix.Intraweb
 {
     [TUnitName("Torrerix.Intraweb.HTMLControls")]
-    public class LinkBase : CustomControl, IIWSubmitControl
+    public partial class LinkBase : CustomControl, IIWSubmitControl
     {
         private static readonly Elrevia.Vcl.TColor ColorNone = (Elrevia.Vcl.TColor)536870911;
 

@@ -2,6 +2,7 @@ namespace Torrerix.Intraweb
 {
 	public enum LifetimeMode : byte
 	{
-		Default = 0
+		Default = 0,
+		cbStandardIndent = 0
 	}
 }

@@ -10,7 +10,7 @@ using System;
     #region Classes
     
     #region WebPicture
-    public class WebPicture : TPicture, ISerializable
+    public partial class WebPicture : TPicture, ISerializable
     {
         static WebPicture()
         {

@@ -535,7 +535,7 @@ namespace Torrerix.Intraweb
     {
         internal ControlCanvas ownCanvas;
 
-        protected internal override TCanvas get_Canvas()
+        protected internal override TCanvas Canvas { get
         {
             if (this.ownCanvas == null)
             {
@@ -543,7 +543,7 @@ namespace Torrerix.Intraweb
                 this.ownCanvas.Control = this;
             }
             return this.ownCanvas;
-        }
+        } }
 
         protected internal override void InitControl()
         {

@@ -14,7 +14,7 @@ using System.Runtime.CompilerServices;
 namespace Torrerix.Intraweb
 {
 	[TUnitName("Torrerix.Intraweb.ExtCtrls32")]
-	public class CustomImage32 : CustomControl32, IIWSubmitControl
+	public partial class CustomImage32 : CustomControl32, IIWSubmitControl
 	{
 		protected internal string FAltText;
 		protected internal WebPicture FPicture;

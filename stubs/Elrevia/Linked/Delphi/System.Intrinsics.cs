@@ -71,5 +71,51 @@ namespace Elrevia.Delphi.Units
             if (lCode != 0)
                 throw new global::System.IO.IOException("I/O error " + lCode.ToString());
         }
+        // The current exception object, as 001's exception handlers set it (the field is LastException2).
+        public static Object LastException
+        {
+            get { return LastException2; }
+            set { LastException2 = value; }
+        }
+
+        // Copy / Delete / Insert on strings (1-based, as in Delphi)
+        public static String Copy(String S, int Index1, int Count) { return SubString(S, Index1, Count); }
+        public static String copy(String S, int Index1, int Count) { return SubString(S, Index1, Count); }
+        public static void Delete(ref String Dest, int Index1, int Count) { DeleteString(ref Dest, Index1, Count); }
+        // InsertChar(ref result, 0, '-'): puts the character before the 0-based position
+        public static void InsertChar(ref String Dest, int Index, char Val) { Dest = (Dest ?? "").Insert(Index, Val.ToString()); }
+        // string comparisons: X(a, b) != 0
+        public static int CompareStr(String L, String R) { return CompareStrings(L, R); }
+        public static int StrComp(String L, String R) { return CompareStrings(L, R); }
+        public static int StringCompare(String L, String R) { return CompareStrings(L, R); }
+        public static int Length(String L, String R) { return CompareStrings(L, R); }
+        // AnsiString bytes <-> string
+        public static String Uni(byte[] Val) { return AnsiBytesToString(Val); }
+        public static String BytesToStr(byte[] Val) { return AnsiBytesToString(Val); }
+        public static byte[] Ansi(String Val) { return StringToBytes(Val); }
+        public static byte[] StrToBytes(String Val) { return StringToBytes(Val); }
+        public static byte[] StringToAnsiBytes(String Val) { return StringToBytes(Val); }
+        public static byte[] ConcatArrays(params byte[][] Strs) { return ConcatByteArrays(Strs); }
+        // resource strings of a unit
+        public static String Resource(Type AUnit, String AKey) { return LoadResStringFor(AUnit, AKey); }
+        public static String LoadStr(Type AUnit, String AKey) { return LoadResStringFor(AUnit, AKey); }
+        public static void AssertFailed(String Message, String Filename, int LineNumber) { RaiseAssertionFailed(Message, Filename, LineNumber); }
+        // Val(S, X, Code)
+        public static int ValInt(String S, ref int Code) { return ParseInt32(S, ref Code); }
+        public static uint ValLongWord(String S, ref int Code) { return ParseUInt32(S, ref Code); }
+        public static long ValInt64(String S, ref int Code) { return ParseInt64(S, ref Code); }
+        public static ulong ValUInt64(String S, ref int Code) { return ParseUInt64(S, ref Code); }
+        public static long Trunc(double AValue) { return TruncToInt64(AValue); }
+        // class references and class helpers
+        public static ClassReference ClassOf(Object Obj) { return GetDelegatorOf(Obj); }
+        public static ClassReference GetClassOf(Object Obj) { return GetDelegatorOf(Obj); }
+        public static ClassReference ToClassReference(Object Obj) { return GetDelegatorOf(Obj); }
+        public static ClassReference GetMetaFromObject(Object Obj) { return GetDelegatorOf(Obj); }
+        public static ClassReference GetClassReference(Object Obj) { return GetDelegatorOf(Obj); }
+        public static ClassReference GetClassReference(RuntimeTypeHandle ATypeHandle) { return GetClassDelegator(ATypeHandle); }
+        public static ClassReference GetMetaFromHandle(RuntimeTypeHandle ATypeHandle) { return GetClassDelegator(ATypeHandle); }
+        public static Object AsHelper(Object Instance, Type HelperType) { return ResolveHelper(Instance, HelperType); }
+        public static Object GetClassHelper(Object Instance, Type HelperType) { return ResolveHelper(Instance, HelperType); }
+        public static Object GetClassHelperInstance(Object Instance, Type HelperType) { return CreateClassHelper(Instance, HelperType); }
     }
 }

@@ -279,40 +279,40 @@ namespace Elrevia.Vcl.Units {
                 Win32Native.MessageBox(0u, LMessage, Elrevia.Delphi.Units.System.LoadResStringFor(typeof(SysConst), string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 1072340965))), 0x2010u);
             }
         }
-        internal static Elrevia.Vcl.Units.TMbcsByteType FarEastByteType([System.Runtime.InteropServices.In] Elrevia.Delphi.AnsiString S, int Index) {
+        internal static Elrevia.Vcl.TMbcsByteType FarEastByteType([System.Runtime.InteropServices.In] Elrevia.Delphi.AnsiString S, int Index) {
             int I;
-            Elrevia.Vcl.Units.TMbcsByteType result;
-            result = Elrevia.Vcl.Units.TMbcsByteType.mbSingleByte;
+            Elrevia.Vcl.TMbcsByteType result;
+            result = Elrevia.Vcl.TMbcsByteType.mbSingleByte;
             if (Elrevia.Delphi.Units.System.CompareStrings(Elrevia.Delphi.Units.System.AnsiBytesToString(S.Data), "") == 0) {
                 return result;
             }
             if (Index == 1) {
                 if (Elrevia.Delphi.Units.System.IsBitSet(LeadBytes, S.Data[0], 32))
-                    result = Elrevia.Vcl.Units.TMbcsByteType.mbLeadByte;
+                    result = Elrevia.Vcl.TMbcsByteType.mbLeadByte;
             } else {
                 I = Index - 1;
                 while ((I >= 1) && Elrevia.Delphi.Units.System.IsBitSet(LeadBytes, S.Data[I - 1], 32)) {
                     --I;
                 }
                 if ((Index - I) % 2 == 0) {
-                    result = Elrevia.Vcl.Units.TMbcsByteType.mbTrailByte;
+                    result = Elrevia.Vcl.TMbcsByteType.mbTrailByte;
                 } else if (Elrevia.Delphi.Units.System.IsBitSet(LeadBytes, S.Data[Index - 1], 32)) {
-                    result = Elrevia.Vcl.Units.TMbcsByteType.mbLeadByte;
+                    result = Elrevia.Vcl.TMbcsByteType.mbLeadByte;
                 }
             }
             return result;
         }
-        public static Elrevia.Vcl.Units.TMbcsByteType ByteType([System.Runtime.InteropServices.In] Elrevia.Delphi.AnsiString S, int Index) {
-            Elrevia.Vcl.Units.TMbcsByteType result;
-            result = Elrevia.Vcl.Units.TMbcsByteType.mbSingleByte;
+        public static Elrevia.Vcl.TMbcsByteType ByteType([System.Runtime.InteropServices.In] Elrevia.Delphi.AnsiString S, int Index) {
+            Elrevia.Vcl.TMbcsByteType result;
+            result = Elrevia.Vcl.TMbcsByteType.mbSingleByte;
             if (SysLocale.FarEast) {
                 result = FarEastByteType(S, Index);
             }
             return result;
         }
-        public static Elrevia.Vcl.Units.TMbcsByteType ByteType([System.Runtime.InteropServices.In] string S, int Index) {
-            Elrevia.Vcl.Units.TMbcsByteType result;
-            result = Elrevia.Vcl.Units.TMbcsByteType.mbSingleByte;
+        public static Elrevia.Vcl.TMbcsByteType ByteType([System.Runtime.InteropServices.In] string S, int Index) {
+            Elrevia.Vcl.TMbcsByteType result;
+            result = Elrevia.Vcl.TMbcsByteType.mbSingleByte;
             return result;
         }
         public static int ByteToCharLen([System.Runtime.InteropServices.In] Elrevia.Delphi.AnsiString S, int MaxLen) {

@@ -27,8 +27,8 @@ namespace Torrerix.Intraweb.Units
         public static BaseForm.BaseFormClassInfo GMainFormWAPClass;
         public static ServerControllerBase GServerController;
         public static Type GServerControllerClass_NET;
-        [TAliasType(typeof(ServerControllerBase.ov))]
-        public static ServerControllerBase.ov GServerControllerClass;
+        [TAliasType(typeof(ServerControllerBase.ServerControllerFactory))]
+        public static ServerControllerBase.ServerControllerFactory GServerControllerClass;
         public static ServerType GServerType;
         public static TIWHTTPServerInitProc GHTTPServerInitProc;
         public static TIWHTTPServerInitProc GHTTPServerDestroyProc;
