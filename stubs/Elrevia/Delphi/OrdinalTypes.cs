@@ -11,6 +11,14 @@ namespace Elrevia.Delphi
     public struct AnsiString
     {
         public byte[] Data;
+
+        // a string passed where an AnsiString is taken: its bytes in the ANSI code page
+        public static implicit operator AnsiString(string S)
+        {
+            AnsiString Result;
+            Result.Data = S == null ? null : System.Text.Encoding.Default.GetBytes(S);
+            return Result;
+        }
     }
 
     public struct ShortString

@@ -58,6 +58,8 @@ namespace Elrevia.Vcl
         public short y;
 
         public static TSmallPoint Create(short AX, short AY) { TSmallPoint P; P.x = AX; P.y = AY; return P; }
+        // a packed point: x in the low word, y in the high word
+        public static TSmallPoint Create(uint XY) { return Create(unchecked((short)(XY & 0xFFFF)), unchecked((short)(XY >> 16))); }
 
         public bool IsInvalid() { return x == -1 && y == -1; }
     }
@@ -83,6 +85,11 @@ namespace Elrevia.Vcl
             TRect R; R.Left = ALeft; R.Top = ATop; R.Right = ARight; R.Bottom = ABottom; return R;
         }
 
+        public static TRect Create(TPoint ATopLeft, TPoint ABottomRight)
+        {
+            return Create(ATopLeft.X, ATopLeft.Y, ABottomRight.X, ABottomRight.Y);
+        }
+
         public static TRect Bounds(int ALeft, int ATop, int AWidth, int AHeight)
         {
             return Create(ALeft, ATop, ALeft + AWidth, ATop + AHeight);
@@ -94,6 +101,8 @@ namespace Elrevia.Vcl
         public bool IsEmpty() { return Right <= Left || Bottom <= Top; }
 
         public bool Contains(TPoint P) { return P.X >= Left && P.X < Right && P.Y >= Top && P.Y < Bottom; }
+        // R lies wholly inside this rectangle
+        public bool Contains(TRect R) { return R.Left >= Left && R.Top >= Top && R.Right <= Right && R.Bottom <= Bottom; }
 
         public TPoint GetCenterPoint() { return TPoint.Create((Left + Right) / 2, (Top + Bottom) / 2); }
 
@@ -124,11 +133,11 @@ namespace Elrevia.Vcl.Units
         public byte CurrencyFormat;
         public byte NegCurrFormat;
         public byte CurrencyDecimals;
-        public char ThousandSeparator;
-        public char DecimalSeparator;
-        public char DateSeparator;
-        public char TimeSeparator;
-        public char ListSeparator;
+        public string ThousandSeparator;
+        public string DecimalSeparator;
+        public string DateSeparator;
+        public string TimeSeparator;
+        public string ListSeparator;
         public string ShortDateFormat;
         public string LongDateFormat;
         public string TimeAMString;

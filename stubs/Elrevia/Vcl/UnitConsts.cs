@@ -13,6 +13,8 @@ namespace Elrevia.Vcl.Units
         [TResourceKeyString] public const string SWriteError = "Elrevia.Vcl.RTLConsts:SWriteError";
         [TResourceKeyString] public const string SInvalidImage = "Elrevia.Vcl.RTLConsts:SInvalidImage";
         [TResourceKeyString] public const string SDuplicateName = "Elrevia.Vcl.RTLConsts:SDuplicateName";
+        [TResourceKeyString] public const string SInvalidDateDay = "Elrevia.Vcl.RTLConsts:SInvalidDateDay";
+        [TResourceKeyString] public const string SInvalidDayOfWeekInMonth = "Elrevia.Vcl.RTLConsts:SInvalidDayOfWeekInMonth";
     }
 
     public sealed class SysConst

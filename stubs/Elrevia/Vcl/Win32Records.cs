@@ -32,6 +32,56 @@ namespace Elrevia.Vcl
     [StructLayout(LayoutKind.Sequential)]
     public struct tagDIBSECTION
     {
+        public tagBITMAP dsBm;
+        public tagBITMAPINFOHEADER dsBmih;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
+        public uint[] dsBitfields;
+        public uint dshSection;
+        public uint dsOffset;
+
+        // A record made with new has no bitfield array yet; callers Normalize before they write it.
+        public void Normalize()
+        {
+            if (dsBitfields == null)
+                dsBitfields = new uint[3];
+        }
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct tagBITMAP
+    {
+        public int bmType;
+        public int bmWidth;
+        public int bmHeight;
+        public int bmWidthBytes;
+        public ushort bmPlanes;
+        public ushort bmBitsPixel;
+        public IntPtr bmBits;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct tagBITMAPINFOHEADER
+    {
+        public uint biSize;
+        public int biWidth;
+        public int biHeight;
+        public ushort biPlanes;
+        public ushort biBitCount;
+        public uint biCompression;
+        public uint biSizeImage;
+        public int biXPelsPerMeter;
+        public int biYPelsPerMeter;
+        public uint biClrUsed;
+        public uint biClrImportant;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct tagRGBQUAD
+    {
+        public byte rgbBlue;
+        public byte rgbGreen;
+        public byte rgbRed;
+        public byte rgbReserved;
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -138,6 +188,16 @@ namespace Elrevia.Vcl
     [StructLayout(LayoutKind.Sequential)]
     public struct TMaxLogPalette
     {
+        public ushort palVersion;
+        public ushort palNumEntries;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
+        public uint[] palPalEntry;
+
+        // the entry array of a fresh record
+        public void __Initialize__()
+        {
+            palPalEntry = new uint[256];
+        }
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -151,6 +211,26 @@ namespace Elrevia.Vcl
     [StructLayout(LayoutKind.Sequential)]
     public struct tagBITMAPINFO
     {
+        public tagBITMAPINFOHEADER bmiHeader;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
+        public tagRGBQUAD[] bmiColors;
+
+        public void __Initialize__()
+        {
+            bmiColors = new tagRGBQUAD[256];
+        }
+
+        // after Marshal.PtrToStructure: the colour array at its full length again
+        public void PrepareArrays()
+        {
+            if (bmiColors == null || bmiColors.Length != 256)
+            {
+                tagRGBQUAD[] Colors = new tagRGBQUAD[256];
+                if (bmiColors != null)
+                    Array.Copy(bmiColors, Colors, Math.Min(bmiColors.Length, 256));
+                bmiColors = Colors;
+            }
+        }
     }
 
     [StructLayout(LayoutKind.Sequential)]

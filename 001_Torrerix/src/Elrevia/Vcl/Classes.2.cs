@@ -144,7 +144,7 @@ namespace Elrevia.Vcl {
 		}
 		
 		[TIdentifier("CreateNew")]
-		public TDataModule(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In][DefaultParameterValue((ReservedFlagD)0)] ReservedFlagD c) : base() {
+		public TDataModule(Component AOwner, [Optional, DefaultParameterValue(0)] int Dummy, [In][Optional, DefaultParameterValue((ReservedFlagD)0)] ReservedFlagD c) : base() {
 			TComponentHelper.Create(this, AOwner);
 			if (Elrevia.Vcl.Units.Classes.AddDataModule != null && Dummy >= 0) {
 				DataModuleEvent addHandler = Elrevia.Vcl.Units.Classes.AddDataModule;

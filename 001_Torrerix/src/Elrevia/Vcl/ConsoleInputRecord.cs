@@ -8,7 +8,7 @@ namespace Elrevia.Vcl
     /// read only the field matching the event.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Pack=1, Size=0x10)]
-    public struct ConsoleInputRecord
+    internal struct ConsoleInputRecord
     {
         [FieldOffset(0)]
         public Elrevia.Vcl.Units.Win32Native._KEY_EVENT_RECORD KeyEvent;

@@ -272,7 +272,7 @@ namespace Elrevia.Vcl
 				c = f.IndexOf(Item);
 				if (c > -1)
 				{
-					ArrayList n;
+					IList n;
 					n = f.List;
 					n[c] = null;
 					f.Delete(c);

@@ -20,12 +20,12 @@ public partial class TBitmap: TGraphic, System.IDisposable {
 
 	[System.CLSCompliantAttribute(false)]
 	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
-	public class BitmapClassReference: Elrevia.Vcl.TGraphic.GraphicClass2 {
+	public class BitmapClassReference: Elrevia.Vcl.TGraphic.GraphicClass {
 		
 		public static Elrevia.Vcl.TBitmap.BitmapClassReference Instance215;
 		public BitmapClassReference()  {
 			FInstanceTypeHandle = typeof(Elrevia.Vcl.TBitmap).TypeHandle;
-			FClassParent = Elrevia.Vcl.TGraphic.GraphicClass2.Instance;
+			FClassParent = Elrevia.Vcl.TGraphic.GraphicClass.Instance;
 			
 		}
 		static BitmapClassReference()  {

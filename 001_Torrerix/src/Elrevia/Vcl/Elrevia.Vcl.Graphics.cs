@@ -373,37 +373,37 @@ namespace Elrevia.Vcl
 			return Elrevia.Delphi.TObjectHelper.ClassType(this);
 		}
 		
-		public static string ClassName(TGraphic.GraphicClass2 Self)
+		public static string ClassName(TGraphic.GraphicClass Self)
 		{
 			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 		
-		public static bool ClassNameIs(TGraphic.GraphicClass2 Self, [System.Runtime.InteropServices.In]string Name)
+		public static bool ClassNameIs(TGraphic.GraphicClass Self, [System.Runtime.InteropServices.In]string Name)
 		{
 			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
-		public static Elrevia.Delphi.ClassReference ClassParent(TGraphic.GraphicClass2 Self)
+		public static Elrevia.Delphi.ClassReference ClassParent(TGraphic.GraphicClass Self)
 		{
 			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 		
-		public static System.Type ClassInfo(TGraphic.GraphicClass2 Self)
+		public static System.Type ClassInfo(TGraphic.GraphicClass Self)
 		{
 			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 		
-		public static bool InheritsFrom(TGraphic.GraphicClass2 Self, Elrevia.Delphi.ClassReference AClass)
+		public static bool InheritsFrom(TGraphic.GraphicClass Self, Elrevia.Delphi.ClassReference AClass)
 		{
 			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
-		public static System.Reflection.MemberInfo MethodAddress(TGraphic.GraphicClass2 Self, [System.Runtime.InteropServices.In]string AName)
+		public static System.Reflection.MemberInfo MethodAddress(TGraphic.GraphicClass Self, [System.Runtime.InteropServices.In]string AName)
 		{
 			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 		
-		public static string MethodName(TGraphic.GraphicClass2 Self, System.Reflection.MemberInfo ACode)
+		public static string MethodName(TGraphic.GraphicClass Self, System.Reflection.MemberInfo ACode)
 		{
 			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
@@ -434,11 +434,11 @@ namespace Elrevia.Vcl
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		[System.CLSCompliantAttribute(false)]
-		public class GraphicClass2 : Elrevia.Delphi.ClassReference
+		public class GraphicClass : Elrevia.Delphi.ClassReference
 		{
-			public static Elrevia.Vcl.TGraphic.GraphicClass2 Instance;
+			public static Elrevia.Vcl.TGraphic.GraphicClass Instance;
 			
-			public GraphicClass2() :  base()
+			public GraphicClass() :  base()
 			{
 				this.FInstanceTypeHandle = typeof(Elrevia.Vcl.TGraphic).TypeHandle;
 			}
@@ -448,9 +448,9 @@ namespace Elrevia.Vcl
 				return System.Activator.CreateInstance(typeof(Elrevia.Vcl.TGraphic));
 			}
 			
-			static GraphicClass2()
+			static GraphicClass()
 			{
-				Elrevia.Vcl.TGraphic.GraphicClass2.Instance = new Elrevia.Vcl.TGraphic.GraphicClass2();
+				Elrevia.Vcl.TGraphic.GraphicClass.Instance = new Elrevia.Vcl.TGraphic.GraphicClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.TGraphic).TypeHandle);
 			}
 		}

@@ -67,7 +67,7 @@ return ret;
       ret = this[ItemIndex].Default ? string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("",1495164402)) : "";
         break;
       case 4:
-      ret = (this[ItemIndex].Producer != null) ? this[ItemIndex].Producer.Name : ((this[ItemIndex].ProducerContent != null)? TComponentHelper.get_Name(this[ItemIndex].ProducerContent): "");
+      ret = (this[ItemIndex].Producer != null) ? TComponentHelper.get_Name(this[ItemIndex].Producer) : ((this[ItemIndex].ProducerContent != null)? TComponentHelper.get_Name(this[ItemIndex].ProducerContent): "");
         break;
       default:
       ret = "";
@@ -169,7 +169,7 @@ public class WebActionItemsFactory : Elrevia.Vcl.TCollection.CollectionClassRef 
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TWebActionItems)).TypeHandle);
   }
 
-  public override object CreateInstance(TCustomWebDispatcher WebDispatcher, [Elrevia.Delphi.TAliasType(typeof(TCollectionItem.ItemClassRef))] TCollectionItem.ItemClassRef ItemClass)
+  public virtual object CreateInstance(TCustomWebDispatcher WebDispatcher, [Elrevia.Delphi.TAliasType(typeof(TCollectionItem.ItemClassRef))] TCollectionItem.ItemClassRef ItemClass)
   {
     object Result = new TWebActionItems(WebDispatcher,ItemClass);
 return Result;
@@ -320,7 +320,7 @@ internal string GetProducerPath()
     if (ContentProducer == null) {
     Elrevia.Delphi.Units.System.dxk(string.Intern("Internal WebBroker error."),"C:\\Build\\IntraWeb.NET\\Lib\\WebBroker\\Elrevia.Vcl.HTTPApp.pas",1223);
   }
-return string.Concat(string.Intern("Producer_"),ContentProducer.Name);
+return string.Concat(string.Intern("Producer_"),TComponentHelper.get_Name(ContentProducer));
 }
 internal void SetProducerComponent(System.ComponentModel.Component Value)
 {

@@ -150,7 +150,7 @@ namespace Elrevia.Vcl {
     }
 
     public static void ChangeName(Component Self, [In] [TComponentName] string NewName) {
-      GetSiteObject(Self).Name = NewName;
+      GetSiteObject(Self).set_Name(NewName);
     }
     public static void GetChildren(Component Self, TGetChildProc Proc, Component Root) {}
 

@@ -666,7 +666,7 @@ namespace Elrevia.Vcl
             public IconMetaclass()
             {
                 FInstanceTypeHandle = typeof(TIcon).TypeHandle;
-                FClassParent = TGraphic.GraphicClass.csj;
+                FClassParent = TGraphic.GraphicClass.Instance;
             }
 
             static IconMetaclass()
@@ -675,7 +675,7 @@ namespace Elrevia.Vcl
                 RuntimeHelpers.RunClassConstructor(typeof(TIcon).TypeHandle);
             }
 
-            public override object CreateInstance()
+            public override object CreateGraphic()
             {
                 object instance;
                 instance = new TIcon();

@@ -22,7 +22,7 @@ namespace Elrevia.Vcl
 
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public class MetafileFactory : TGraphic.GraphicClass2
+    public class MetafileFactory : TGraphic.GraphicClass
     {
       public static MetafileFactory Instance218;
 
@@ -30,7 +30,7 @@ namespace Elrevia.Vcl
         : base ()	// constructor
       {
         base.FInstanceTypeHandle = typeof(TMetafile).TypeHandle; // FInstanceTypeHandle
-        FClassParent = TGraphic.GraphicClass2.Instance;	// FClassParent
+        FClassParent = TGraphic.GraphicClass.Instance;	// FClassParent
       }	// ClassInfo.Create
 
       static MetafileFactory()	// class constructor

@@ -201,13 +201,13 @@ namespace Elrevia.Vcl
     /// </summary>
     [TUInt32Subrange(1u, 8u, typeof(byte))]
     [TSubrange]
-    public enum TSoundexIntLength : byte { MinValue = 1, MaxValue = 8 };
+    public enum TSoundexIntLength : byte { MinValue = 1, MaxValue = 8, seDefault = 4 };
     /// <summary>
     /// Stored as uint but capped at 2147483647, so every valid value also fits in a signed int.
     /// </summary>
     [TUInt32Subrange(1u, 2147483647u, typeof(uint))]
     [TSubrange]
-    public enum TSoundexLength : uint { MinValue = 1u, MaxValue = 2147483647u };
+    public enum TSoundexLength : uint { MinValue = 1u, MaxValue = 2147483647u, seFourCharMaxLength = 4u };
     public delegate void TStreamProc(TStream Stream);
     public delegate int TStringListSortCompare(TStringList List, int Index1, int Index2);
     /// <summary>

@@ -620,7 +620,7 @@ namespace Elrevia.Vcl
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(RequestThread).TypeHandle);
 			}
 
-			public override object CreateInstance(HttpContext ACtx, object AData, AsyncResult AResult)
+			public virtual object CreateInstance(HttpContext ACtx, object AData, AsyncResult AResult)
 			{
 				object Result;
 				Result = new RequestThread(ACtx, AData, AResult);

@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 namespace Elrevia.Vcl
 {
 	[TUnitName("Elrevia.Vcl.Classes")]
-	public class TFileStream : TCLRStreamWrapper
+	public partial class TFileStream : TCLRStreamWrapper
 	{
 		[ComVisible(false), CLSCompliant(false)]
 public class TFileStreamClass : TCLRStreamWrapper.fu

@@ -165,7 +165,7 @@ namespace Elrevia.Vcl
 					 Elrevia.Vcl.Units.Graphics.InvalidGraphic(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), "EInvalidGraphic"));
 				}
 			}
-			Image = df.CreateInstance() as TGraphic;
+			Image = df.CreateGraphic() as TGraphic;
 			try {
 				 Image.set_OnProgress(new TProgressEvent(Progress));
 				 Image.LoadFromClipboardFormat(AFormat, AData, APalette);

@@ -12,7 +12,7 @@ namespace Elrevia.Vcl
     /// İleti dizileri için temel sınıf
     /// </summary>
     [TUnitName("Elrevia.Vcl.Classes")]  
-    public abstract class TThread: IDisposable  
+    public abstract partial class TThread: IDisposable  
     {
         [CLSCompliant(false)]
         [ComVisible(false)]

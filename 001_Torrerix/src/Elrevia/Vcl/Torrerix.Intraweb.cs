@@ -276,7 +276,7 @@ namespace Torrerix.Intraweb
 			// Position is turned back into a 0-based index. Calling this before the first MoveNext
 			// asks for index -1. Clone hands the caller a copy of the string, not the stored
 			// entry.
-			object ret = stringList.get_Strings(checked(position - 1)).Clone();
+			object ret = stringList[checked(position - 1)].Clone();
 			return ret;
 		}
 		

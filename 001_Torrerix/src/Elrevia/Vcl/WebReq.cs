@@ -155,7 +155,7 @@ namespace Elrevia.Vcl
 					}
 					else
 					{
-						throw new EWebBrokerException(Elrevia.Vcl.Units.BrkrConst.SNoModules);
+						throw new EWebBrokerException(Elrevia.Vcl.Units.BrkrConst.sNoWebModulesActivated);
 					}
 					if (Services == null)
 					{
@@ -796,13 +796,13 @@ namespace Elrevia.Vcl
 			int i = Factories.IndexOf(AFactory);
 			while (i != -1)
 			{
-				throw new EWebBrokerException(WebConst.SDuplicateFactory);
+				throw new EWebBrokerException(WebConst.sFactoryAlreadyRegistered);
 			}
 			if (AFactory.IsAppModule)
 			{
 				while (AppModuleFactory != null)
 				{
-					throw new EWebBrokerException(WebConst.SOnlyOneAppModule);
+					throw new EWebBrokerException(WebConst.sAppFactoryAlreadyRegistered);
 				}
 				AppFactory = AFactory;
 			}

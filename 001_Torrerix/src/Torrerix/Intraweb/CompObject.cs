@@ -360,7 +360,7 @@ namespace Torrerix.Intraweb
         RuntimeHelpers.RunClassConstructor(typeof(ObjectParams).TypeHandle);
       }
 
-      public override object CreateInstance(MarshalByRefObject AOwner)
+      public virtual object CreateInstance(MarshalByRefObject AOwner)
       {
         object result;
 

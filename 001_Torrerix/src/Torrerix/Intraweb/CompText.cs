@@ -56,8 +56,8 @@ using System.Drawing.Design;
 		[Browsable(true)]
 		public new bool UseFrame
 		{
-			get { return base.UseFrame; }
-			set { base.UseFrame = value; }
+			get { return base.get_UseFrame(); }
+			set { base.set_UseFrame(value); }
 		}
 		[Browsable(true)]
 		public new bool WantReturns

@@ -174,13 +174,13 @@ namespace Torrerix.Intraweb {
         
         protected internal new int get_HTMLWidth() {
             int Result;
-            Result = base.get_HTMLWidth();
+            Result = base.HTMLWidth;
             return Result;
         } // get_HTMLWidth
         
         protected internal new int get_HTMLHeight() {
             int Result;
-            Result = base.get_HTMLHeight();
+            Result = base.HTMLHeight;
             return Result;
         } // get_HTMLHeight
         
@@ -232,7 +232,7 @@ namespace Torrerix.Intraweb {
         
         protected internal new string get_ComponentName() {
             string Result;
-            Result = base.get_ComponentName();
+            Result = base.ComponentName;
             return Result;
         } // get_ComponentName
         

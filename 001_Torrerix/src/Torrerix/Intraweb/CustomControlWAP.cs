@@ -69,7 +69,7 @@ namespace Torrerix.Intraweb
 		{
 			// The list is cleared first, so it always holds exactly one name, this control's own.
 			ANames.Clear();
-			ANames.Add(ComponentName);
+			ANames.Add(get_ComponentName());
 		}
 		
 		protected internal bool IsForThisControl(string AName)
@@ -77,7 +77,7 @@ namespace Torrerix.Intraweb
 			bool result = default(bool);
 			// The name match ignores case, so a posted field name that differs only in case is
 			// still routed to this control.
-			if (Elrevia.Vcl.Units.SysUtils.WideCompareText(AName, ComponentName) == (int) 0)
+			if (Elrevia.Vcl.Units.SysUtils.WideCompareText(AName, get_ComponentName()) == (int) 0)
 			{
 				result = true;
 			}

@@ -88,7 +88,7 @@ public partial class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseCo
             object tempVar2 = this.baseImplementation;
             Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref tempVar2);
             this.baseImplementation = ((object)tempVar2) as BaseControlImplementation;
-            this.LayoutMgr = null;
+            this.set_LayoutMgr(null);
         }
         base.Dispose(ADispose);
     }
@@ -130,9 +130,9 @@ public partial class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseCo
     {
         BaseContainerLayout NewLayout = default(BaseContainerLayout);
         ContainerContext Result = new ContainerContext(AWebApplication);
-        if ((object) this.LayoutMgr != null)
+        if ((object) this.get_LayoutMgr() != null)
         {
-            NewLayout = this.LayoutMgr;
+            NewLayout = this.get_LayoutMgr();
             NewLayout.SetContainer(this);
             if (!NewLayout.Able())
             {
@@ -190,10 +190,10 @@ public partial class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseCo
         if (AComponentContext.ContainerContext.LayoutManager is LayoutMgrForm)
         {
             js = AComponentContext.PageContext as PageContext40;
-            js.AddToIWCLInitProc(WebUnit.IW_itsizer + this.HTMLName + WebUnit.IW_DisplayNormal);
+            js.AddToIWCLInitProc(WebUnit.IW_itsizer + this.get_HTMLName() + WebUnit.IW_DisplayNormal);
             int width = this.borderSettings.PixelWidth;
             string cWidth = System.Convert.ToString(width);
-            js.AddToIWCLInitProc(this.HTMLName + WebUnit.IW_ControlNumber + ".wleft = " + cWidth);
+            js.AddToIWCLInitProc(this.get_HTMLName() + WebUnit.IW_ControlNumber + ".wleft = " + cWidth);
             js.AddToIWCLInitProc(WebUnit.IW_ControlNumber + ".leftmargin = ");
         }
     }
@@ -432,7 +432,7 @@ public partial class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseCo
         this.FWidth = 60;
         this.FHeight = 60;
         this.splitterMode = SplitterPosition.spNone;
-        this.ZIndex = 1000;
+        this.set_ZIndex(1000);
         this.ClipRegion = true;
         this.ShowHint = true;
     }
@@ -582,17 +582,17 @@ public partial class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseCo
         {
             do
             {
-                if (Torrerix.Intraweb.Units.BaseInterfaces.SupportsInterface(container.get_Component(i), typeof(IIWHTML40Control).TypeHandle))
+                if (Torrerix.Intraweb.Units.BaseInterfaces.SupportsInterface(container[i], typeof(IIWHTML40Control).TypeHandle))
                 {
-                    IIWHTML40Control control = Torrerix.Intraweb.Units.HTML40Interfaces.HTML40ControlInterface(container.get_Component(i));
+                    IIWHTML40Control control = Torrerix.Intraweb.Units.HTML40Interfaces.HTML40ControlInterface(container[i]);
                     if (control.DoRefreshControl)
                     {
                         Result = Result + "IWSetControlPos(\"" + control.HTMLName + Elrevia.Vcl.Units.SysUtils.Format("\",%4d,%4d,%4d,%4d", new object[] { control.HTMLLeft, control.HTMLTop, control.HTMLWidth, control.HTMLHeight }) + ");\n";
                     }
                 }
-                if (Torrerix.Intraweb.Units.BaseInterfaces.SupportsInterface(container.get_Component(i), typeof(IIWHTML40Container).TypeHandle))
+                if (Torrerix.Intraweb.Units.BaseInterfaces.SupportsInterface(container[i], typeof(IIWHTML40Container).TypeHandle))
                 {
-                    Result += Torrerix.Intraweb.Units.HTML40Interfaces.HTML40ContainerInterface(container.get_Component(i)).GenerateControlPositions();
+                    Result += Torrerix.Intraweb.Units.HTML40Interfaces.HTML40ContainerInterface(container[i]).GenerateControlPositions();
                 }
             }
             while (i++ != to);
@@ -617,7 +617,7 @@ public partial class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseCo
     
     protected internal string get_ComponentName()
     {
-        string Result = this.HTMLName;
+        string Result = this.get_HTMLName();
         return Result;
     }
     

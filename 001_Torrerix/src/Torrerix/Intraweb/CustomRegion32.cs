@@ -52,7 +52,7 @@ namespace Torrerix.Intraweb {
             ContainerContext Result;
             BaseContainerLayout t;
             Result = new ContainerContext(AWebApplication);
-            t = LayoutMgr;
+            t = get_LayoutMgr();
             if (t != null) {
                 t.SetContainer(this);
                 if (!t.Able()) {
@@ -301,7 +301,7 @@ namespace Torrerix.Intraweb {
         
         protected internal string get_ComponentName() {
             string Result;
-            Result = HTMLName;
+            Result = get_HTMLName();
             return Result;
         } // get_ComponentName
         
@@ -408,7 +408,7 @@ namespace Torrerix.Intraweb {
         
         protected override void Dispose(bool ADispose) {
             object t;
-            LayoutMgr = null;
+            set_LayoutMgr(null);
             base.Dispose(ADispose);
             if (ADispose) {
                 t = ControlImplementation;

@@ -53,7 +53,7 @@ namespace Torrerix.Intraweb
 			ContainerContext LResult;
 
 			LResult = new ContainerContext(AWebApplication);
-			LLayoutMgr = LayoutMgr;
+			LLayoutMgr = get_LayoutMgr();
 			if (LLayoutMgr == null)
 			{
 				LLayoutMgr = new LayoutMgrForm(this);
@@ -162,12 +162,12 @@ namespace Torrerix.Intraweb
     protected internal override void RenderComponents(ContainerContext AContainerContext, BasePageContext APageContext)
     {
     	base.RenderComponents(AContainerContext, APageContext);
-    	((ContainerLayout)(AContainerContext.LayoutManager)).ProcessControls(AContainerContext, ((PageContext40)(PageContext)));
+    	((ContainerLayout)(AContainerContext.LayoutManager)).ProcessControls(AContainerContext, ((PageContext40)(get_PageContext())));
     }
     protected internal override bool CheckComponentForRender(TPlatformComponent AComponent)
     {
         bool LResult;
-        LResult = ((PageContext40)PageContext).UpdateMode == FormUpdateMode.umPartial;
+        LResult = ((PageContext40)get_PageContext()).UpdateMode == FormUpdateMode.umPartial;
         return LResult;
     } 
 
@@ -302,11 +302,11 @@ namespace Torrerix.Intraweb
 
 			LResult = null;
 			LFileName = null;
-			LIsPartialUpdate = PageContext.WebApplication.IsPartialUpdate;
+			LIsPartialUpdate = get_PageContext().WebApplication.IsPartialUpdate;
 			if (! (LIsPartialUpdate))
 			{
 				LFileName = ServerControllerBase.NewCacheFile(Elrevia.Delphi.Units.System.dyy(Global.GServerController) as ServerControllerBase.ServerControllerFactory, StringDecryptor.DecryptString("", 1771423280), true);
-				LIFrame = PageContext.BodyTag.Contents.AddTag("iframe", false);
+				LIFrame = get_PageContext().BodyTag.Contents.AddTag("iframe", false);
 				LIFrame.AddStringParam("src", WebApplication.UserCacheURL + SysUtils.ExtractFileName(LFileName));
 				LIFrame.AddStringParam("FRAMEBORDER", "0");
 				LIFrame.AddStringParam("style", "width:0; height:0;");
@@ -315,12 +315,12 @@ namespace Torrerix.Intraweb
 			LBody = "<html><head><META HTTP-EQUIV=\"Content-Type\" CONTENT=\"text/html; CHARSET=";
 			LBody = LBody + Global.GServerController.CharSet + "\">" + Utils.DebugEOL + "</head>" + Utils.DebugEOL;
 			LBody = LBody + StringDecryptor.DecryptString("", 733782886) + Utils.DebugEOL + StringDecryptor.DecryptString("", 966181195) + Utils.DebugEOL;
-			LBody = LBody + PageContext.UpdateControlsProc + StringDecryptor.DecryptString("", 372372473) + Utils.DebugEOL;
+			LBody = LBody + get_PageContext().UpdateControlsProc + StringDecryptor.DecryptString("", 372372473) + Utils.DebugEOL;
 			LBody = LBody + StringDecryptor.DecryptString("", 1540748343) + Utils.DebugEOL + StringDecryptor.DecryptString("", 1498845062) + Utils.DebugEOL;
 			LBody = LBody + StringDecryptor.DecryptString("", 721804303) + Utils.DebugEOL;
-			LBody = LBody + (Elrevia.Delphi.Units.System.eah(PageContext.UpdateControlsProc, "") != 0 ? SysUtils.Format("<style>form{ height:{0}px; width:{1}px; top:0px; left: 0px; ", new object[] {Width,Height}) + Utils.DebugEOL + "position:absolute;}</style>" + Utils.DebugEOL : "");
-			LBody = LBody + PageContext.UpdateInitProc + Utils.DebugEOL + StringDecryptor.DecryptString("", 2086935660) + Utils.DebugEOL;
-			LBody = LBody + (Elrevia.Delphi.Units.System.eah(PageContext.UpdateControlsProc, "") != 0 && ! (LayoutMgr is TemplateProcessorHTML) ? "<body onload=\"IWStart();\">" + Utils.DebugEOL : "");
+			LBody = LBody + (Elrevia.Delphi.Units.System.eah(get_PageContext().UpdateControlsProc, "") != 0 ? SysUtils.Format("<style>form{ height:{0}px; width:{1}px; top:0px; left: 0px; ", new object[] {Width,Height}) + Utils.DebugEOL + "position:absolute;}</style>" + Utils.DebugEOL : "");
+			LBody = LBody + get_PageContext().UpdateInitProc + Utils.DebugEOL + StringDecryptor.DecryptString("", 2086935660) + Utils.DebugEOL;
+			LBody = LBody + (Elrevia.Delphi.Units.System.eah(get_PageContext().UpdateControlsProc, "") != 0 && ! (get_LayoutMgr() is TemplateProcessorHTML) ? "<body onload=\"IWStart();\">" + Utils.DebugEOL : "");
 			LBody = LBody + StringDecryptor.DecryptString("", 632643772) + Utils.DebugEOL + StringDecryptor.DecryptString("", 1563210606);
 			LBody = LBody + StringDecryptor.DecryptString("", 823807997) + Utils.DebugEOL + StringDecryptor.DecryptString("", 409567885) + Utils.DebugEOL;
 			LBody = LBody + StringDecryptor.DecryptString("", 937652868);
@@ -328,7 +328,7 @@ namespace Torrerix.Intraweb
 			LBodyStream = new RenderStream();
 			try
 			{
-				PageContext.FormTag.Render(LBodyStream);
+				get_PageContext().FormTag.Render(LBodyStream);
 				LTail = Utils.DebugEOL + StringDecryptor.DecryptString("", 1734330065) + Utils.DebugEOL + StringDecryptor.DecryptString("", 917883235);
 				if (LIsPartialUpdate)
 				{

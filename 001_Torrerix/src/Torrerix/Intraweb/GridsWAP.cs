@@ -319,7 +319,7 @@ namespace Torrerix.Intraweb
 							LControlTag = LControl.RenderWAP(LContext);
 							if (LControlTag != null)
 							{
-								LControlTag.AddParmsList(this.Control.ExtraTagParams);
+								LControlTag.AddParmsList(this.Control.get_ExtraTagParams());
 								BaseWAPInterfaces.BaseWAPComponentInterface(LControl).DoWAPTag(LControlTag);
 							}// if ..
 							AContext.ContainerContext.AddComponent(LContext, null);

@@ -23,7 +23,7 @@ namespace Torrerix.Intraweb
         {
             // Whatever mode is requested is ignored; a page form always updates all of its
             // components.
-            base.UpdateMode = FormUpdateMode.umAll;
+            base.set_UpdateMode(FormUpdateMode.umAll);
         }
 
         protected internal bool FAutoProcess;
@@ -87,12 +87,12 @@ namespace Torrerix.Intraweb
         public override void ExecuteForm()
         {
             IIWHTML40Container vHTML40Container = Torrerix.Intraweb.Units.HTML40Interfaces.HTML40ContainerInterface(this);
-            PageContext40 vPageContext = this.PageContext;
+            PageContext40 vPageContext = this.get_PageContext();
             this.ContainerContext = vHTML40Container.InitContainerContext(vPageContext.WebApplication);
             vHTML40Container = Torrerix.Intraweb.Units.HTML40Interfaces.HTML40ContainerInterface(this);
-            vHTML40Container.RenderComponents(this.ContainerContext, this.PageContext);
+            vHTML40Container.RenderComponents(this.ContainerContext, this.get_PageContext());
             // The page context is cleared with false after rendering and before the base call.
-            PageContext.Clear(false);
+            get_PageContext().Clear(false);
 
             base.ExecuteForm();
         }

@@ -6,7 +6,7 @@ using Elrevia.Vcl;
 using Elrevia.Delphi;
 using Torrerix.Intraweb.Units;
 
-	internal class NotificationThread : TInThread
+	internal partial class NotificationThread : TInThread
 	{
 
 		public void AddNotification(TIdNotify ASync)
@@ -75,7 +75,7 @@ using Torrerix.Intraweb.Units;
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NotificationThread).TypeHandle);
 			}
 
-			public override object CreateInstance()
+			public virtual object CreateInstance()
 			{
 				object Result = new NotificationThread();
 				return Result;

@@ -15,6 +15,16 @@ namespace Torrerix.Intraweb
 
 	public partial class NETBaseControl
 	{
+		public System.EventHandler get_OnClick()
+		{
+			return clickHandler;
+		}
+
+		public void set_OnClick(System.EventHandler Value)
+		{
+			clickHandler = Value;
+		}
+
 		/// <summary>
 		/// Design-time painting, called from IWPaint; the base draws nothing.
 		/// </summary>

@@ -10,6 +10,11 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomEdit32 : CustomControl32
 	{
+		protected internal int FMaxLength;
+		protected internal bool FPasswordPrompt;
+		public int MaxLength { get { return FMaxLength; } set { FMaxLength = value; } }
+		public bool PasswordPrompt { get { return FPasswordPrompt; } set { FPasswordPrompt = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class CustomEditFactory : CustomControl32.CustomControl32Factory
 		{
@@ -47,6 +52,9 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomMemo32 : CustomControl32
 	{
+		protected internal TDotNetStringList FLines = new TDotNetStringList();
+		public TDotNetStringList Lines { get { return FLines; } set { FLines = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class CustomMemoClassInfo : CustomControl32.CustomControl32Factory
 		{
@@ -84,6 +92,9 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomCheckBox32 : CustomControl32
 	{
+		protected internal bool FChecked;
+		public bool Checked { get { return FChecked; } set { FChecked = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class CustomCheckBox32ClassFactory : CustomControl32.CustomControl32Factory
 		{
@@ -121,6 +132,13 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomListCombo32 : CustomControl32
 	{
+		protected internal int FItemIndex = -1;
+		protected internal TDotNetStringList FItems = new TDotNetStringList();
+		protected internal bool FSorted;
+		public int ItemIndex { get { return FItemIndex; } set { FItemIndex = value; } }
+		public TDotNetStringList Items { get { return FItems; } set { FItems = value; } }
+		public bool Sorted { get { return FSorted; } set { FSorted = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class ListComboClassInfo : CustomControl32.CustomControl32Factory
 		{
@@ -211,6 +229,9 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomButton32 : CustomControl32
 	{
+		protected internal ButtonType FButtonType;
+		public ButtonType ButtonType { get { return FButtonType; } set { FButtonType = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class CustomButtonFactory : CustomControl32.CustomControl32Factory
 		{
@@ -248,6 +269,13 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomRectangle32 : CustomControl32
 	{
+		protected internal TAlignment FAlignment;
+		protected internal int FBorderWidth;
+		protected internal GridVAlign FVAlign;
+		public TAlignment Alignment { get { return FAlignment; } set { FAlignment = value; } }
+		public int BorderWidth { get { return FBorderWidth; } set { FBorderWidth = value; } }
+		public GridVAlign VAlign { get { return FVAlign; } set { FVAlign = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class abl : CustomControl32.CustomControl32Factory
 		{
@@ -359,6 +387,15 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomEditWAP : CustomControlWAP
 	{
+		protected internal string FMask = "";
+		protected internal int FMaxLength;
+		protected internal bool FPasswordPrompt;
+		protected internal bool FRequired;
+		public string Mask { get { return FMask; } set { FMask = value; } }
+		public int MaxLength { get { return FMaxLength; } set { FMaxLength = value; } }
+		public bool PasswordPrompt { get { return FPasswordPrompt; } set { FPasswordPrompt = value; } }
+		public bool Required { get { return FRequired; } set { FRequired = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class CustomEditClassInfo : CustomControlWAP.CustomControlWAPFactory
 		{
@@ -396,6 +433,9 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomCheckBoxWAP : CustomControlWAP
 	{
+		protected internal bool FChecked;
+		public bool Checked { get { return FChecked; } set { FChecked = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class CustomCheckBoxClassInfo : CustomControlWAP.CustomControlWAPFactory
 		{
@@ -433,6 +473,9 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomRadioButtonWAP : CustomControlWAP
 	{
+		protected internal bool FChecked;
+		public bool Checked { get { return FChecked; } set { FChecked = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class RadioButtonClassFactory : CustomControlWAP.CustomControlWAPFactory
 		{
@@ -470,6 +513,9 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomButtonWAP : CustomControlWAP
 	{
+		protected internal XHTMLMPButtonType FButtonType;
+		public XHTMLMPButtonType ButtonType { get { return FButtonType; } set { FButtonType = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class ButtonClassFactory : CustomControlWAP.CustomControlWAPFactory
 		{
@@ -594,6 +640,9 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomListbox : CustomListCombo
 	{
+		protected internal bool FMultiSelect;
+		public bool MultiSelect { get { return FMultiSelect; } set { FMultiSelect = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class CustomListboxFactory : CustomListCombo.CustomListComboFactory
 		{
@@ -631,6 +680,21 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CSCustomNavigator : CustomControl
 	{
+		protected internal ClientSideDatasetBase FClientSideDataSet;
+		protected internal DBNavConfirmations FConfirmations;
+		protected internal DBNavImages FCustomImages;
+		protected internal int FImageHeight;
+		protected internal int FImageWidth;
+		protected internal Orientation FOrientation;
+		protected internal TButtonSet FVisibleButtons;
+		public ClientSideDatasetBase ClientSideDataSet { get { return FClientSideDataSet; } set { FClientSideDataSet = value; } }
+		public DBNavConfirmations Confirmations { get { return FConfirmations; } set { FConfirmations = value; } }
+		public DBNavImages CustomImages { get { return FCustomImages; } set { FCustomImages = value; } }
+		public int ImageHeight { get { return FImageHeight; } set { FImageHeight = value; } }
+		public int ImageWidth { get { return FImageWidth; } set { FImageWidth = value; } }
+		public Orientation Orientation { get { return FOrientation; } set { FOrientation = value; } }
+		public TButtonSet VisibleButtons { get { return FVisibleButtons; } set { FVisibleButtons = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class NavigatorFactory : CustomControl.CustomControlClass
 		{
@@ -668,6 +732,13 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomRadioButton : CustomControl
 	{
+		protected internal bool FChecked;
+		protected internal string FGroup = "";
+		protected internal string FValue = "";
+		public bool Checked { get { return FChecked; } set { FChecked = value; } }
+		public string Group { get { return FGroup; } set { FGroup = value; } }
+		public string Value { get { return FValue; } set { FValue = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class CustomRadioButtonFactory : CustomControl.CustomControlClass
 		{
@@ -705,6 +776,11 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomEdit : CustomControl
 	{
+		protected internal System.Drawing.Color FBGColor = System.Drawing.Color.Empty;
+		protected internal TAlignment FAlignment;
+		public System.Drawing.Color BGColor { get { return FBGColor; } set { FBGColor = value; } }
+		public TAlignment Alignment { get { return FAlignment; } set { FAlignment = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class CustomEditFactory : CustomControl.CustomControlClass
 		{
@@ -742,6 +818,11 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class CustomLabel : CustomControl
 	{
+		protected internal bool FRawText;
+		protected internal TAlignment FAlignment;
+		public bool RawText { get { return FRawText; } set { FRawText = value; } }
+		public TAlignment Alignment { get { return FAlignment; } set { FAlignment = value; } }
+
 		[ComVisible(false), CLSCompliant(false)]
 		public class CustomLabelFactory : CustomControl.CustomControlClass
 		{

@@ -274,7 +274,7 @@ namespace Torrerix.Intraweb
 		TAlign IIWHTML40Control.Align { get { return this.get_Align(); } set { this.set_Align(value); } }
 		int IIWHTML40Container.Width { get { return this.get_Width(); } }
 		int IIWHTML40Container.Height { get { return this.get_Height(); } }
-		bool IIWBaseControl.Visible { get { return this.get_Visible(); } set { this.set_Visible(value); } }
+		bool IIWBaseControl.Visible { get { return this.Visible; } set { this.Visible = value; } }
 	}
 }
 
@@ -502,6 +502,10 @@ namespace Torrerix.Intraweb
 	// HTTPServerModule: HTTPServer.dcs.cs (class made partial)
 	partial class HTTPServerModule
 	{
+		void Elrevia.Vcl.IComponentBase.set_Name(string NewName)
+		{
+			SetName(NewName);
+		}
 	}
 }
 
@@ -839,6 +843,10 @@ namespace Torrerix.Intraweb
 	// WebPicture: Torrerix.Intraweb.NetClasses.cs (class made partial)
 	partial class WebPicture
 	{
+		// No caller serializes a WebPicture; the interface member writes no fields.
+		void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+		{
+		}
 	}
 }
 

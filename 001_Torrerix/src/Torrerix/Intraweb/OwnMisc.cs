@@ -31,6 +31,7 @@ namespace Torrerix.Intraweb
 	[TUnitName("Torrerix.Intraweb.Klooch")]
 	public class License
 	{
+		public string LicenseKeyVal = "";
 		public TLicenseType LicenseVal;
 		public TLicenseAbilities Abilities;
 		public int SerialNoVal;
@@ -47,6 +48,19 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class BorderOptions : System.MarshalByRefObject
 	{
+		public void Assign(BorderOptions ASource)
+		{
+			FNumericWidth = ASource.FNumericWidth;
+			FStyle = ASource.FStyle;
+			FColor = ASource.FColor;
+			FWidth = ASource.FWidth;
+		}
+
+		protected internal int FWidth;
+		protected internal CustomControl FControl;
+		public int Width { get { return FWidth; } set { FWidth = value; } }
+		public CustomControl Control { get { return FControl; } set { FControl = value; } }
+
 		protected internal int FNumericWidth;
 		protected internal string FStyle = "";
 		protected internal System.Drawing.Color FColor = System.Drawing.Color.Empty;
@@ -62,6 +76,15 @@ namespace Torrerix.Intraweb
 	/// </summary>
 	public class GridCells : TOwnedCollection
 	{
+		public void Invalidate()
+		{
+			CustomControl LControl = GetOwner() as CustomControl;
+			if (LControl != null)
+			{
+				LControl.Invalidate();
+			}
+		}
+
 		public GridCells(System.MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItem.ItemClassRef))] TCollectionItem.ItemClassRef ItemClass) : base(AOwner, ItemClass)
 		{
 		}
@@ -74,11 +97,154 @@ namespace Torrerix.Intraweb
 
 	/// <summary>
 	/// Parses a template stream token by token and copies what it passes over to the output.
+	/// Tokens: '\0' at the end, '\u0001' for a name, '\u0003' for a number, else the single
+	/// character itself. SkipToken(true) writes the blanks between two tokens to the output.
 	/// </summary>
-	public class TCopyParser : TParser
+	public class TCopyParser
 	{
-		public TCopyParser(TStream AStream, TStream AOutStream) : base(AStream, AOutStream)
+		public const char toEOF = '\0';
+		public const char toSymbol = '\u0001';
+		public const char toInteger = '\u0003';
+
+		protected internal byte[] FBuffer;
+		protected internal int FTokenStart;
+		protected internal int FTokenEnd;
+		protected internal char FToken;
+		protected internal TStream FOutStream;
+
+		public TCopyParser(TStream AStream, TStream AOutStream)
 		{
+			FOutStream = AOutStream;
+			FBuffer = new byte[(int)(AStream.Size - AStream.Position)];
+			int LRead = 0;
+			while (LRead < FBuffer.Length)
+			{
+				int n = AStream.Read(ref FBuffer, LRead, FBuffer.Length - LRead);
+				if (n <= 0)
+				{
+					break;
+				}
+				LRead += n;
+			}
+			if (LRead < FBuffer.Length)
+			{
+				Array.Resize(ref FBuffer, LRead);
+			}
+			FTokenEnd = 0;
+			SkipBlanks(true);
+			ReadToken();
+		}
+
+		public char Token
+		{
+			get { return FToken; }
+		}
+
+		public void Free()
+		{
+			TObjectHelper.Free(this);
+		}
+
+		protected internal void SkipBlanks(bool ACopyBlanks)
+		{
+			int LStart = FTokenEnd;
+			while (FTokenEnd < FBuffer.Length && FBuffer[FTokenEnd] <= 32)
+			{
+				FTokenEnd++;
+			}
+			if (ACopyBlanks && FTokenEnd > LStart)
+			{
+				FOutStream.Write(FBuffer, LStart, FTokenEnd - LStart);
+			}
+		}
+
+		protected internal static bool IsNameChar(byte c)
+		{
+			return (c >= 48 && c <= 57) || (c >= 65 && c <= 90) || (c >= 97 && c <= 122) || c == 95;
+		}
+
+		protected internal void ReadToken()
+		{
+			FTokenStart = FTokenEnd;
+			if (FTokenEnd >= FBuffer.Length)
+			{
+				FToken = toEOF;
+				return;
+			}
+			byte c = FBuffer[FTokenEnd];
+			if ((c >= 65 && c <= 90) || (c >= 97 && c <= 122) || c == 95)
+			{
+				while (FTokenEnd < FBuffer.Length && IsNameChar(FBuffer[FTokenEnd]))
+				{
+					FTokenEnd++;
+				}
+				FToken = toSymbol;
+			}
+			else if (c >= 48 && c <= 57)
+			{
+				while (FTokenEnd < FBuffer.Length && FBuffer[FTokenEnd] >= 48 && FBuffer[FTokenEnd] <= 57)
+				{
+					FTokenEnd++;
+				}
+				FToken = toInteger;
+			}
+			else
+			{
+				FTokenEnd++;
+				FToken = (char)c;
+			}
+		}
+
+		/// <summary>Passes the current token (not copied) and the blanks after it; returns the next token.</summary>
+		public char SkipToken(bool ACopyBlanks)
+		{
+			SkipBlanks(ACopyBlanks);
+			ReadToken();
+			return FToken;
+		}
+
+		public void CheckToken(char T)
+		{
+			if (FToken != T)
+			{
+				throw new EConvertError(string.Format("'{0}' expected", T));
+			}
+		}
+
+		public string TokenString()
+		{
+			return Elrevia.Delphi.Units.System.AnsiEncoding.GetString(FBuffer, FTokenStart, FTokenEnd - FTokenStart);
+		}
+
+		public void CopyTokenToOutput()
+		{
+			FOutStream.Write(FBuffer, FTokenStart, FTokenEnd - FTokenStart);
+		}
+
+		/// <summary>Passes, without copying, the text after the current token up to AToken, which becomes the current token; returns that text.</summary>
+		public string SkipToToken(char AToken)
+		{
+			int LStart = FTokenEnd;
+			while (FTokenEnd < FBuffer.Length && FBuffer[FTokenEnd] != (byte)AToken)
+			{
+				FTokenEnd++;
+			}
+			string Result = Elrevia.Delphi.Units.System.AnsiEncoding.GetString(FBuffer, LStart, FTokenEnd - LStart);
+			ReadToken();
+			return Result;
+		}
+
+		/// <summary>Returns ACount characters from the current token on; the last of them becomes the current token.</summary>
+		public string SkipTo(int ACount)
+		{
+			int LEnd = Math.Min(FTokenStart + ACount, FBuffer.Length);
+			string Result = Elrevia.Delphi.Units.System.AnsiEncoding.GetString(FBuffer, FTokenStart, LEnd - FTokenStart);
+			if (LEnd > FTokenStart)
+			{
+				FTokenEnd = LEnd - 1;
+				ReadToken();
+			}
+			return Result;
 		}
 	}
 
@@ -95,6 +261,9 @@ namespace Torrerix.Intraweb
 	[TUnitName("Torrerix.Intraweb.WapContainerLayout")]
 	public class WapContainerLayout : BaseContainerLayout
 	{
+		protected internal string FPreHeadContent = "";
+		public string PreHeadContent { get { return FPreHeadContent; } set { FPreHeadContent = value; } }
+
 		public WapContainerLayout() : base()
 		{
 		}
@@ -112,7 +281,7 @@ namespace Torrerix.Intraweb
 		{
 			for (int i = 0; i <= AContainerContext.ComponentsCount - 1; i++)
 			{
-				ProcessControl(AContainerContext, APageContext, BaseWAPInterfaces.BaseWAPComponentInterface(AContainerContext.get_ComponentsList(i)));
+				ProcessControl(AContainerContext, APageContext, Units.BaseWAPInterfaces.BaseWAPComponentInterface(AContainerContext.get_ComponentsList(i)));
 			}
 		}
 

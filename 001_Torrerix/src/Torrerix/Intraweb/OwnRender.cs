@@ -126,6 +126,40 @@ namespace Torrerix.Intraweb
 		{
 			AddToUpdateInitProc(AScript);
 		}
+
+		protected internal HTMLTag FStyleTag = new HTMLTag("style", CloseTag.cbTrue, null, default(LifetimeMode));
+		protected internal FormUpdateMode FUpdateMode;
+		protected internal StringBuilder FValidation = new StringBuilder();
+
+		/// <summary>The page's style element; AddStyle adds to it.</summary>
+		public HTMLTag StyleTag { get { return FStyleTag; } }
+		public FormUpdateMode UpdateMode { get { return FUpdateMode; } set { FUpdateMode = value; } }
+
+		public void AddStyle(string AStyle)
+		{
+			FStyleTag.Contents.AddText(AStyle, false);
+		}
+
+		/// <summary>A script file the page loads: one script element in the extra header.</summary>
+		public void AddScriptFile(string AFilename)
+		{
+			string LLine = "<script language=\"Javascript1.2\" src=\"" + AFilename + "\"></script>";
+			if (FExtraHeader.IndexOf(LLine) < 0)
+			{
+				FExtraHeader.Add(LLine);
+			}
+		}
+
+		/// <summary>A check the page runs before it submits: if ACondition holds, AMsg is shown and the submit stops.</summary>
+		public void AddValidation(string ACondition, string AMsg)
+		{
+			FValidation.Append("if (" + ACondition + ") { alert(\"" + AMsg + "\"); return false; }\n");
+		}
+
+		public void AddToInitProcNewWindowCode(string AScript)
+		{
+			AddToInitProc(AScript);
+		}
 	}
 
 	/// <summary>
@@ -134,6 +168,9 @@ namespace Torrerix.Intraweb
 	[TUnitName("Torrerix.Intraweb.WAPRenderContext")]
 	public class PageContextWAP : BaseHTMLPageContext
 	{
+		protected internal string FPostFields = "";
+		public string PostFields { get { return FPostFields; } set { FPostFields = value; } }
+
 		protected internal StringBuilder FInitProcDoLast = new StringBuilder();
 
 		public PageContextWAP(IWApplication AWebApplication) : base(AWebApplication)

@@ -360,7 +360,7 @@ namespace Elrevia.Vcl
 				FClassParent = TCollection.CollectionClassRef.SharedInstance;
 			}
 
-			public override object CreateInstance(IWSystemMarshalByRefObject AOwner, TCollectionItem.ItemClassRef ItemClass)
+			public virtual object CreateInstance(IWSystemMarshalByRefObject AOwner, TCollectionItem.ItemClassRef ItemClass)
 			{
 				return new TOwnedCollection(AOwner, ItemClass);
 			}
@@ -569,7 +569,7 @@ namespace Torrerix.Intraweb
 				return new ScriptEventsItem(ACollection);
 			}
 
-			public override object CreateInstance(string AEvent, string AEventCode)
+			public virtual object CreateInstance(string AEvent, string AEventCode)
 			{
 				return new ScriptEventsItem(AEvent, AEventCode);
 			}

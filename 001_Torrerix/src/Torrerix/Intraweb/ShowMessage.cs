@@ -52,8 +52,8 @@ using Elrevia.Vcl.Units;
 				TemplateProcessorHTML vTP = new TemplateProcessorHTML(this);
 
 
-				LayoutMgr = vTP;
-				((TemplateProcessorHTML)LayoutMgr).Templates.Default = ATemplate;
+				set_LayoutMgr(vTP);
+				((TemplateProcessorHTML)get_LayoutMgr()).Templates.Default = ATemplate;
 			}
 			Show();
 		}

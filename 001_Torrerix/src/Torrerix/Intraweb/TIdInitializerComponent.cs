@@ -71,7 +71,7 @@ namespace Torrerix.Intraweb
 		{
 			SetName(NewName);
 		} // SetName
-		public void set_Name([In] [Elrevia.Vcl.TComponentName] string NewName)
+		void IComponentBase.set_Name([In] [Elrevia.Vcl.TComponentName] string NewName)
 		{
 			SetName(NewName);
 		}

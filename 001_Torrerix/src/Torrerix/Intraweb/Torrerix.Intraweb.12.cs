@@ -72,6 +72,7 @@ namespace Torrerix.Intraweb {
     ssTop = 2,
     ssRight = 4,
     ssBottom = 8,
+    tsLeft = ssLeft, tsTop = ssTop, tsRight = ssRight, tsBottom = ssBottom,
   }
   public enum TJPEGPerformance : byte {
     jpBestQuality = 0,

@@ -611,12 +611,12 @@ namespace Torrerix.Intraweb
         public virtual TDotNetStringList ExtraTagParams
         {get
             {
-                TDotNetStringList Result = base.ExtraTagParams;
+                TDotNetStringList Result = base.get_ExtraTagParams();
                 return Result;
             }
             [param: System.Runtime.InteropServices.In]set
             {
-                base.ExtraTagParams = value;
+                base.set_ExtraTagParams(value);
             }}
         [BrowsableAttribute(true)]
         public bool UseSize

@@ -122,13 +122,13 @@ namespace Torrerix.Intraweb
             get
             {
                 FormUpdateMode result;
-                result = base.UpdateMode;
+                result = base.get_UpdateMode();
                 return result;
             }
             [param: In]
             set
             {
-                base.UpdateMode = value;
+                base.set_UpdateMode(value);
             }
         }
 

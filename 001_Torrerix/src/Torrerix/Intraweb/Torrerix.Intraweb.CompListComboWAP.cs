@@ -211,7 +211,7 @@ namespace Torrerix.Intraweb {
 				{
 					L.Name = Name;
 					TextLabelWAP TEMP = L;
-					TEMP.ExtraTagParams.Assign(ExtraTagParams);
+					TEMP.get_ExtraTagParams().Assign(get_ExtraTagParams());
 					L.Width = Width;
 					L.Height = Height;
 					L.Caption = "";

@@ -120,7 +120,7 @@ namespace Torrerix.Intraweb
 			
 			BorderOptions.Style = ContainerBorderStyle.cbsNone;
 			BorderOptions.NumericWidth = 0;
-			UseFrame = false;
+			set_UseFrame(false);
 			
 			WebColor = a7.ColorUnit.fromTColor(va.Clr.clWhite);
 			

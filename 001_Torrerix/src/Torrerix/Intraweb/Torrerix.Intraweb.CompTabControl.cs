@@ -74,7 +74,7 @@ namespace Torrerix.Intraweb
 			
 			BorderOptions.Style = ContainerBorderStyle.cbsNone;
 			BorderOptions.NumericWidth = 0;
-			UseFrame = false;
+			set_UseFrame(false);
 			
 			WebColor = a7.ColorUnit.fromTColor(va.Clr.clSilver);
 		}
@@ -153,7 +153,7 @@ namespace Torrerix.Intraweb
 		
 		protected internal void GetInputControlNames(Elrevia.Vcl.TStringList ANames)
 		{
-			ANames.Add(HTMLName+".ActivePage");
+			ANames.Add(get_HTMLName()+".ActivePage");
 		}
 		
 		void IIWInputControl.GetInputControlNames(Elrevia.Vcl.TStringList ANames)
@@ -165,7 +165,7 @@ namespace Torrerix.Intraweb
 		{
 			bool result = default(bool);
 			
-			string inputName = HTMLName + ".ActivePage";
+			string inputName = get_HTMLName() + ".ActivePage";
 			
 			result = va.SysUtils.WideCompareText(AName, inputName)==0;
 			
@@ -361,13 +361,13 @@ namespace Torrerix.Intraweb
 			get {
 				IWCursor result = default(IWCursor);
 				
-				result = base.WebCursor;
+				result = base.get_WebCursor();
 				
 				return result;
 			}
 			set {
 				
-				base.WebCursor = value;
+				base.set_WebCursor(value);
 			}
 		}
 		
@@ -394,13 +394,13 @@ namespace Torrerix.Intraweb
 			get {
 				ContainerLayout result = default(ContainerLayout);
 				
-				result = base.LayoutMgr;
+				result = base.get_LayoutMgr();
 				
 				return result;
 			}
 			set {
 				
-				base.LayoutMgr = value;
+				base.set_LayoutMgr(value);
 			}
 		}
 		
@@ -410,13 +410,13 @@ namespace Torrerix.Intraweb
 			get {
 				TDotNetStringList result = default(TDotNetStringList);
 				
-				result = base.ExtraTagParams;
+				result = base.get_ExtraTagParams();
 				
 				return result;
 			}
 			[param: System.Runtime.InteropServices.In]
 			set {
-				base.ExtraTagParams = value;
+				base.set_ExtraTagParams(value);
 			}
 		}
 		
@@ -426,13 +426,13 @@ namespace Torrerix.Intraweb
 			get {
 				int result = default(int);
 				
-				result = base.ZIndex;
+				result = base.get_ZIndex();
 				
 				return result;
 			}
 			set {
 				
-				base.ZIndex = value;
+				base.set_ZIndex(value);
 			}
 		}
 		

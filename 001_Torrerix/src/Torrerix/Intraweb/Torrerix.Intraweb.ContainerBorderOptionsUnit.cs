@@ -54,7 +54,7 @@ namespace Torrerix.Intraweb {
             /// Each override forwards to the FrameHTMLTag constructor with the same parameters, so
             /// code that holds the base factory type still gets frame tags.
             /// </summary>
-            public override object __ne3f1152e20c521d58828afef([In]AnsiString ATag, [In][DefaultParameterValue(CloseTag.cbTrue)]CloseTag AClosingTag, [In][DefaultParameterValue(null)]MarkupLanguageElement AParentElement, [In][DefaultParameterValue(default(LifetimeMode))]LifetimeMode c) { object f = new FrameHTMLTag(ATag, AClosingTag, AParentElement, c); return f; }
+            public virtual object __ne3f1152e20c521d58828afef([In]AnsiString ATag, [In][DefaultParameterValue(CloseTag.cbTrue)]CloseTag AClosingTag, [In][DefaultParameterValue(null)]MarkupLanguageElement AParentElement, [In][DefaultParameterValue(default(LifetimeMode))]LifetimeMode c) { object f = new FrameHTMLTag(ATag, AClosingTag, AParentElement, c); return f; }
             public override object CreateInstance(MarkupLanguageElement AParentTag) { object c = new FrameHTMLTag(AParentTag); return c; }
             public override object CreateClosingTag([In]AnsiString ATag, [In][DefaultParameterValue(CloseTag.cbTrue)]CloseTag AClosingTag, [In][DefaultParameterValue(null)]MarkupLanguageElement AParentElement) { object c = new FrameHTMLTag(ATag, AClosingTag, AParentElement); return c; }
             public override object CreateTagInstance([In]AnsiString ATag, [In][DefaultParameterValue(null)]MarkupLanguageElement AParentElement, [In][DefaultParameterValue(default(BindingMode))]BindingMode c) { object f = new FrameHTMLTag(ATag, AParentElement, c); return f; }

@@ -757,14 +757,14 @@ namespace Torrerix.Intraweb
         protected internal int get_HTMLWidth()
         {
             int Result;
-            Result = base.get_HTMLWidth();
+            Result = base.HTMLWidth;
             return Result;
         }
 
         protected internal int get_HTMLHeight()
         {
             int Result;
-            Result = base.get_HTMLHeight();
+            Result = base.HTMLHeight;
             return Result;
         }
 
@@ -827,7 +827,7 @@ namespace Torrerix.Intraweb
         protected internal string get_ComponentName()
         {
             string Result;
-            Result = base.get_ComponentName();
+            Result = base.ComponentName;
             return Result;
         }
 

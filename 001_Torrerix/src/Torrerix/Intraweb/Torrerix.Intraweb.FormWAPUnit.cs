@@ -94,7 +94,7 @@ public partial class FormWAP : BaseWAPForm, Torrerix.Intraweb.IIWWapForm, Torrer
 	{
 		ContainerContext Result;
 		Result = new ContainerContext(AWebApplication);
-		BaseContainerLayout layout = LayoutMgr;
+		BaseContainerLayout layout = get_LayoutMgr();
 		if (layout != null)
 		{
 			layout.SetContainer(this);

@@ -205,7 +205,7 @@ public class GridCellClassFactory: Elrevia.Vcl.TCollectionItem.ItemClassRef
     {
         return new GridCell(ACollection);
     }
-    public override object CreateItem(Elrevia.Vcl.TAlignment AAlignment, System.Drawing.Color ABGColor, Torrerix.Intraweb.CustomControl AControl, bool ADoSubmitValidation, Torrerix.Intraweb.WebFont AWebFont, bool AHeader, string AHeight, string AHint, object ATag, string AText, Torrerix.Intraweb.GridVAlign AVAlign, bool AVisible, string AWidth, bool AWrap)
+    public virtual object CreateItem(Elrevia.Vcl.TAlignment AAlignment, System.Drawing.Color ABGColor, Torrerix.Intraweb.CustomControl AControl, bool ADoSubmitValidation, Torrerix.Intraweb.WebFont AWebFont, bool AHeader, string AHeight, string AHint, object ATag, string AText, Torrerix.Intraweb.GridVAlign AVAlign, bool AVisible, string AWidth, bool AWrap)
     {
         return new GridCell(AAlignment, ABGColor, AControl, ADoSubmitValidation, AWebFont, AHeader, AHeight, AHint, ATag, AText, AVAlign, AVisible, AWidth, AWrap);
     }

@@ -112,7 +112,7 @@ namespace Torrerix.Intraweb {
 				return Create;
 			} // CreateInstance
 			
-			public override object CreateClosingTag([In] AnsiString ATag, [In][DefaultParameterValue(CloseTag.cbTrue)] CloseTag AClosingTag, [In][DefaultParameterValue(null)] MarkupLanguageElement AParentElement) {
+			public virtual object CreateClosingTag([In] AnsiString ATag, [In][DefaultParameterValue(CloseTag.cbTrue)] CloseTag AClosingTag, [In][DefaultParameterValue(null)] MarkupLanguageElement AParentElement) {
 				object Create = new Torrerix.Intraweb.HTMLTag(ATag, AClosingTag, AParentElement);
 				return Create;
 			} // CreateClosingTag

@@ -24,7 +24,7 @@ namespace Torrerix.Intraweb
 				FCompression = AValue;
 		}
 
-		protected override void Draw(TCanvas ACanvas, [In] TRect Rect)
+		protected internal override void Draw(TCanvas ACanvas, [In] TRect Rect)
 		{
 		}
 
@@ -50,7 +50,7 @@ namespace Torrerix.Intraweb
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TJpegImage).TypeHandle);
 			}
 			
-			public override System.Object CreateInstance()
+			public virtual System.Object CreateInstance()
 			{
 				System.Object Result = new TJpegImage();
 				return Result;

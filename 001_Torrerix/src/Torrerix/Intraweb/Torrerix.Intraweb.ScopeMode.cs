@@ -2,6 +2,7 @@ namespace Torrerix.Intraweb
 {
 	public enum ScopeMode : byte
 	{
-		Default = 0
+		Default = 0,
+		smDefault = Default
 	}
 }

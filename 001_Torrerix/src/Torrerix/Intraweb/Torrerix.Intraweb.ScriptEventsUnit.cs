@@ -39,7 +39,7 @@ namespace Torrerix.Intraweb
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ScriptEvents).TypeHandle);
 			}
 
-			public override object CreateInstance(System.MarshalByRefObject AOwner)
+			public virtual object CreateInstance(System.MarshalByRefObject AOwner)
 			{
 				object result = new ScriptEvents(AOwner);
 				return result;

@@ -131,7 +131,7 @@ namespace Torrerix.Intraweb
                 RuntimeHelpers.RunClassConstructor(typeof(TTempFileCleanThread).TypeHandle);
             }
 
-            public override object CreateInstance()
+            public virtual object CreateInstance()
             {
                 object instance = new TTempFileCleanThread();
                 return instance;

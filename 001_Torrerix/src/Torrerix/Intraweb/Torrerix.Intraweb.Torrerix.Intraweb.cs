@@ -125,7 +125,10 @@ namespace Torrerix.Intraweb
 		cbAuto = 0,
 		cbFalse = 1,
 		cbTrue = 2,
-		cbSimpleClose = 3
+		cbSimpleClose = 3,
+		ctTrue = cbTrue,
+		ctSelfClose = cbSimpleClose,
+		cbSelfClosing = cbSimpleClose
 	}
 	#endregion
 	
@@ -1066,7 +1069,8 @@ namespace Torrerix.Intraweb
 	{
 		tmURL = 0,
 		tmCookie = 1,
-		tmHidden = 2
+		tmHidden = 2,
+		tmHiddenFields = tmHidden
 	}
 	#endregion
 	

@@ -9,6 +9,11 @@ namespace Elrevia.Delphi.Units
     {
         // resource string of a unit: dxj(typeof(RTLConsts), RTLConsts.SReadError)
         public static String dxj(Type AUnit, String AKey) { return LoadResStringFor(AUnit, AKey); }
+        // the same, called by its readable name: LoadResString(typeof(SysConst), "SDivByZero")
+        public static String LoadResString(Type AUnit, String AKey) { return LoadResStringFor(AUnit, AKey); }
+        // a unit's module announced at its start (Font.cs converters); resources are looked up by unit
+        // type here, so there is nothing to record
+        public static void ESysPackageModule(global::System.Reflection.Module AModule) { }
         // string comparison: eah(a, b) != 0
         public static int eah(String L, String R) { return CompareStrings(L, R); }
         // Copy(S, Index, Count) on strings

@@ -68,7 +68,7 @@ namespace Elrevia.Vcl
         public EIniFileException(string message) : base(message) { }
     }
 
-    public class EFilerError : Exception
+    public class EFilerError : EStreamError
     {
         public EFilerError() { }
         public EFilerError(string message) : base(message) { }

@@ -12,6 +12,9 @@ namespace Elrevia.Vcl
     {
         public EReadError() { }
         public EReadError(string message) : base(message) { }
+
+        // the kind CreateFmt raises an EReadError for (a property read that failed)
+        public enum ErrorKind { cph }
     }
 
     public class EWriteError : EFilerError
@@ -23,7 +26,7 @@ namespace Elrevia.Vcl
 
 namespace Elrevia.Vcl.Units
 {
-    public sealed class Classes
+    public sealed partial class Classes
     {
         // pending Synchronize/Queue requests (SyncRequest items) and the lock that guards their creation
         public static TList b6064d3d23fd250c;

@@ -24,6 +24,11 @@ namespace Elrevia.Vcl
     public abstract class TSharedImage : MarshalByRefObject, IDisposable
     {
         protected bool Disposed_;
+        // the number of graphics that share this image
+        internal int RefCount;
+
+        // RefCount under the name TIcon and TMetafile read it by
+        internal int boq { get { return RefCount; } }
 
         protected internal abstract void FreeHandle();
 
@@ -32,6 +37,24 @@ namespace Elrevia.Vcl
             if (!Disposed_)
                 FreeHandle();
             Disposed_ = true;
+        }
+
+        public void Reference()
+        {
+            RefCount++;
+        }
+
+        // The last graphic that lets go frees the image.
+        public void Release()
+        {
+            RefCount--;
+            if (RefCount == 0)
+                Dispose();
+        }
+
+        public void Free()
+        {
+            TObjectHelper.Free(this);
         }
 
         [CLSCompliant(false)]
@@ -43,14 +66,67 @@ namespace Elrevia.Vcl
         }
     }
 
+    // The image data a TBitmap shares: its GDI handles, DIB section record, palette and saved stream.
     public class TBitmapImage : TSharedImage
     {
-        protected internal override void FreeHandle() { }
+        internal uint BitmapHandle;
+        internal uint MaskHandle;
+        internal uint Palette;
+        internal uint DibHandle;
+        internal tagDIBSECTION Dib;
+        internal TMemoryStream SaveStream;
+        internal System.Drawing.Imaging.ImageFormat Format;
+        internal bool SkipPalette;
+
+        protected internal override void FreeHandle()
+        {
+            if (BitmapHandle != 0 && BitmapHandle != DibHandle)
+                Elrevia.Vcl.Units.Win32Native.DeleteObject(BitmapHandle);
+            if (MaskHandle != 0)
+                Elrevia.Vcl.Units.Win32Native.DeleteObject(MaskHandle);
+            if (DibHandle != 0)
+                Elrevia.Vcl.Units.Win32Native.DeleteObject(DibHandle);
+            Elrevia.Vcl.Units.Graphics.DeletePaletteHandle(Palette);
+            BitmapHandle = 0;
+            MaskHandle = 0;
+            DibHandle = 0;
+            Palette = 0;
+            Dib.dsBm.bmBits = IntPtr.Zero;
+        }
+
+        public override void Dispose()
+        {
+            if (!Disposed_)
+            {
+                if (SaveStream != null)
+                    SaveStream.Free();
+                SaveStream = null;
+            }
+            base.Dispose();
+        }
     }
 
+    // The image data a TMetafile shares, under the runtime's field names: bpb the enhanced metafile
+    // handle, bpc/bpd width/height in 0.01 mm, bpe units per inch, bpf/b4f0aa9cd4fc5efb the width/height
+    // set while no handle exists, a3591d29b87cfdd2 the palette made from the metafile.
     public class TMetafileImage : TSharedImage
     {
-        protected internal override void FreeHandle() { }
+        internal int bpb;
+        internal int bpc;
+        internal int bpd;
+        internal int bpe;
+        internal int bpf;
+        internal int b4f0aa9cd4fc5efb;
+        internal uint a3591d29b87cfdd2;
+
+        protected internal override void FreeHandle()
+        {
+            if (bpb != 0)
+                Elrevia.Vcl.Units.Win32Native.DeleteEnhMetaFile((uint)bpb);
+            Elrevia.Vcl.Units.Graphics.DeletePaletteHandle(a3591d29b87cfdd2);
+            bpb = 0;
+            a3591d29b87cfdd2 = 0;
+        }
     }
 
     public enum TBrushStyle : byte { bsSolid, bsClear, bsHorizontal, bsVertical, bsFDiagonal, bsBDiagonal, bsCross, bsDiagCross }
@@ -114,23 +190,51 @@ namespace Elrevia.Vcl
         public int Handle;
     }
 
-    public class TAtomicValues
+    // A set of values in which equal values are held once: GetAtomicValueOf gives the held one.
+    public class TAtomicValues : IEnumerable
     {
+        private readonly Hashtable FValues = new Hashtable();
+
+        public object GetAtomicValueOf(object AValue)
+        {
+            object Result = FValues[AValue];
+            if (Result == null)
+            {
+                FValues[AValue] = AValue;
+                Result = AValue;
+            }
+            return Result;
+        }
+
+        public object GetAtomicValueFromEntry(DictionaryEntry AEntry)
+        {
+            return AEntry.Value;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return FValues.GetEnumerator();
+        }
     }
 
-    public class ResourceCollection
+    // A palette made for one colour; DeletePaletteHandles frees the handles of system colours.
+    public class TPaletteColoredData : TResData
     {
+        public TColor Color;
+        internal int PaletteHandle;
+
+        protected internal override int GetHandle() { return PaletteHandle; }
+        protected internal override void ClearHandle() { PaletteHandle = 0; }
+
+        public override int GetHashCode() { return (int)Color; }
+
+        public override bool Equals(object Value)
+        {
+            return Value is TPaletteColoredData && ((TPaletteColoredData)Value).Color == Color;
+        }
     }
 
     public class ContextCache
-    {
-    }
-
-    public class GraphicClassRegistry
-    {
-    }
-
-    public class PatternBitmapFactory
     {
     }
 

@@ -140,6 +140,7 @@ namespace Elrevia.Vcl
         public void Pack() { FList.RemoveAll(x => x == null); }
 
         public void Sort(Comparison<object> Compare) { FList.Sort(Compare); }
+        public void Sort(TListSortCompare Compare) { FList.Sort(new Comparison<object>(Compare)); }
 
         public IEnumerator GetEnumerator() { return FList.GetEnumerator(); }
 
@@ -223,12 +224,15 @@ namespace Elrevia.Vcl
 
         public TStringsObjects Objects { get { return new TStringsObjects(this); } }
 
-        [IndexerName("Strings")]
         public string this[int Index]
         {
             get { return Get(Index); }
             set { Put(Index, value); }
         }
+
+        // the Strings[] property by its accessor names, as 001 calls it
+        public string get_Strings(int Index) { return Get(Index); }
+        public void set_Strings(int Index, string S) { Put(Index, S); }
 
         public virtual int Add(string S)
         {

@@ -802,7 +802,7 @@ namespace Elrevia.Vcl.Units
             TDateTime dateTime;
             double num1;
             double num2;
-            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 24.0 + (double.IsFinite(num2 = (double)ANumberOfHours) ? num2 : throw new OverflowException())) / 24.0) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
+            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 24.0 + (!double.IsNaN(num2 = (double)ANumberOfHours) && !double.IsInfinity(num2) ? num2 : throw new OverflowException())) / 24.0) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
             return dateTime;
         }
 
@@ -811,7 +811,7 @@ namespace Elrevia.Vcl.Units
             TDateTime dateTime;
             double num1;
             double num2;
-            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 1440.0 + (double.IsFinite(num2 = (double)ANumberOfMinutes) ? num2 : throw new OverflowException())) / 1440.0) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
+            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 1440.0 + (!double.IsNaN(num2 = (double)ANumberOfMinutes) && !double.IsInfinity(num2) ? num2 : throw new OverflowException())) / 1440.0) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
             return dateTime;
         }
 
@@ -820,7 +820,7 @@ namespace Elrevia.Vcl.Units
             TDateTime dateTime;
             double num1;
             double num2;
-            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 86400.0 + (double.IsFinite(num2 = (double)ANumberOfSeconds) ? num2 : throw new OverflowException())) / 86400.0) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
+            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 86400.0 + (!double.IsNaN(num2 = (double)ANumberOfSeconds) && !double.IsInfinity(num2) ? num2 : throw new OverflowException())) / 86400.0) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
             return dateTime;
         }
 
@@ -829,7 +829,7 @@ namespace Elrevia.Vcl.Units
             TDateTime dateTime;
             double num1;
             double num2;
-            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 8.64E+07 + (double.IsFinite(num2 = (double)ANumberOfMilliSeconds) ? num2 : throw new OverflowException())) / 8.64E+07) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
+            dateTime = (TDateTime)(!double.IsNaN(num1 = (AValue * 8.64E+07 + (!double.IsNaN(num2 = (double)ANumberOfMilliSeconds) && !double.IsInfinity(num2) ? num2 : throw new OverflowException())) / 8.64E+07) && !double.IsInfinity(num1) ? num1 : throw new OverflowException());
             return dateTime;
         }
 
@@ -1148,7 +1148,7 @@ namespace Elrevia.Vcl.Units
         {
             double difference;
             double distance;
-            if ((!double.IsNaN(distance = System.Math.Abs(double.IsFinite(difference = s.Frac((double)A) - s.Frac((double)B)) ? difference : throw new OverflowException())) && !double.IsInfinity(distance) ? distance : throw new OverflowException()) < OneMillisecond)
+            if ((!double.IsNaN(distance = System.Math.Abs(!double.IsNaN(difference = s.Frac((double)A) - s.Frac((double)B)) && !double.IsInfinity(difference) ? difference : throw new OverflowException())) && !double.IsInfinity(distance) ? distance : throw new OverflowException()) < OneMillisecond)
                 return (TValueRelationship)0;
             else if (s.Frac((double)A) < s.Frac((double)B))
                 return TValueRelationship.MinValue;

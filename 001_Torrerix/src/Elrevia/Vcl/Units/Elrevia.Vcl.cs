@@ -24,7 +24,7 @@ namespace Elrevia.Vcl.Units
    {
       public static HttpRequestFilter DispatchThread;
       public static TDotNETFactory GHandlerFactory;
-      internal static TWebApplication WebApplicationInstance;
+      internal static TWebApplication LastApp;
       internal static void EnsureApplication()
       {
          // Creates the application only when none exists, so later calls keep the first instance.
@@ -39,7 +39,7 @@ namespace Elrevia.Vcl.Units
          EnsureApplication();
       }
    }
-   public sealed class NETHandlerHTTP
+   public sealed partial class NETHandlerHTTP
    {
       internal static string[] Paths;
       public static void Configure()

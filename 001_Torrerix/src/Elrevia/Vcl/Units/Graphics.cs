@@ -248,7 +248,7 @@ namespace Elrevia.Vcl.Units {
         internal static readonly TIdentMapEntry[] CharsetIdentMap;
         internal static readonly TPenStyle[] PenStyleMap;
         internal static ContextCache ContextCacheInstance;
-        internal static GraphicClassRegistry GraphicRegistry;
+        internal static GraphicClassList GraphicRegistry;
         internal static TThreadList MemoryContextList;
         internal static readonly TColor[] DefaultPalette;
         internal static PatternBitmapFactory PatternFactory;
@@ -716,9 +716,9 @@ namespace Elrevia.Vcl.Units {
             return result;
         }
 
-        internal static GraphicClassRegistry GetGraphicRegistry() {
+        internal static GraphicClassList GetGraphicRegistry() {
             if (GraphicRegistry == null) {
-                GraphicRegistry = new GraphicClassRegistry();
+                GraphicRegistry = new GraphicClassList();
             }
             return GraphicRegistry;
         }
@@ -734,7 +734,7 @@ namespace Elrevia.Vcl.Units {
             TList list = MemoryContextList.LockList();
             try {
                 for (int i = list.Count - 1; i >= 0; i--) {
-                    MemoryContext context = list[i] as MemoryContext;
+                    BitmapCanvas context = list[i] as BitmapCanvas;
                     if (context.TryLock()) {
                         try {
                             context.ReleaseContext();
@@ -753,7 +753,7 @@ namespace Elrevia.Vcl.Units {
                 TList list = MemoryContextList.LockList();
                 try {
                     for (int i = list.Count - 1; i >= 0; i--) {
-                        MemoryContext context = list[i] as MemoryContext;
+                        BitmapCanvas context = list[i] as BitmapCanvas;
                         if ((object)context.Bitmap != null && context.Bitmap.ImageData.BitmapHandle == bitmap) {
                             context.ReleaseContext();
                         }
@@ -814,27 +814,27 @@ namespace Elrevia.Vcl.Units {
             return result;
         }
 
-        public static string GraphicFilter(TGraphic.GraphicClass2 GraphicClass) {
+        public static string GraphicFilter(TGraphic.GraphicClass GraphicClass) {
             string filter = null, mask = null;
             GetGraphicRegistry().BuildFilterStrings(GraphicClass, ref filter, ref mask);
             return filter;
         }
 
-        public static string GraphicExtension(TGraphic.GraphicClass2 GraphicClass) {
+        public static string GraphicExtension(TGraphic.GraphicClass GraphicClass) {
             string result = "";
             int count = GetGraphicRegistry().Count;
             for (int i = count - 1; i >= 0; i--) {
-                string entryName = TGraphic.ClassName((GraphicRegistry[i] as GraphicClassEntry).GraphicClass);
+                string entryName = TGraphic.ClassName((GraphicRegistry[i] as FileFormatEntry).GraphicClass);
                 string className = TGraphic.ClassName(GraphicClass);
                 if (Elrevia.Delphi.Units.System.CompareStrings(entryName, className) == 0) {
-                    result = (GraphicRegistry[i] as GraphicClassEntry).Extension;
+                    result = (GraphicRegistry[i] as FileFormatEntry).Extension;
                     break;
                 }
             }
             return result;
         }
 
-        public static string GraphicFileMask(TGraphic.GraphicClass2 GraphicClass) {
+        public static string GraphicFileMask(TGraphic.GraphicClass GraphicClass) {
             string filter = null, mask = null;
             GetGraphicRegistry().BuildFilterStrings(GraphicClass, ref filter, ref mask);
             return mask;
@@ -866,7 +866,7 @@ namespace Elrevia.Vcl.Units {
             DefFontData = new TFontData();
             DefFontData.Pitch = TFontPitch.fpDefault;
             DefFontData.Charset = (TFontCharset)1;
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(string.Intern(StringDecryptor.DecryptString("", 1705074698)));
+            RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(string.Intern(StringDecryptor.DecryptString("", 1705074698)));
             if ((object)key != null) {
                 faceName = key.GetValue(string.Intern(StringDecryptor.DecryptString("", 780925643))) as string;
             }

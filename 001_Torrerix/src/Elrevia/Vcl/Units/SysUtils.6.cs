@@ -70,10 +70,10 @@ namespace Elrevia.Vcl.Units
 					perm.Assert();
 					try
 					{
-						baseKey = Registry.CurrentUser.OpenSubKey(@"Control Panel\International", false);
+						baseKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Control Panel\International", false);
 						if (baseKey == null)
 						{
-							baseKey = Registry.LocalMachine.OpenSubKey(@"Control Panel\International", false);
+							baseKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Control Panel\International", false);
 						}
 						if (baseKey != null)
 						{

@@ -4,7 +4,7 @@ using Elrevia.Delphi;
 
 namespace Elrevia.Vcl.Units {
 
-    public sealed class Registry {
+    public sealed partial class Registry {
         internal static readonly string[] StringTable;
         static Registry() {
             string[] x = new string[2];

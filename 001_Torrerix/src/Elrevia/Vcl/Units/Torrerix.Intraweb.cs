@@ -236,7 +236,7 @@ namespace Elrevia.Vcl.Units {
         }
         public static Elrevia.Delphi.LongBool Win32Check(Elrevia.Delphi.LongBool RetVal) {
             Elrevia.Delphi.LongBool result;
-            if (!RetVal) {
+            if (RetVal == 0) {
                 RaiseLastWin32Error();
             }
             result = RetVal;

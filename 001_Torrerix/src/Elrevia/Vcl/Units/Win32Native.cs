@@ -16,7 +16,7 @@ namespace Elrevia.Vcl.Units
   /// attributes such as HKEY, HDC and HWND. Their 32-bit width matches the handle size only in a
   /// 32-bit process.
   /// </summary>
-  internal sealed class Win32Native
+  internal sealed partial class Win32Native
   {
     #region advapi32
     /// <summary>

@@ -1,0 +1,23 @@
+namespace Elrevia.Vcl.Units
+{
+	using System;
+	using System.Globalization;
+
+	public sealed partial class SysUtils
+	{
+		/// <summary>
+		/// The culture a stored locale name stands for, or null when the name is no culture.
+		/// </summary>
+		internal static CultureInfo e5ed55006b5b4c16(string AName)
+		{
+			try
+			{
+				return new CultureInfo(AName);
+			}
+			catch (ArgumentException)
+			{
+				return null;
+			}
+		}
+	}
+}
