@@ -101,6 +101,7 @@ namespace Elrevia.Vcl
         public bool IsEmpty() { return Right <= Left || Bottom <= Top; }
 
         public bool Contains(TPoint P) { return P.X >= Left && P.X < Right && P.Y >= Top && P.Y < Bottom; }
+        public bool Contains(int X, int Y) { return X >= Left && X < Right && Y >= Top && Y < Bottom; }
         // R lies wholly inside this rectangle
         public bool Contains(TRect R) { return R.Left >= Left && R.Top >= Top && R.Right <= Right && R.Bottom <= Bottom; }
 

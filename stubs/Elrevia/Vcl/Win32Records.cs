@@ -369,6 +369,10 @@ namespace Elrevia.Vcl
     [StructLayout(LayoutKind.Sequential)]
     public struct tagMETAFILEPICT
     {
+        public int mm;
+        public int xExt;
+        public int yExt;
+        public uint hMF;
     }
 
     [StructLayout(LayoutKind.Sequential)]

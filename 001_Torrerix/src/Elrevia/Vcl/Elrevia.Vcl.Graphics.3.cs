@@ -388,7 +388,7 @@ public partial class TBitmap: TGraphic, System.IDisposable {
   protected internal override int GetHeight() {
     int result;
 
-    result = Math.Abs(ImageData.Dib.dsBm.bmHeight);
+    result = System.Math.Abs(ImageData.Dib.dsBm.bmHeight);
 
     return result;
   }
@@ -413,12 +413,12 @@ public partial class TBitmap: TGraphic, System.IDisposable {
 
     if( ImageData.BitmapHandle == 0 && ImageData.DibHandle == 0 && ImageData.SaveStream != null) {
       ImageData.SaveStream.Position = 0L;
-      Elrevia.Vcl.TNotifyEvent savedHandler = OnChange;
+      Elrevia.Vcl.TNotifyEvent savedHandler = onChangeHandler;
       try {
-        OnChange = null;
+        onChangeHandler = null;
         LoadFromStream(ImageData.SaveStream);
       } finally {
-        OnChange = savedHandler;
+        onChangeHandler = savedHandler;
       }
     };
 

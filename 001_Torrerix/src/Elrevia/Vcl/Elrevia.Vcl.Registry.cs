@@ -11,7 +11,7 @@ namespace Elrevia.Vcl
 	using System.CodeDom.Compiler;
 	
 	[Elrevia.Delphi.TUnitName("Elrevia.Vcl.Registry")]
-	public class TRegistry : System.IDisposable
+	public partial class TRegistry : System.IDisposable
 	{
 		#region RegistryClass
 		

@@ -489,7 +489,7 @@ namespace Elrevia.Vcl
 
         public TIcon()
         {
-            c6b79ba3b5bcb8de = true;
+            isTransparent = true;
             Image = new TIconImage();
             Image.Reference();
         }

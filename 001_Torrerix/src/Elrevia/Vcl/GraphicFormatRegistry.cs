@@ -102,9 +102,9 @@ namespace Elrevia.Vcl
 			// The registry starts with three entries: formats 3 and 14 go to the metafile class
 			// and format 2 to the bitmap class. Classes added later for these numbers are found
 			// first.
-			Add( 3, TMetafile.iz.csi );
-			Add( 14, TMetafile.iz.csi );
-			Add( 2, TBitmap.BitmapClassReference.csx );
+			Add( 3, TMetafile.MetafileFactory.Instance218 );
+			Add( 14, TMetafile.MetafileFactory.Instance218 );
+			Add( 2, TBitmap.BitmapClassReference.Instance215 );
 		}
 
 		/// <summary>

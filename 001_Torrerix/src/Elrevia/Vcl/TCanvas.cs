@@ -307,7 +307,7 @@ namespace Elrevia.Vcl
                         // If Color differs from the bitmap's transparent colour, a temporary copy
                         // is masked on Color. Otherwise the bitmap's own mask is selected into a
                         // new memory DC.
-                        if (Bitmap.TransparentColor != Color)
+                        if (Bitmap.get_TransparentColor() != Color)
                         {
                             Mask = new TBitmap();
                             Mask.Assign(Bitmap);

@@ -58,7 +58,7 @@ namespace Elrevia.Vcl
 		internal TMetafile GetMetafile()
 		{
 			 TMetafile Result = default(TMetafile);
-			 AdjustBitmap(TMetafile.MetafileMetaclass.Instance);
+			 AdjustBitmap(TMetafile.MetafileFactory.Instance218);
 			 Result = this.Graphic as TMetafile;
 			return Result;
 		}

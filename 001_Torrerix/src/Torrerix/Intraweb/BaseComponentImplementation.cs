@@ -15,7 +15,7 @@ namespace Torrerix.Intraweb
 	/// notifications. This object owns both lists.
 	/// </summary>
 	[TUnitName("Torrerix.Intraweb.BaseComponentUnit")]
-	public class BaseComponentImplementation : IDisposable
+	public partial class BaseComponentImplementation : IDisposable
 	{
 		internal TPlatformComponent component;
 

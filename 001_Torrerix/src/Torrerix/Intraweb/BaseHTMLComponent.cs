@@ -135,7 +135,7 @@ namespace Torrerix.Intraweb {
 			
 			TIWOnHTMLTag Result = default(TIWOnHTMLTag);
 			
-			Result = this.BaseHTMLComponentImplementation().bus;
+			Result = this.BaseHTMLComponentImplementation().onHTMLTag;
 			
 			return Result;
 		}

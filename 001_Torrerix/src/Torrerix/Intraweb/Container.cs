@@ -638,7 +638,7 @@ namespace Torrerix.Intraweb
     /// Implementação Interna para os containers.
     /// </summary>
     [TUnitName("Torrerix.Intraweb.ContainerUnit")]
-    public class ContainerImplementation : System.IDisposable
+    public partial class ContainerImplementation : System.IDisposable
     {
         internal TPlatformComponent containerComponent;
         internal TDotNetStringList componentList;

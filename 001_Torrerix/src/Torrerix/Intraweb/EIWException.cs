@@ -4,7 +4,7 @@ using System.Security;
 
 namespace Torrerix.Intraweb {
   [Elrevia.Delphi.TUnitName("Torrerix.Intraweb.ExceptionUnit")]
-  public class EIWException : EInExceptionBase {
+  public partial class EIWException : EInExceptionBase {
 
     /// <summary>
     /// Runs the ExceptionUnit class constructor first, so its setup exists even when this type is
@@ -38,6 +38,7 @@ namespace Torrerix.Intraweb {
       }
 
       public static EIWException.ExceptionCodes Instance187;
+      public static EIWException.ExceptionCodes Default2 { get { return Instance187; } }
 
       /// <summary>
       /// Each overload mirrors one constructor, so a holder of only this class reference can build

@@ -39,6 +39,7 @@ namespace Torrerix.Intraweb
 			: EIWException.ExceptionCodes
 		{
 			public static WrongSubnetErrors Instance189;
+			public static WrongSubnetErrors WrongSubnet { get { return Instance189; } }
 			
 			public WrongSubnetErrors() : base()
 			{

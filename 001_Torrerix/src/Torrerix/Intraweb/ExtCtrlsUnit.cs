@@ -113,7 +113,7 @@ namespace Torrerix.Intraweb
 		{
 			base.InitControl();
 			FItems = new TDotNetStringList();
-			FItems.OnChange = OnItemsChange;
+			FItems.set_OnChange(OnItemsChange);
 			FNeedsFormTag = true;
 			this.Width = 89;
 			this.Height = 112;

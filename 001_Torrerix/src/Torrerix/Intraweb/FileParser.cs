@@ -483,7 +483,7 @@ public class THTTPFile : TAbstractWebRequestFile, IDisposable
     {
       this.TempFilePath = ServerControllerBase.NewCacheFile(ServerControllerBase.ServerControllerFactory.Instance212, string.Intern(StringDecryptor.DecryptString("", 1479092628)), false);
 
-      NETFileParser.cea5a26447edcaa9(TempFilePath);
+      NETFileParser.IncrementTempFileCounter(TempFilePath);
 
     }
 
@@ -503,7 +503,7 @@ public class THTTPFile : TAbstractWebRequestFile, IDisposable
       this.MimeType = AHTTPFile.MimeType;
       this.FileStream = null;
       this.TempFilePath = AHTTPFile.TempFilePath;
-      NETFileParser.cea5a26447edcaa9(TempFilePath);
+      NETFileParser.IncrementTempFileCounter(TempFilePath);
 
     }
     
@@ -521,7 +521,7 @@ public class THTTPFile : TAbstractWebRequestFile, IDisposable
             
           }
 
-          NETFileParser.exu(TempFilePath);
+          NETFileParser.ReleaseTempFile(TempFilePath);
 
           Disposed_ = true;
         }

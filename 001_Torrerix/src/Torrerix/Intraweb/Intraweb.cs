@@ -738,7 +738,7 @@ namespace Torrerix.Intraweb
 	//a subclass of class TStringList
 	[EditorAttribute("Torrerix.Intraweb.Design.StringListEditor, Torrerix.Intraweb.Design", typeof(System.Drawing.Design.UITypeEditor))]
 	[TUnitName("Torrerix.Intraweb.NetClasses")]
-	public class TDotNetStringList : TStringList, System.Collections.IList, System.Collections.ICollection, IEnumerable
+	public partial class TDotNetStringList : TStringList, System.Collections.IList, System.Collections.ICollection, IEnumerable
 	{
 		#region Overrided methods
 		protected internal System.Collections.IEnumerator GetEnumerator()

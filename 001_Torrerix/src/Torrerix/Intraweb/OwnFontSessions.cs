@@ -49,6 +49,18 @@ namespace Torrerix.Intraweb
 			}
 		}
 
+		/// <summary>A canvas font with the name, size and colour of this font.</summary>
+		public static implicit operator TFont(WebFont AFont)
+		{
+			TFont LFont = new TFont();
+			if (!string.IsNullOrEmpty(AFont.FFontName))
+				LFont.Name = AFont.FFontName;
+			if (AFont.FSize > 0)
+				LFont.Size = AFont.FSize;
+			LFont.Color = Torrerix.Intraweb.Units.ColorUnit.toTColor(AFont.FColor);
+			return LFont;
+		}
+
 		public void Assign(WebFont ASource)
 		{
 			if (ASource != null)

@@ -177,9 +177,16 @@ namespace Torrerix.Intraweb
 		{
 		}
 
+		protected internal WAPTag formTagValue;
+		protected internal WAPTag bodyTagValue;
+		protected internal WAPOutputTagType outputTagKind;
+
+		public new WAPTag FormTag { get { return formTagValue; } }
+		public new WAPTag BodyTag { get { return bodyTagValue; } }
+
 		public virtual WAPOutputTagType OutputTagType
 		{
-			get { return WAPOutputTagType.wotWML; }
+			get { return outputTagKind; }
 		}
 
 		public void AddToInitProcDoLastCode(string AScript)

@@ -12,10 +12,10 @@ namespace Torrerix.Intraweb
 {
 
 [TUnitName("Torrerix.Intraweb.BaseControlUnit")]
-public abstract class PaintHandler {
+public class PaintHandler {
   internal NETBaseControl BaseControl;
 
-  public abstract void Paint();
+  public virtual void Paint() { }
 
   internal TCanvas GetCanvas()
   {

@@ -541,7 +541,7 @@ namespace Torrerix.Intraweb
 						DeleteStr(ref LPath, 1, DelphiSystem.Pos(string.Intern(StringDecryptor.DecryptString("", 1838589911)), LPath));
 						LVariable = CopyStr(LPath, 1, DelphiSystem.Pos(string.Intern(StringDecryptor.DecryptString("", 1305200789)), LPath) - 1);
 						DeleteStr(ref LPath, 1, DelphiSystem.Pos(string.Intern(StringDecryptor.DecryptString("", 34512725)), LPath));
-						LPath = LPrefix + StandAloneServerUnit.cdab4b364d712972(LVariable) + LPath;
+						LPath = LPrefix + StandAloneServerUnit.GetEnvironmentValue(LVariable) + LPath;
 					}
 					LPath = LPath + string.Intern(StringDecryptor.DecryptString("", 1900820905)) + string.Intern(StringDecryptor.DecryptString("", 1190200489));
 					Result = SysUtils.FileExists(LPath);

@@ -128,6 +128,7 @@ namespace Torrerix.Intraweb {
     sctListbox = 0,
     sctCombobox = 1,
     sctCheckBox = 2,
+    sctListBox = sctListbox,
   }
   public enum URLWindowScrolling : byte {
     usYes = 0,
@@ -161,6 +162,7 @@ namespace Torrerix.Intraweb {
     ltPackagedEnterpriseD9 = 7,
     ltPackagedPageD9 = 8,
     ltIntraWebStudio = 9,
+    lt1Regular = 10,
   }
   /// <summary>
   /// Each ordinal here is the bit position used in TLicenseAbilities. Appending is the only change
@@ -181,6 +183,8 @@ namespace Torrerix.Intraweb {
     laDynGrid = 11,
     laDynChart = 12,
     laProcessDispatch = 13,
+    laCore = 14,
+    ltDynGrid = laDynGrid,
   }
   [Elrevia.Delphi.TSetElementType(typeof(TLicenseAbility))]
   [System.Serializable]

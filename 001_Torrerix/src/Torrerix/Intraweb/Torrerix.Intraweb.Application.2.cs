@@ -40,6 +40,7 @@ public class EInvalidSession : EIWException
 	public class InvalidSessionErrors : EIWException.ExceptionCodes
 	{
 		public static EInvalidSession.InvalidSessionErrors Instance208;
+		public static EInvalidSession.InvalidSessionErrors Expired { get { return Instance208; } }
 
 		public InvalidSessionErrors()
 		{

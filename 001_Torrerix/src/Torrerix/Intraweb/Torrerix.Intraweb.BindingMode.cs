@@ -6,6 +6,8 @@ namespace Torrerix.Intraweb
 	public enum BindingMode : byte
 	{
 		Default = 0,
-		cbStandardIndent = 0
+		cbStandardIndent = 0,
+		None = Default,
+		prGenericHTMLProperties = Default
 	}
 }

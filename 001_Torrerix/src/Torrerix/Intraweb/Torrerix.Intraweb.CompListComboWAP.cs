@@ -50,7 +50,7 @@ namespace Torrerix.Intraweb {
 		protected internal virtual void InitItems()
 		{
 			itemList = new TDotNetStringList();
-			itemList.OnChange = HandleItemsChanged;
+			itemList.set_OnChange(HandleItemsChanged);
 		}
 	
 		protected internal override string getText()

@@ -74,7 +74,7 @@ namespace Torrerix.Intraweb
             FLines = new TDotNetStringList();
             FEndsWithCRLF = true;
             FBGColor = ColorUnit.fromTColor(ColorNone);
-            FLines.OnChange = OnItemsChange;
+            FLines.set_OnChange(OnItemsChange);
             FInvisibleBorder = false;
             FNeedsFormTag = true;
             Height = 121;

@@ -188,7 +188,7 @@ namespace Torrerix.Intraweb
 		{
 			base.InitControl();
 			this.FItems = new TDotNetStringList();
-			this.FItems.OnChange = new Elrevia.Vcl.TNotifyEvent(this.OnItemsChange);
+			this.FItems.set_OnChange(new Elrevia.Vcl.TNotifyEvent(this.OnItemsChange));
 			Height = 24;
 			Width = 116;
 		}

@@ -3,6 +3,7 @@ namespace Torrerix.Intraweb
 	public enum ScopeMode : byte
 	{
 		Default = 0,
-		smDefault = Default
+		smDefault = Default,
+		strtSpan = Default
 	}
 }

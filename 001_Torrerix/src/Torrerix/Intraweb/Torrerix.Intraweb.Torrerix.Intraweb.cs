@@ -11,7 +11,8 @@ namespace Torrerix.Intraweb
 		atStandAlone = 0,
 		atISAPI = 1,
 		atApache = 2,
-		atDotNET = 3
+		atDotNET = 3,
+		atWebBroker = 4
 	}
 	#endregion
 	
@@ -46,7 +47,10 @@ namespace Torrerix.Intraweb
 		brHTML32Test = 10,
 		brWMLTest = 11,
 		brXHTMLMPTest = 12,
-		brWAP = 13
+		brWAP = 13,
+		brAOL = 14,
+		brNetscape = brNetscape4,
+		brOpera5 = brOpera
 	}
 	#endregion
 	
@@ -128,7 +132,10 @@ namespace Torrerix.Intraweb
 		cbSimpleClose = 3,
 		ctTrue = cbTrue,
 		ctSelfClose = cbSimpleClose,
-		cbSelfClosing = cbSimpleClose
+		cbSelfClosing = cbSimpleClose,
+		ctAlways = cbTrue,
+		ctCloseRequired = cbTrue,
+		ctWAPTag = cbTrue
 	}
 	#endregion
 	
@@ -166,7 +173,9 @@ namespace Torrerix.Intraweb
 		cbwThin = 0,
 		cbwMedium = 1,
 		cbwThick = 2,
-		cbwNumeric = 3
+		cbwNumeric = 3,
+		cbwNone = cbwThin,
+		cbwNormal = cbwMedium
 	}
 	#endregion
 	
@@ -174,7 +183,8 @@ namespace Torrerix.Intraweb
 	public enum ControlEncode : byte
 	{
 		ceNone = 0,
-		ceMPFormData = 1
+		ceMPFormData = 1,
+		ceHTMLEncode = ceMPFormData
 	}
 	#endregion
 	
@@ -182,7 +192,8 @@ namespace Torrerix.Intraweb
 	public enum CustomCheckBoxStyle : byte
 	{
 		stNormal = 0,
-		stCool = 1
+		stCool = 1,
+		cbsCheckBox = stNormal
 	}
 	#endregion
 	
@@ -300,7 +311,8 @@ namespace Torrerix.Intraweb
 	{
 		ftUnknown = 0,
 		ftApp = 1,
-		ftPage = 2
+		ftPage = 2,
+		ftMDI = ftApp
 	}
 	#endregion
 	
@@ -346,7 +358,8 @@ namespace Torrerix.Intraweb
 		vaMiddle = 0,
 		vaTop = 1,
 		vaBottom = 2,
-		vaBaseline = 3
+		vaBaseline = 3,
+		vaCenter = vaMiddle
 	}
 	#endregion
 	
@@ -1019,7 +1032,8 @@ namespace Torrerix.Intraweb
 	public enum ImageOutput : byte
 	{
 		ioJPEG = 0,
-		ioGIF = 1
+		ioGIF = 1,
+		ioText = 2
 	}
 	#endregion
 	
@@ -1070,7 +1084,9 @@ namespace Torrerix.Intraweb
 		tmURL = 0,
 		tmCookie = 1,
 		tmHidden = 2,
-		tmHiddenFields = tmHidden
+		tmHiddenFields = tmHidden,
+		stURLPath = tmURL,
+		stCookie = tmCookie
 	}
 	#endregion
 	
@@ -1080,7 +1096,8 @@ namespace Torrerix.Intraweb
 		smAlert = 0,
 		smNewWindow = 1,
 		smSameWindow = 2,
-		smSameWindowFrame = 3
+		smSameWindowFrame = 3,
+		mtError = smAlert
 	}
 	#endregion
 	

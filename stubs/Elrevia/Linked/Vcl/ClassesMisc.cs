@@ -203,6 +203,10 @@ namespace Elrevia.Vcl
 
         public byte[] Memory { get { return FMemory; } }
 
+        // FSize and FPosition under the names TResourceStream reads and writes them by
+        internal long bht { get { return FSize; } set { FSize = value; } }
+        internal long b7c71b60627b80a4 { get { return FPosition; } set { FPosition = value; } }
+
         protected internal override void SetSize(long NewSize)
         {
             throw new NotSupportedException();

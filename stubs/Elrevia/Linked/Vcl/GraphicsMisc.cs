@@ -107,14 +107,14 @@ namespace Elrevia.Vcl
     }
 
     // The image data a TMetafile shares, under the runtime's field names: bpb the enhanced metafile
-    // handle, bpc/bpd width/height in 0.01 mm, bpe units per inch, bpf/b4f0aa9cd4fc5efb the width/height
+    // handle, bpc/bpd width/height in 0.01 mm, bpe units per inch (ushort), bpf/b4f0aa9cd4fc5efb the width/height
     // set while no handle exists, a3591d29b87cfdd2 the palette made from the metafile.
     public class TMetafileImage : TSharedImage
     {
         internal int bpb;
         internal int bpc;
         internal int bpd;
-        internal int bpe;
+        internal ushort bpe;
         internal int bpf;
         internal int b4f0aa9cd4fc5efb;
         internal uint a3591d29b87cfdd2;
@@ -215,6 +215,17 @@ namespace Elrevia.Vcl
         {
             return FValues.GetEnumerator();
         }
+    }
+
+    // The Graphics unit's resource pools (BitmapResourcePool, ActivePalettes, PendingPalettes): a
+    // registry of shared resource data (001's ResourceRegistry: Lock/Unlock/EnterResource/Resources).
+    internal class ResourceCollection : ResourceRegistry
+    {
+    }
+
+    // The Graphics unit's pattern bitmaps (AllocPatternBitmap): 001's PatternBitmapCache.
+    internal class PatternBitmapFactory : PatternBitmapCache
+    {
     }
 
     // A palette made for one colour; DeletePaletteHandles frees the handles of system colours.
@@ -335,6 +346,34 @@ namespace Elrevia.Vcl
         public void EraseSection(string Section)
         {
             DeleteKey(Section);
+        }
+
+        // Ident of the section's sub-key; Default when the section or the value is not there.
+        public string ReadString(string Section, string Ident, string Default)
+        {
+            uint lSaved;
+            if (!OpenSection(Section, false, out lSaved))
+                return Default;
+            try { return ValueExists(Ident) ? ReadString(Ident) : Default; }
+            finally { SetCurrentKey(lSaved); }
+        }
+
+        public void WriteString(string Section, string Ident, string Value)
+        {
+            uint lSaved;
+            if (!OpenSection(Section, true, out lSaved))
+                return;
+            try { WriteString(Ident, Value); }
+            finally { SetCurrentKey(lSaved); }
+        }
+
+        public void DeleteKey(string Section, string Ident)
+        {
+            uint lSaved;
+            if (!OpenSection(Section, false, out lSaved))
+                return;
+            try { DeleteValue(Ident); }
+            finally { SetCurrentKey(lSaved); }
         }
     }
 

@@ -404,9 +404,24 @@ namespace Elrevia.Vcl
             }
         }
 
-        public void BeginUpdate() { FUpdateCount++; }
+        public void BeginUpdate()
+        {
+            if (FUpdateCount == 0)
+                SetUpdateState(true);
+            FUpdateCount++;
+        }
 
-        public void EndUpdate() { FUpdateCount--; }
+        public void EndUpdate()
+        {
+            FUpdateCount--;
+            if (FUpdateCount == 0)
+                SetUpdateState(false);
+        }
+
+        // start (true) and end (false) of a batch of changes
+        protected virtual void SetUpdateState(bool Updating) { }
+
+        public string get_ValueFromIndex(int Index) { return GetValueFromIndex(Index); }
 
         public void SaveToStream(TStream Stream)
         {
@@ -457,6 +472,34 @@ namespace Elrevia.Vcl
 
         public TStringList() { }
 
+        // OnChanging runs before and OnChange after each change of the list (once around a
+        // BeginUpdate/EndUpdate batch).
+        public TNotifyEvent OnChange;
+        public TNotifyEvent OnChanging;
+
+        public void set_OnChange(TNotifyEvent Value) { OnChange = Value; }
+        public void set_OnChanging(TNotifyEvent Value) { OnChanging = Value; }
+
+        protected virtual void Changing()
+        {
+            if (FUpdateCount == 0 && OnChanging != null)
+                OnChanging(this);
+        }
+
+        protected virtual void Changed()
+        {
+            if (FUpdateCount == 0 && OnChange != null)
+                OnChange(this);
+        }
+
+        protected override void SetUpdateState(bool Updating)
+        {
+            if (Updating)
+                Changing();
+            else
+                Changed();
+        }
+
         // A sorted list keeps its strings in order; Add puts a new string in its place.
         public bool Sorted
         {
@@ -489,26 +532,46 @@ namespace Elrevia.Vcl
 
         public override string Get(int Index) { return FStrings[Index]; }
         public override int GetCount() { return FStrings.Count; }
-        public override void Put(int Index, string S) { FStrings[Index] = S; }
+        public override void Put(int Index, string S)
+        {
+            Changing();
+            FStrings[Index] = S;
+            Changed();
+        }
+
         public override object GetObject(int Index) { return FObjects[Index]; }
-        public override void PutObject(int Index, object AObject) { FObjects[Index] = AObject; }
+
+        public override void PutObject(int Index, object AObject)
+        {
+            Changing();
+            FObjects[Index] = AObject;
+            Changed();
+        }
 
         public override void Insert(int Index, string S)
         {
+            Changing();
             FStrings.Insert(Index, S);
             FObjects.Insert(Index, null);
+            Changed();
         }
 
         public override void Delete(int Index)
         {
+            Changing();
             FStrings.RemoveAt(Index);
             FObjects.RemoveAt(Index);
+            Changed();
         }
 
         public override void Clear()
         {
+            if (FStrings.Count == 0)
+                return;
+            Changing();
             FStrings.Clear();
             FObjects.Clear();
+            Changed();
         }
 
         [CLSCompliant(false)]

@@ -1,6 +1,6 @@
 // Stand-in for the Delphi for .NET VCL Classes and ComObj exception classes that 001 raises or catches:
-// EStreamError (base of the filer errors, with CreateFmt by error kind) and the OLE errors built on 001's
-// own EOleError. Compiled into 001 (they name 001's SysUtils.Format and EOleError).
+// EStreamError (base of the filer errors, with CreateFmt by error kind), EThread (an error raised in a
+// thread, re-raised by TThread) and the OLE errors built on 001's own EOleError. Compiled into 001 (they name 001's SysUtils.Format and EOleError).
 using System;
 
 namespace Elrevia.Vcl
@@ -19,6 +19,19 @@ namespace Elrevia.Vcl
             if (ErrorClass == null || !typeof(Exception).IsAssignableFrom(ErrorClass))
                 return new EStreamError(Text);
             return (Exception)Activator.CreateInstance(ErrorClass, Text);
+        }
+    }
+
+    public class EThread : Exception
+    {
+        // the kind CreateFmt raises an EThread for
+        public enum ThreadErrorInfo { ctq }
+
+        public EThread(string message) : base(message) { }
+
+        public static Exception CreateFmt(ThreadErrorInfo AKind, string Msg, object[] Args)
+        {
+            return new EThread(Elrevia.Vcl.Units.SysUtils.Format(Msg, Args));
         }
     }
 

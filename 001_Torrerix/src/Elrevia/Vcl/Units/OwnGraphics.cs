@@ -115,7 +115,7 @@ namespace Elrevia.Vcl.Units {
                 }
             }
             if (header.biSizeImage == 0u) {
-                header.biSizeImage = (uint)(BytesPerScanline(header.biWidth, header.biBitCount, 32) * Math.Abs(header.biHeight));
+                header.biSizeImage = (uint)(BytesPerScanline(header.biWidth, header.biBitCount, 32) * System.Math.Abs(header.biHeight));
             }
         }
 
@@ -126,7 +126,7 @@ namespace Elrevia.Vcl.Units {
         internal static uint CopyBitmap([HBITMAP] uint handle, [HPALETTE] uint oldPalette, [HPALETTE] uint newPalette, ref tagDIBSECTION dib, TCanvas canvas) {
             uint result = 0u;
             int width = dib.dsBm.bmWidth;
-            int height = Math.Abs(dib.dsBm.bmHeight);
+            int height = System.Math.Abs(dib.dsBm.bmHeight);
             if (width == 0 || height == 0) {
                 return result;
             }
@@ -196,7 +196,7 @@ namespace Elrevia.Vcl.Units {
             tagDIBSECTION dib;
             Win32Native.GetObject(handle, Marshal.SizeOf(typeof(tagDIBSECTION)), out dib);
             int width = dib.dsBm.bmWidth;
-            int height = Math.Abs(dib.dsBm.bmHeight);
+            int height = System.Math.Abs(dib.dsBm.bmHeight);
             uint result = Win32Native.CreateBitmap(width, height, 1, 1, IntPtr.Zero);
             if (result == 0u) {
                 return result;
@@ -223,6 +223,17 @@ namespace Elrevia.Vcl.Units {
                 Win32Native.DeleteDC(maskDC);
             }
             return result;
+        }
+    }
+}
+
+namespace Elrevia.Vcl.Units {
+    public sealed partial class Graphics {
+        // The lists and the lock of the unit, ready before the first canvas is made.
+        static Graphics() {
+            SyncRoot = new object();
+            CanvasList = new Elrevia.Vcl.TThreadList();
+            MemoryContextList = new Elrevia.Vcl.TThreadList();
         }
     }
 }

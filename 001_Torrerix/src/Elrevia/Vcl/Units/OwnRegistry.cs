@@ -23,3 +23,11 @@ namespace Elrevia.Vcl.Units {
         }
     }
 }
+
+namespace Elrevia.Vcl {
+    public partial class TRegistry {
+        public void Free() {
+            Elrevia.Delphi.TObjectHelper.Free(this);
+        }
+    }
+}

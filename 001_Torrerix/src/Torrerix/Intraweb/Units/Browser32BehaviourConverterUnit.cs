@@ -5,7 +5,7 @@ namespace Torrerix.Intraweb.Units {
     using Elrevia.Vcl;
     
     
-    public sealed class Browser32BehaviourConverterUnit {
+    public sealed partial class Browser32BehaviourConverterUnit {
         
         internal static string ConverterKey;
         

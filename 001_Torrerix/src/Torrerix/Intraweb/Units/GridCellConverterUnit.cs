@@ -5,7 +5,7 @@ namespace Torrerix.Intraweb.Units {
     using Elrevia.Vcl.Units;
     
     
-    public sealed class GridCellConverterUnit {
+    public sealed partial class GridCellConverterUnit {
         
         internal static string ConverterKey;
         

@@ -23,11 +23,11 @@ namespace Torrerix.Intraweb.Units
 			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 1741254388)), Torrerix.Intraweb.PaintHandlerRectangle.PaintHandlerRectangleFactory.Instance134);
 			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 1971126566)), Torrerix.Intraweb.PaintHandlerLabel.PaintHandlerLabelClass.Instance);
 			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 1194259631)), Torrerix.Intraweb.PaintHandlerButton.PaintHandlerButtonClass.Instance);
-			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 259810934)), Torrerix.Intraweb.PaintHandlerEdit.PaintHandlerEditClass.Instance);
-			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 713257867)), Torrerix.Intraweb.PaintHandlerEdit.PaintHandlerEditClass.Instance);
-			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 1747186733)), Torrerix.Intraweb.PaintHandlerMemo.PaintHandlerMemoClass.Instance);
-			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 225455669)), Torrerix.Intraweb.PaintHandlerLink.PaintHandlerLinkClass.Instance);
-			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 1934327928)), Torrerix.Intraweb.PaintHandlerLink.PaintHandlerLinkClass.Instance);
+			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 259810934)), Torrerix.Intraweb.PaintHandlerEdit.EditHandlerFactory.Instance);
+			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 713257867)), Torrerix.Intraweb.PaintHandlerEdit.EditHandlerFactory.Instance);
+			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 1747186733)), Torrerix.Intraweb.PaintHandlerMemo.MemoHandlerFactory.Instance);
+			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 225455669)), Torrerix.Intraweb.PaintHandlerLink.LinkHandlerFactory.Instance);
+			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 1934327928)), Torrerix.Intraweb.PaintHandlerLink.LinkHandlerFactory.Instance);
 			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 940383705)), Torrerix.Intraweb.PaintHandlerText.TextPaintHandlerFactory.Instance139);
 			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 2047393836)), Torrerix.Intraweb.PaintHandlerList.ListPaintHandlerFactory.Instance124);
 			BaseControlUnit.IWRegisterPaintHandler(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 713024257)), Torrerix.Intraweb.PaintHandlerHRule.HRulePaintHandlerFactory.Instance117);

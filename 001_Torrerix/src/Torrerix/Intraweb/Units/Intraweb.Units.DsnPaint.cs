@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Torrerix.Intraweb.Units;
 
-public sealed class DsnPaint
+public sealed partial class DsnPaint
 {
     static DsnPaint()
     {

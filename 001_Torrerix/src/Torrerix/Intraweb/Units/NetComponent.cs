@@ -7,7 +7,7 @@ namespace Torrerix.Intraweb.Units {
     using Elrevia.Vcl.Units;
     
     
-    public sealed class NetComponent {
+    public sealed partial class NetComponent {
         
         [ThreadStatic()]
         public static int GIsLoading;

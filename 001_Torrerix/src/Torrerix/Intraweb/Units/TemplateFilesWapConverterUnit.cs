@@ -4,7 +4,7 @@ namespace Torrerix.Intraweb.Units {
 	/// <summary>
 	///  TemplateFilesWapConverterUnit
 	/// </summary>
-	public sealed class TemplateFilesWapConverterUnit {
+	public sealed partial class TemplateFilesWapConverterUnit {
 		/// <summary>
 		/// Static field initializers run before the static constructor body, so this namespace is
 		/// already set when the dependencies below are forced.

@@ -244,7 +244,7 @@ namespace Torrerix.Intraweb.Units
         } // FormMemberRefs
 	} // FormUnit
 	
-	public sealed class TemplateFilesConverterUnit
+	public sealed partial class TemplateFilesConverterUnit
 	{
         internal static string TemplateFilesName;
         

@@ -179,7 +179,7 @@ namespace Torrerix.Intraweb.Units {
 	/// <summary>
 	///  TemplateFiles32ConverterUnit
 	/// </summary>
-	public sealed class TemplateFiles32ConverterUnit {
+	public sealed partial class TemplateFiles32ConverterUnit {
 		/// <summary>
 		/// As with the WAP converter, this field is set before the static constructor body forces
 		/// its dependencies.

@@ -7,7 +7,7 @@ using Elrevia.Vcl.Units;
 
 namespace Torrerix.Intraweb.Units
 {
-    public sealed class JpegOptionsConverterUnit
+    public sealed partial class JpegOptionsConverterUnit
     {
 
 	    internal static string InternedNameOne;
