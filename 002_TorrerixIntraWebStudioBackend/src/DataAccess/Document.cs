@@ -268,6 +268,7 @@ FROM DOC WHERE DOC.DOC_ID = @AID";
 					row.Name = reader.GetString(2);
 					row.FolderID = reader.GetInt32(1);
 					row.DocumentTypeID = reader.GetInt32(5);
+					row.Description = reader.IsDBNull(4) ? "" : reader.GetString(4);
 										
 					if (reader.IsDBNull(7))
 					{

@@ -159,7 +159,7 @@ namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
 				cmd.Parameters.Add("@HTTPBASE", pl.RootURL);					
 				cmd.Parameters.Add("@OUTPUTTYPE", pl.OutputType);
                 
-				cmd.Parameters.Add("@EXTENSION", pl.FileExtension);
+				cmd.Parameters.Add("@EXTENSION", pl.IsFileExtensionNull() ? (object)null : pl.FileExtension);
 
                 if (pl.IsFTP)
                 {
@@ -172,9 +172,9 @@ namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
                 }
                 else
                 {
-                    // When switching from FTP to local, FIELD2 to FIELD6 get no parameter here, so
-                    // the command depends on how the provider treats unbound parameters.
+                    // A local location keeps only its folder; FIELD2 to FIELD6 are cleared.
                     cmd.Parameters.Add("@FIELD1", pl.LocalPublishingUNCPath);
+                    for (int i = 2; i <= 6; i++) cmd.Parameters.Add("@FIELD" + i, null);
                 }
 
 
