@@ -84,6 +84,7 @@ namespace Torrerix.IntraWeb.Studio
 		private void AboutForm_Load(object sender, EventArgs e)
 		{
 			labelVersion.Text = "Version " + Application.ProductVersion;
+			this.ActiveControl = butnOK;
 
 			// The registration comes from the back end, so it can only be shown once a repository
 			// is open.
