@@ -45,6 +45,17 @@ namespace Elrevia.Vcl
 				ReplaceGraphic(AClass.CreateGraphic() as TGraphic);
 		}
 		
+		// Loads the file into a graphic of the class registered for its extension.
+		public void LoadFromFile(string Filename)
+		{
+			TGraphic.GraphicClass graphicClass = Elrevia.Vcl.Units.Graphics.GetFileFormats().FindExt(System.IO.Path.GetExtension(Filename).TrimStart('.'));
+			if (graphicClass == null)
+				Elrevia.Vcl.Units.Graphics.InvalidGraphic(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), "SUnknownExtension"));
+			TGraphic newGraphic = graphicClass.CreateGraphic() as TGraphic;
+			newGraphic.LoadFromFile(Filename);
+			ReplaceGraphic(newGraphic);
+		}
+
 		internal void ReadData(TStream Stream)
 		{
 			byte count = 0;

@@ -43,7 +43,7 @@ namespace Torrerix.Intraweb {
 			
 			BaseComponentContext.ComponentContextMeta Result = default(BaseComponentContext.ComponentContextMeta);
 			
-			Result = Component40Context.mu.cvy;
+			Result = Component40Context.ComponentContextFactory.Instance;
 			
 			return Result;
 		}

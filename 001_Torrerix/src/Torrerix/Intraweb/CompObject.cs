@@ -292,7 +292,7 @@ namespace Torrerix.Intraweb
   }
 
   [TUnitName("Torrerix.Intraweb.CompObject")]
-  public class ObjectParams : TOwnedCollection
+  public partial class ObjectParams : TOwnedCollection
   {
     protected internal ObjectParam GetItem(int Index)
     {

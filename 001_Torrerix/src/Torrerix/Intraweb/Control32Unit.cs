@@ -114,7 +114,7 @@ namespace Torrerix.Intraweb {
         [return: TAliasType(typeof(BaseComponentContext.ComponentContextMeta))]
         protected internal override BaseComponentContext.ComponentContextMeta ComponentContextClass() {
             BaseComponentContext.ComponentContextMeta Result;
-            Result = Component32Context.Component32ContextFactory.Instance2;
+            Result = Component32Context.RenderContextFactory.Instance;
             return Result;
         } // ComponentContextClass
         

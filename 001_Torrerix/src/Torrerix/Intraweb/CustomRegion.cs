@@ -351,7 +351,7 @@ public partial class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseCo
     [return: Elrevia.Delphi.TAliasType(typeof(BaseComponentContext.ComponentContextMeta))]
     protected internal virtual BaseComponentContext.ComponentContextMeta ComponentContextClass()
     {
-        BaseComponentContext.ComponentContextMeta Result = Component40Context.mu.cvy;
+        BaseComponentContext.ComponentContextMeta Result = Component40Context.ComponentContextFactory.Instance;
         return Result;
     }
     
@@ -585,7 +585,7 @@ public partial class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseCo
                 if (Torrerix.Intraweb.Units.BaseInterfaces.SupportsInterface(container[i], typeof(IIWHTML40Control).TypeHandle))
                 {
                     IIWHTML40Control control = Torrerix.Intraweb.Units.HTML40Interfaces.HTML40ControlInterface(container[i]);
-                    if (control.DoRefreshControl)
+                    if (Torrerix.Intraweb.Units.HTML40Interfaces.HTML40ComponentInterface(container[i]).DoRefreshControl)
                     {
                         Result = Result + "IWSetControlPos(\"" + control.HTMLName + Elrevia.Vcl.Units.SysUtils.Format("\",%4d,%4d,%4d,%4d", new object[] { control.HTMLLeft, control.HTMLTop, control.HTMLWidth, control.HTMLHeight }) + ");\n";
                     }

@@ -70,7 +70,7 @@ namespace Torrerix.Intraweb {
         [return: TAliasType(typeof(BaseComponentContext.ComponentContextMeta))]
         protected internal BaseComponentContext.ComponentContextMeta ComponentContextClass() {
             BaseComponentContext.ComponentContextMeta Result;
-            Result = Component32Context.Component32ContextFactory.Instance2;
+            Result = Component32Context.RenderContextFactory.Instance;
             return Result;
         } // ComponentContextClass
         

@@ -383,7 +383,7 @@ public partial class Timer : BaseHTMLComponent, IIWHTML40Component, IIWSubmitCon
 	[return: TAliasType(typeof(Torrerix.Intraweb.BaseComponentContext.ComponentContextMeta))]
 	protected internal override BaseComponentContext.ComponentContextMeta ComponentContextClass()
 	{
-		var result = Torrerix.Intraweb.Component40Context.Component40ContextFactory.Instance;
+		var result = Torrerix.Intraweb.Component40Context.ComponentContextFactory.Instance;
 		return ( result );
 	}
 	

@@ -6,6 +6,7 @@ using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
 using Torrerix.Intraweb.Units;
+using Math = System.Math;
 
 namespace Torrerix.Intraweb
 {

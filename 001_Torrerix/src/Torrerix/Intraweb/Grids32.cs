@@ -8,7 +8,7 @@ using Elrevia.Vcl;
 
 namespace Torrerix.Intraweb {
     [Elrevia.Delphi.TUnitName("Torrerix.Intraweb.Grids32")]
-    public class GridCell32 : TCollectionItem {
+    public partial class GridCell32 : TCollectionItem {
         
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]

@@ -570,7 +570,7 @@ namespace Torrerix.Intraweb
 			base.InitControl();
 			FCacheable = true;
 			FImageFile = new FileReference();
-			FImageFile.OnChange = new Elrevia.Vcl.TNotifyEvent(ReferenceChanged);
+			FImageFile.set_OnChange(new Elrevia.Vcl.TNotifyEvent(ReferenceChanged));
 		}
 
 		protected override void Dispose(bool ADispose)

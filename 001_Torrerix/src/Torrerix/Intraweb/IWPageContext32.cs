@@ -192,7 +192,7 @@ namespace Torrerix.Intraweb
 						LIWHTMLControl = BaseHTMLInterfaces.BaseHTMLControlInterface(AContainerContext.get_ComponentsList(LControlIndex));
 						try
 						{
-							LBaseHTMLComponentContext = AContainerContext[LIWHTML32Control.HTMLName] as BaseHTMLComponentContext;
+							LBaseHTMLComponentContext = AContainerContext.get_ComponentContext(LIWHTML32Control.HTMLName) as BaseHTMLComponentContext;
 							LTag = LBaseHTMLComponentContext.HTMLTag;
 							if (BaseInterfaces.BaseControlInterface(AContainerContext.get_ComponentsList(LControlIndex)).Visible && (LTag != null))
 							{

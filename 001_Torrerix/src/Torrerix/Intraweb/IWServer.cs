@@ -695,7 +695,7 @@ namespace Torrerix.Intraweb
             string text = SysUtils.StringReplace(APathName, oldValue, newValue, TReplaceFlags.rfReplaceAll);
             if (SysUtils.FileExists(text))
             {
-                if (Units.Server.GetIfModifiedSince(ARequest) < SysUtils.FileDateToDateTime(SysUtils.FileAge(text)))
+                if (Units.Server.ReadRequestDate(ARequest) < SysUtils.FileDateToDateTime(SysUtils.FileAge(text)))
                 {
                     if (ADeleteFile)
                     {
@@ -819,7 +819,7 @@ namespace Torrerix.Intraweb
             string time = null;
             if (AIsGMT)
             {
-                Value = (TDateTime) (Value - Units.Server.GetGMTOffset());
+                Value = (TDateTime) (Value - Units.Server.GetTimeZoneBias());
             }
             SysUtils.DecodeDate(Value, ref year, ref month, ref day);
             SysUtils.DateTimeToString(ref time, "hh:nn:ss", Value);

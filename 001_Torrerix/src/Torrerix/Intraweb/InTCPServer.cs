@@ -24,9 +24,9 @@ namespace Torrerix.Intraweb
 			public NoExecuteSpecifiedClassInfo() 
 			{
 				// The base constructor runs first, so these assignments replace what it set. The
-				// parent link becomes ClassInfo2.dev.
+				// parent link becomes ClassInfo2.Instance.
 				FInstanceTypeHandle = typeof(EIdNoExecuteSpecified).TypeHandle;
-				FClassParent = EInTCPServerError.ClassInfo2.dev;
+				FClassParent = EInTCPServerError.ClassInfo2.Instance;
 			}
 			
 			static NoExecuteSpecifiedClassInfo()
@@ -96,7 +96,7 @@ namespace Torrerix.Intraweb
 			public TerminateThreadTimeoutClassInfo() 
 			{
 				FInstanceTypeHandle = typeof(EIdTerminateThreadTimeout).TypeHandle;
-				FClassParent = EInTCPServerError.ClassInfo2.dev;
+				FClassParent = EInTCPServerError.ClassInfo2.Instance;
 			}
 			
 			static TerminateThreadTimeoutClassInfo()

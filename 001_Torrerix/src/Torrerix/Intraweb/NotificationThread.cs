@@ -5,6 +5,7 @@ using System;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
 using Torrerix.Intraweb.Units;
+using SysUtils = Elrevia.Vcl.Units.SysUtils;
 
 	internal partial class NotificationThread : TInThread
 	{

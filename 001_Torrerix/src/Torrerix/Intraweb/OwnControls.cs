@@ -138,6 +138,9 @@ namespace Torrerix.Intraweb
 		public int ItemIndex { get { return FItemIndex; } set { FItemIndex = value; } }
 		public TDotNetStringList Items { get { return FItems; } set { FItems = value; } }
 		public bool Sorted { get { return FSorted; } set { FSorted = value; } }
+		protected internal bool FItemsHaveValues;
+		/// <summary>Items are "text=value" pairs (SWStrings.kValueItemSeparator).</summary>
+		public bool ItemsHaveValues { get { return FItemsHaveValues; } set { FItemsHaveValues = value; } }
 
 		[ComVisible(false), CLSCompliant(false)]
 		public class ListComboClassInfo : CustomControl32.CustomControl32Factory
@@ -626,6 +629,18 @@ namespace Torrerix.Intraweb
 			return false;
 		}
 
+		protected internal TIWOnRenderCell FOnRenderCell;
+		public TIWOnRenderCell get_OnRenderCell() { return FOnRenderCell; }
+		public void set_OnRenderCell(TIWOnRenderCell Value) { FOnRenderCell = Value; }
+
+		protected internal void DoRenderCell(GridCell ACell, [System.Runtime.InteropServices.In] int ARow, [System.Runtime.InteropServices.In] int AColumn)
+		{
+			if (get_OnRenderCell() != null)
+			{
+				get_OnRenderCell()(ACell, ARow, AColumn);
+			}
+		}
+
 		protected internal virtual void Freeing(object AObject)
 		{
 		}
@@ -641,7 +656,20 @@ namespace Torrerix.Intraweb
 	public class CustomListbox : CustomListCombo
 	{
 		protected internal bool FMultiSelect;
-		public bool MultiSelect { get { return FMultiSelect; } set { FMultiSelect = value; } }
+		public bool MultiSelect { get { return FMultiSelect; } set { SetMultiSelect(value); } }
+		protected internal System.Collections.Generic.List<int> FSelectedItems = new System.Collections.Generic.List<int>();
+
+		protected internal virtual void SetMultiSelect(bool AValue)
+		{
+			FMultiSelect = AValue;
+		}
+
+		/// <summary>Whether item AIndex is selected (a multi-select list).</summary>
+		public bool this[int AIndex]
+		{
+			get { return FSelectedItems.Contains(AIndex); }
+			set { if (value) { if (!FSelectedItems.Contains(AIndex)) FSelectedItems.Add(AIndex); } else FSelectedItems.Remove(AIndex); }
+		}
 
 		[ComVisible(false), CLSCompliant(false)]
 		public class CustomListboxFactory : CustomListCombo.CustomListComboFactory

@@ -17,6 +17,9 @@ namespace Torrerix.Intraweb
 		protected internal abstract string GetLocalAddress();
 		protected internal abstract TStrings GetLocalAddresses();
 		protected internal abstract void PopulateLocalAddresses();
+		protected internal TStrings FLocalAddresses;
+		/// <summary>The addresses of this host, filled by PopulateLocalAddresses.</summary>
+		public TStrings LocalAddresses { get { return GetLocalAddresses(); } }
 		public abstract void Bind(             System.Net.Sockets.Socket ASocket,             [System.Runtime.InteropServices.In]string AIP,             [System.Runtime.InteropServices.In]int APort,             [System.Runtime.InteropServices.In][System.Runtime.InteropServices.DefaultParameterValueAttribute(TIdIPVersion.Id_IPv4)]TIdIPVersion AIPVersion  /* = Id_IPv4*/             );
 		public abstract void Connect(             [System.Runtime.InteropServices.In]System.Net.Sockets.Socket ASocket,             [System.Runtime.InteropServices.In]string AIP,             [System.Runtime.InteropServices.In]int APort,             [System.Runtime.InteropServices.In][System.Runtime.InteropServices.DefaultParameterValueAttribute(TIdIPVersion.Id_IPv4)]TIdIPVersion AIPVersion  /* = Id_IPv4*/             );
 		public abstract void Disconnect(             System.Net.Sockets.Socket ASocket             );

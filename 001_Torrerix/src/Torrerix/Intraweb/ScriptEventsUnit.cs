@@ -398,7 +398,7 @@ namespace Torrerix.Intraweb
 	{
 		public ScriptEventsItemConverter()
 		{
-			TargetType = typeof(ScriptEventsItem);
+			TargetType = typeof(ScriptEventsItem).FullName;
 		}
 
 		public override object CreateInstance(ITypeDescriptorContext AContext, IDictionary APropertyValues)

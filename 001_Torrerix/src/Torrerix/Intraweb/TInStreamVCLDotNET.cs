@@ -141,7 +141,7 @@ namespace Torrerix.Intraweb
         public override void Write(string AValue)
         {
             // Uses the same ANSI encoding that ReadString decodes with.
-            Write(InGlobal.ToBytes(AValue, TIdEncoding.enANSI));
+            Write(InGlobal.ToBytes(AValue, TIdEncoding.enANSI), -1);
         }
 
         public override void Write([In]byte[] ABytes, [DefaultParameterValue(-1)]int ACount)

@@ -359,7 +359,7 @@ namespace Torrerix.Intraweb
     }
 
     [TUnitName("Torrerix.Intraweb.ExtCtrlsWAP")]
-    public class CustomImageWAP : CustomControlWAP
+    public partial class CustomImageWAP : CustomControlWAP
     {
         [ComVisible(false)]
         [CLSCompliant(false)]
@@ -780,7 +780,7 @@ namespace Torrerix.Intraweb
                     string lResourceName = lRadio.ItemIndex == i ? string.Intern(@"RadioChecked") : string.Intern(@"RadioUnChecked");
                     this.DrawResource(lResourceName, lLeft, lTop);
                     lCanvas.TextOut(lLeft + (14), lTop, lRadio.Items.get_Strings(i));
-                    if (lRadio.Layout == TRadioLayout.twaHorizontal)
+                    if (lRadio.Layout == RadioGroupLayout.glHorizontal)
                     {
                         lLeft += lHorizSpacing;
                     }

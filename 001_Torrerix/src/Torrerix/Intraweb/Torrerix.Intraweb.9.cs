@@ -738,7 +738,7 @@ namespace Torrerix.Intraweb
 		{
 			 base.InitControl();
 			FImageFile = new Torrerix.Intraweb.FileReference();
-			FImageFile.OnChange = ReferenceChanged;
+			FImageFile.set_OnChange(ReferenceChanged);
 		}
 		
 		protected override void Dispose(bool ADispose)

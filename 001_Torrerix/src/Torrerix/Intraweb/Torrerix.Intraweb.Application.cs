@@ -12,7 +12,7 @@ namespace Torrerix.Intraweb
 {
     [ToolboxItem(false)]
     [Elrevia.Delphi.TUnitName("Torrerix.Intraweb.Application")]
-    public class IWApplication : PlatformComponent
+    public partial class IWApplication : PlatformComponent
     {
         internal bool cachedSecureMode;
         internal int heightBacking;

@@ -66,11 +66,11 @@ namespace Torrerix.Intraweb
 			
 			string styles;
 			
-			w = HTMLWidth;
+			w = get_HTMLWidth();
 			
 			string widthText = Convert.ToString(w);
 			
-			h = HTMLHeight;
+			h = get_HTMLHeight();
 			
 			string heightText = Convert.ToString(h);
 			

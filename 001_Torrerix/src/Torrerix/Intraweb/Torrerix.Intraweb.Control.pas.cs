@@ -438,7 +438,7 @@ namespace Torrerix.Intraweb
         [return: TAliasType(typeof(BaseComponentContext.ComponentContextMeta))]
         protected internal override BaseComponentContext.ComponentContextMeta ComponentContextClass()
         {
-            BaseComponentContext.ComponentContextMeta Result = Component40Context.mu.cvy;
+            BaseComponentContext.ComponentContextMeta Result = Component40Context.ComponentContextFactory.Instance;
             return Result;
         }
 

@@ -33,7 +33,7 @@ public class ImageFile : CustomImage
 		base.InitControl();
 		FCacheable = true;
 		FImageFile = new FileReference();
-		FImageFile.OnChange = ReferenceChanged;
+		FImageFile.set_OnChange(ReferenceChanged);
 	}
 
 	protected internal override void Loaded()

@@ -41,7 +41,7 @@ namespace Torrerix.Intraweb
 				base()
 			{
 				FInstanceTypeHandle = typeof(TJpegImage).TypeHandle;
-				FClassParent = TBitmap.BitmapClassReference.csx;
+				FClassParent = TBitmap.BitmapClassReference.Instance215;
 			}
 			
 			static TJpegImageMetaclass()

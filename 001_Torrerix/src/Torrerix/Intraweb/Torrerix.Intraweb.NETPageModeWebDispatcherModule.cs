@@ -137,7 +137,7 @@ namespace Torrerix.Intraweb
 				}
 				finally
 				{
-          form.Dispose(true);
+          form.Dispose();
 					Global.GIWApplicationPool.Add(aApplication);
 					Application.GSetWebApplicationThreadVar(null);
 				}

@@ -322,7 +322,7 @@ namespace Torrerix.Intraweb
 		{
 			get
 			{
-				ScriptEventsItem result = GetItem(AIndex);
+				ScriptEventsItem result = GetItem(AIndex) as ScriptEventsItem;
 				return result;
 			}
 

@@ -15,7 +15,7 @@ namespace Torrerix.Intraweb
 {
 	[ToolboxItem(true), ToolboxBitmap(typeof(TemplateProcessorHTML32), "TemplateProcessorHTML32.bmp")]
 	[TUnitName("Torrerix.Intraweb.TemplateProcessorHTML32Unit")]
-	public class TemplateProcessorHTML32 : Container32Layout
+	public partial class TemplateProcessorHTML32 : Container32Layout
 	{
 		[CLSCompliant(false), ComVisible(false)]
 		public class ProcessorClassFactory : Container32LayoutFactory

@@ -595,7 +595,7 @@ namespace Torrerix.Intraweb
             public ModuleDsnClassInfo()
             {
                 FInstanceTypeHandle = typeof(ModuleDsn).TypeHandle;
-                FClassParent = Container.ContainerMetaclass.Instance5;
+                FClassParent = Torrerix.Intraweb.Container.ContainerMetaclass.Instance5;
             }
 
             static ModuleDsnClassInfo()

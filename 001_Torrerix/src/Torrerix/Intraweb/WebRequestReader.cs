@@ -12,7 +12,7 @@ using Elrevia.Vcl.Units;
 	using Torrerix.Intraweb.Units;
 
 
-	internal class WebRequestReader
+	internal partial class WebRequestReader
 	{
 		internal TWebRequest request;
 		internal BufferFillHandler flushProc;

@@ -14,7 +14,7 @@ using Torrerix.Intraweb.Units;
 namespace Torrerix.Intraweb
 {
 	[TUnitName("Torrerix.Intraweb.NETMain")]
-    public partial class Main : Form
+    public partial class Main : System.Windows.Forms.Form
     {
         #region Visual Controls
 
@@ -607,8 +607,8 @@ namespace Torrerix.Intraweb
             outputComboBox.SelectedIndex = 0;
             defaultBrowserMenuItem.Checked = true;
 
-            if (Application.ProductName != null && Application.ProductName.Length > 0)
-                Text = Application.ProductName + " [for IntraWeb 8.0]";
+            if (System.Windows.Forms.Application.ProductName != null && System.Windows.Forms.Application.ProductName.Length > 0)
+                Text = System.Windows.Forms.Application.ProductName + " [for IntraWeb 8.0]";
             else
                 Text = "IntraWeb 8.0 webserver";
             LoadConfig();

@@ -6,7 +6,7 @@ namespace Torrerix.Intraweb.Units {
     using Elrevia.Vcl.Units;
     
     
-    public sealed class Application {
+    public sealed partial class Application {
         
         public static Sessions GSessions;
         

@@ -2,7 +2,7 @@ using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;
 namespace Torrerix.Intraweb.Units
 {
-	public sealed class BaseHTMLInterfaces
+	public sealed partial class BaseHTMLInterfaces
 	{
 		/// <summary>
 		/// Forces every listed unit, including RenderContext, Application and BaseInterfaces, to
@@ -24,7 +24,7 @@ namespace Torrerix.Intraweb.Units
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(RenderContext).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Torrerix.Intraweb.Units.Application).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Torrerix.Intraweb.Units.BaseInterfaces).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Streams).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Torrerix.Intraweb.Units.Streams).TypeHandle);
 			Torrerix.Intraweb.Units.BaseHTMLInterfaces.InitBaseHTMLInterfaces();
 		}
 		/// <summary>

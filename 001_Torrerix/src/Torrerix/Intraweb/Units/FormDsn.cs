@@ -12,7 +12,7 @@ namespace Torrerix.Intraweb.Units
             RuntimeHelpers.RunClassConstructor(typeof(System).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(NETBaseControlUnit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Types).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Graphics).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Graphics).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(ContainerUnit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(ColorUnit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(NetComponent).TypeHandle);

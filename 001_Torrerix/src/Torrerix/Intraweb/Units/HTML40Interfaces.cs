@@ -3,7 +3,7 @@ using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;
 namespace Torrerix.Intraweb.Units
 {
-	public sealed class HTML40Interfaces
+	public sealed partial class HTML40Interfaces
 	{
 		/// <summary>
 		/// Returns null for a null argument without calling GetIWInterface, and null when the

@@ -5,7 +5,7 @@ namespace Torrerix.Intraweb.Units
     using System.Runtime.InteropServices;
     using Elrevia.Vcl;
 
-    public sealed class SWStrings
+    public sealed partial class SWStrings
     {
         internal static string TextFilterChars;
 

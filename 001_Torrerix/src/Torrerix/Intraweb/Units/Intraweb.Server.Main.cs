@@ -9,7 +9,7 @@ using Elrevia.Vcl.Units;
 
 namespace Torrerix.Intraweb.Units
 {
-	public sealed class Server
+	public sealed partial class Server
 	{
 		public static IWServer GIWServer = null;
 		public static TStringList GInternalFiles = null;

@@ -15,7 +15,7 @@ namespace Torrerix.Intraweb.Units
             RuntimeHelpers.RunClassConstructor(typeof(Types).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Classes).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Win32Native).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Graphics).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Graphics).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(ResourceStrings).TypeHandle);
             InitializeNetJpeg();
         }

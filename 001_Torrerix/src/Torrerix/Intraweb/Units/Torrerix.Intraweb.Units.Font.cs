@@ -79,7 +79,7 @@ namespace Torrerix.Intraweb.Units
         // Initialization
         static ScriptEventsItemConverterUnit()
         {
-            Elrevia.Delphi.System.ESysPackageModule(typeof(Torrerix.Intraweb.Units.ScriptEventsItemConverterUnit).Module);
+            Elrevia.Delphi.Units.System.ESysPackageModule(typeof(Torrerix.Intraweb.Units.ScriptEventsItemConverterUnit).Module);
             ConverterName = string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 807757305));
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(CommonConverter).TypeHandle);
@@ -150,7 +150,7 @@ namespace Torrerix.Intraweb.Units
         // Initialization
         static CompLabel()
         {
-            Elrevia.Delphi.System.ESysPackageModule(typeof(Torrerix.Intraweb.Units.CompLabel).Module);
+            Elrevia.Delphi.Units.System.ESysPackageModule(typeof(Torrerix.Intraweb.Units.CompLabel).Module);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Graphics).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Classes).TypeHandle);
@@ -214,7 +214,7 @@ namespace Torrerix.Intraweb.Units
         // Initialization
         static FormBackgroundConverterUnit()
         {
-            Elrevia.Delphi.System.ESysPackageModule(typeof(Torrerix.Intraweb.Units.FormBackgroundConverterUnit).Module);
+            Elrevia.Delphi.Units.System.ESysPackageModule(typeof(Torrerix.Intraweb.Units.FormBackgroundConverterUnit).Module);
             BackgroundConverterName = string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 970195884));
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(CommonConverter).TypeHandle);
@@ -251,7 +251,7 @@ namespace Torrerix.Intraweb.Units
         // Initialization
         static TemplateFilesConverterUnit()
         {
-            Elrevia.Delphi.System.ESysPackageModule(typeof(Torrerix.Intraweb.Units.TemplateFilesConverterUnit).Module);
+            Elrevia.Delphi.Units.System.ESysPackageModule(typeof(Torrerix.Intraweb.Units.TemplateFilesConverterUnit).Module);
             TemplateFilesName = "Torrerix.Intraweb.TemplateFiles";
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(CommonConverter).TypeHandle);

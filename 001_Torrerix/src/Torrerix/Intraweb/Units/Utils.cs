@@ -8,7 +8,7 @@ using Torrerix.Intraweb.DB;
 using Elrevia.Delphi;
 namespace Torrerix.Intraweb.Units
 {
-    public sealed class Utils
+    public sealed partial class Utils
     {
 
         public static int FCount;
