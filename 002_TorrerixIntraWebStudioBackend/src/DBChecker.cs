@@ -71,7 +71,6 @@ namespace Torrerix.IntraWeb.Studio.DBCheck {
         /// </summary>
         public static void CreateBackup(string AConnectString) {
             string LFile = new FbConnectionStringBuilder(AConnectString).Database;
-            FbConnection.ClearAllPools();
             File.Copy(LFile, LFile + "." + DateTime.Now.ToString("yyyyMMddHHmmss") + ".bak", true);
         }
 

@@ -467,7 +467,8 @@ namespace Torrerix.IntraWeb.Studio.Backend
                 }
                 _deployContext.DeployStatus.CurrentStage = DeployStages.Finishing;
                 _deployContext.DeployStatus.CurrentStage = DeployStages.Finished;
-                _deployContext.DeployStatus.Result = DeployResult.Finished;
+                // A cancelled run ends as Cancelled, which PublishingProgressForm reports as such.
+                _deployContext.DeployStatus.Result = ShouldCancel() ? DeployResult.Cancelled : DeployResult.Finished;
                 stopWatchTicks = (DateTime.Now.Ticks - stopWatchTicks) / TimeSpan.TicksPerSecond;
                 _deployContext.DeployedFiles.Add("Deployment finished in " + ((stopWatchTicks - (stopWatchTicks % 60)) / 60) + "m" + stopWatchTicks % 60 + "s");    
             }

@@ -141,10 +141,18 @@ namespace Torrerix.IntraWeb.Studio.Backend
             // Put the corresponding engine data files
             _deployLocation.Put(executablePath + "login_aspx", "login.aspx");
             _deployLocation.Put(executablePath + "global_asax", "global.asax");
-            _deployLocation.Put(executablePath + "Torrerix.Intraweb.Studio.Runtime.dll", "bin\\Torrerix.Intraweb.Studio.Runtime.dll");
-            _deployLocation.Put(executablePath + "Torrerix.Intraweb.Studio.Core.dll", "bin\\Torrerix.Intraweb.Studio.Core.dll");
-            _deployLocation.Put(executablePath + "locales.txt", "bin\\locales.txt");
-            _deployLocation.Put(executablePath + "GeoIP.dat", "bin\\GeoIP.dat");
+            PutIfPresent(executablePath + "Torrerix.Intraweb.Studio.Runtime.dll", "bin\\Torrerix.Intraweb.Studio.Runtime.dll");
+            PutIfPresent(executablePath + "Torrerix.Intraweb.Studio.Core.dll", "bin\\Torrerix.Intraweb.Studio.Core.dll");
+            PutIfPresent(executablePath + "locales.txt", "bin\\locales.txt");
+            PutIfPresent(executablePath + "GeoIP.dat", "bin\\GeoIP.dat");
+        }
+
+        // The runtime assemblies and data files are not shipped with this build (see README); an
+        // engine file that is not beside the program is left out of the site.
+        private void PutIfPresent(string sourcePath, string targetPath)
+        {
+            if (File.Exists(sourcePath))
+                _deployLocation.Put(sourcePath, targetPath);
         }
 
         protected override void SetFilesToAlwaysDeploy()

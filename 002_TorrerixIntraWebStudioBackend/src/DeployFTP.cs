@@ -34,7 +34,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
 			ub.UserName = _username;
 			ub.Password = _password;
 			ub.Port = _port;
-			ub.Path = this._rootFolder + ADirectory + "/";
+			ub.Path = this._rootFolder + ADirectory.TrimEnd('/') + "/";
 			ub.Host = _host;
 			
 			string dir = ub.Uri.ToString();

@@ -1007,7 +1007,7 @@ namespace Torrerix.IntraWeb.Studio
       // containing "..".
       EnsurePathInsideFolder(tempPath, localFilePath);
       
-      ContentRenderType contentRenderType = ContentRenderType.Preview;
+      ContentRenderType contentRenderType = ContentRenderType.crtEditor;
       this.SaveDocumentItemContentToFile(item.ID, contentRenderType, localFilePath);
 
       if (monitor != null) monitor.Worked(1);

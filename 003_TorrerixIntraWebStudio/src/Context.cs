@@ -34,6 +34,12 @@ namespace Torrerix.IntraWeb.Studio
          Configuration conf = LicenseManager.Configuration;
          _backend = new BackEnd(conf);
          _backend.SetConnectString(configString);
+         // Embedded Firebird under Mono can spin when the last attachment of a database closes
+         // while another thread attaches: one attachment stays open while the repository is in use.
+         if (_keeper != null)
+            _keeper.Close();
+         _keeper = new FirebirdSql.Data.FirebirdClient.FbConnection(configString);
+         _keeper.Open();
          // Each call creates a new backend from the license configuration, replacing any earlier
          // one. The report endpoint is reset to its default at the same time.
          _reportWSURI = System.Configuration.ConfigurationManager.AppSettings["IssueReporterURL"] ?? @"http://issues.example/IssueReporter.asmx";
@@ -331,7 +337,7 @@ namespace Torrerix.IntraWeb.Studio
             foreach (ProjectDS.DocumentRow d in docs)
             {
                DocumentType docType = DocumentTypeFromInt(d.DocumentTypeID); 
-               if(docType == DocumentType.Template
+               if(docType == DocumentType.Behaviour
                    || docType == DocumentType.PairVariables
                 )
                {
@@ -609,6 +615,7 @@ namespace Torrerix.IntraWeb.Studio
       private static int newRowID = -2;
       private Commands _commands;
       
+      private FirebirdSql.Data.FirebirdClient.FbConnection _keeper;
       private String _reportWSURI = System.Configuration.ConfigurationManager.AppSettings["IssueReporterURL"] ?? "http://issues.example/IssueReporter.asmx"; 
       
  public static string PreferredErrorReportEmail
@@ -763,8 +770,8 @@ namespace Torrerix.IntraWeb.Studio
             case 1: return DocumentType.HtmlDocument;
             case 2: return DocumentType.Css;
             case 3: return DocumentType.JavaScript;
-            case 4: return DocumentType.Behaviour;
-            case 5: return DocumentType.Template;
+            case 4: return DocumentType.Template;
+            case 5: return DocumentType.Behaviour;
             case 6: return DocumentType.Anchor;
             case 7: return DocumentType.PairVariables;
             default: return DocumentType.ToolFile;
@@ -783,8 +790,8 @@ namespace Torrerix.IntraWeb.Studio
             case DocumentType.HtmlDocument: return 1;
             case DocumentType.Css: return 2;
             case DocumentType.JavaScript: return 3;
-            case DocumentType.Behaviour: return 4;
-            case DocumentType.Template: return 5;
+            case DocumentType.Behaviour: return 5;
+            case DocumentType.Template: return 4;
             case DocumentType.Anchor: return 6;
             case DocumentType.PairVariables: return 7;
             default: return 0;

@@ -122,6 +122,7 @@ namespace Torrerix.IntraWeb.Studio
 
 		private void butnNew_Click(object sender, EventArgs e)
 		{
+			listProjects.Items.Clear();
 			Wizards.NewProject.ShowWizard(_context);
 			LoadProjects();
 		}
@@ -134,6 +135,7 @@ namespace Torrerix.IntraWeb.Studio
 			if (MessageBox.Show(this, "Are you sure you want to delete the web site '" + project.Name + "' and all its content?",
 				"Delete Web Site", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
 				return;
+			listProjects.Items.Clear();
 			try
 			{
 				_context.Commands.ExecAsyncCommand("DeleteProject", project.ID);

@@ -446,7 +446,7 @@ namespace Torrerix.IntraWeb.Studio
 
 				// copy from the clipboard
 				System.Windows.Forms.IDataObject o = Clipboard.GetDataObject();
-				if (o.GetDataPresent(DataFormats.Text))
+				if (o != null && o.GetDataPresent(DataFormats.Text))
 				{
 					string s = (String)o.GetData(DataFormats.Text);
 					s = s.Trim();

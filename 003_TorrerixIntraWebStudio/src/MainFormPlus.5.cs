@@ -18,7 +18,7 @@ namespace Torrerix.IntraWeb.Studio
         /// <summary>
         /// A personal repository is an embedded Firebird database file; {0} is its path.
         /// </summary>
-        private const string PersonalConnectString = "ServerType=1;ClientLibrary=libfbclient.so.2;Database={0};User=SYSDBA;Password=masterkey";
+        private const string PersonalConnectString = "ServerType=1;ClientLibrary=libfbclient.so.2;Database={0};User=SYSDBA;Password=masterkey;Pooling=false";
 
         /// <summary>
         /// The account GetConnection seeds in a stand-alone repository.

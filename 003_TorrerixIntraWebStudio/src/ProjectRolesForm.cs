@@ -96,7 +96,6 @@ namespace Torrerix.IntraWeb.Studio
             this.bindingSource.DataMember = "Role";
             this.bindingSource.DataSource = this.projectDS;
             this.bindingSource.Filter = "";
-            this.bindingSource.Sort = "Name";
             // 
             // projectDS
             // 
@@ -130,6 +129,7 @@ namespace Torrerix.IntraWeb.Studio
             this.Load += new EventHandler(this.ProjectRolesForm_Load);
             ((ISupportInitialize)(this.bindingSource)).EndInit();
             ((ISupportInitialize)(this.projectDS)).EndInit();
+            this.bindingSource.Sort = "Name";
             this.ResumeLayout(false);
         }
         

@@ -222,7 +222,7 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla
 		public void ClearDirty()
 		{
 			_editor.ClearDirty();
-			_lastDirty = false;
+			SignalDOMChanged();
 		}
 
 		#endregion

@@ -22,13 +22,14 @@ namespace Backend.Tests
         public readonly string Dir;
         public readonly string ConnectString;
         public readonly BackEnd B;
-        public int ProjectID, RootID;
+        public int ProjectID, RootID, DeployID;
+        readonly FbConnection keeper;
 
         public Repo(bool logOn = true, Action<Repo> prepare = null)
         {
             Dir = Path.Combine(Path.GetTempPath(), "iws-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Dir);
-            ConnectString = "ServerType=1;ClientLibrary=libfbclient.so.2;Database=" + Path.Combine(Dir, "repository.fdb") + ";User=SYSDBA;Password=masterkey";
+            ConnectString = "ServerType=1;ClientLibrary=libfbclient.so.2;Database=" + Path.Combine(Dir, "repository.fdb") + ";User=SYSDBA;Password=masterkey;Pooling=false";
             FbConnection.CreateDatabase(ConnectString, 4096, true, true);
             using (FbConnection c = new FbConnection(ConnectString))
             {
@@ -37,6 +38,10 @@ namespace Backend.Tests
             }
             if (prepare != null)
                 prepare(this);
+            // Embedded Firebird under Mono can spin when the last attachment of a database closes
+            // while another thread attaches: one attachment stays open for the repository's life.
+            keeper = new FbConnection(ConnectString);
+            keeper.Open();
 
             BackEnd.FRanDBChecker = false;
             LicenseManager.DeInitialise();
@@ -56,13 +61,11 @@ namespace Backend.Tests
         public int Lang(string iso) { return B.GetLanguage(iso).ID; }
 
         /// <summary>A project "Site" with the initial content CreateNewProject makes.</summary>
-        public ProjectDS NewProject()
+        public void NewProject()
         {
             ProjectDS ds;
             B.CreateNewProject(-1, "Site", "site", Lang("EN"), true, out ProjectID, out ds).Check();
             RootID = B.GetProject(ProjectID).RootFolderID;
-            B.LoadProjectContent(ProjectID, out ds).Check();
-            return ds;
         }
 
         public int NewDoc(int folderID, string name, string html)
@@ -94,6 +97,56 @@ namespace Backend.Tests
             }
         }
 
+        /// <summary>A change set that turns a language on or off for the project, as Context sends it.</summary>
+        public static ProjectDS LanguageChange(LanguageInfo language, bool enabled)
+        {
+            ProjectDS changes = new ProjectDS();
+            ProjectDS.LanguageRow row = changes.Language.NewLanguageRow();
+            row.ID = language.ID;
+            row.Name = language.EnglishName;
+            row.ISOCode = language.ISOCode;
+            row.IsEnabled = !enabled;
+            changes.Language.AddLanguageRow(row);
+            changes.AcceptChanges();
+            row.IsEnabled = enabled;
+            return changes;
+        }
+
+        /// <summary>A local publishing location (the project's default) in a folder of Dir.</summary>
+        public string NewLocation()
+        {
+            string target = Path.Combine(Dir, "published") + "/";
+            ProjectDS ds;
+            int id;
+            B.CreateNewLocalPublishingLocation(ProjectID, "Local", "http://127.0.0.1/site/", target, ".aspx", out ds, out id).Check();
+            DeployID = id;
+            return target;
+        }
+
+        /// <summary>Publishes to the location NewLocation made and waits for the run to finish.</summary>
+        public PublishingStatus Publish(PublishingScope scope)
+        {
+            Status s = B.StartDeploy_2(ProjectID, DeployID, scope, null);
+            s.Check();
+            int session = (int)s.Result;
+            System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < 300; i++)
+            {
+                Thread.Sleep(100);
+                s = B.GetDeployStatus(session);
+                s.Check();
+                PublishingStatus status = (PublishingStatus)s.Result;
+                if (status.Errors != null)
+                    errors.AddRange(status.Errors);
+                if (status.CurrentStage == DeployStages.Finished)
+                {
+                    Assert.Empty(errors);
+                    return status;
+                }
+            }
+            throw new TimeoutException("publishing did not finish");
+        }
+
         public static void Fails(Status s, string messagePart)
         {
             Assert.False(s.IsOK);
@@ -104,7 +157,7 @@ namespace Backend.Tests
         {
             // Saves hand their after-save work to a thread; let it end before the file goes.
             Thread.Sleep(300);
-            FbConnection.ClearAllPools();
+            keeper.Close();
             try { Directory.Delete(Dir, true); } catch { }
         }
     }

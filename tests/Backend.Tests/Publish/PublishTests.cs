@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Threading;
+using System.Xml;
 using FirebirdSql.Data.FirebirdClient;
 using Torrerix.Base.Jobs;
 using Torrerix.IntraWeb.Studio.Backend;
@@ -13,41 +16,65 @@ namespace Backend.Tests
     /// <summary>Publishing a project to a folder and to FTP, cancelling, and the location test.</summary>
     public class PublishTests
     {
+        const string RootURL = "http://127.0.0.1/site/";
+
         /// <summary>
         /// The project: English and German, the "Default" page in both languages on the default
-        /// template, and a folder "news" published as RSS with one page in its feed.
+        /// template (given a frame of its own), and a folder "news" published as RSS with one
+        /// page in its feed.
         /// </summary>
         static void MakeSite(Repo r)
         {
             r.NewProject();
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 1 r.NewProject();\n");
             ProjectDS ds = Load(r), delta;
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 2 ProjectDS ds = Load(r), delta;\n");
             ds.Language.FindByID(r.Lang("DE")).IsEnabled = true;
             r.B.UpdateProjectContentProperties((ProjectDS)ds.GetChanges(), r.ProjectID, out delta).Check();
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 3 r.B.UpdateProjectContentProperties((ProjectDS)ds.GetChanges(\n");
 
             ProjectDS.DocumentRow home = (ProjectDS.DocumentRow)ds.Document.Select("Name = 'Default'").Single();
+            ProjectDS.DocumentRow template = (ProjectDS.DocumentRow)ds.Document.Select("Name = 'Default Template'").Single();
             int deItem;
             r.B.CreateNewDocumentItem(home.ID, r.Lang("DE"), r.ProjectID, out deItem, out delta).Check();
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 4 r.B.CreateNewDocumentItem(home.ID, r.Lang('DE'), r.ProjectID\n");
+            Save(r, template.DefaultDocumentItemID, "<html><body><div id=\"frame\">{%Body%}</div></body></html>");
             Save(r, home.DefaultDocumentItemID, "<p>Hello world</p>");
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 5 Save(r, home.DefaultDocumentItemID, '<p>Hello world</p>');\n");
             Save(r, deItem, "<p>Hallo Welt</p>");
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 6 Save(r, deItem, '<p>Hallo Welt</p>');\n");
 
             int news;
             r.B.CreateNewFolder(r.ProjectID, r.RootID, "news", 1, out news, out delta).Check();
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 7 r.B.CreateNewFolder(r.ProjectID, r.RootID, 'news', 1, out ne\n");
             int story = r.NewDoc(news, "story", "<p>Big story</p>");
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 8 int story = r.NewDoc(news, 'story', '<p>Big story</p>');\n");
             ds = Load(r);
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 9 ds = Load(r);\n");
             ds.Folder.FindByID(news).ShouldPublishRSSFeed = true;
             ds.Folder.FindByID(news).RSSFeedDescription = "All the news";
             ds.Document.FindByID(story).ShouldIncludeInRSSFeedAndIterators = true;
             r.B.UpdateProjectContentProperties((ProjectDS)ds.GetChanges(), r.ProjectID, out delta).Check();
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 10 r.B.UpdateProjectContentProperties((ProjectDS)ds.GetChanges(\n");
+        }
+
+        /// <summary>What MakeSite's project publishes to, checked on the files written below root.</summary>
+        static void AssertSite(string root)
+        {
+            string en = Read(root, "Default.EN.aspx"), de = Read(root, "Default.DE.aspx");
+            Assert.Matches("<div id=\"frame\">\\s*<p>Hello world</p>\\s*</div>", en);
+            Assert.Matches("<div id=\"frame\">\\s*<p>Hallo Welt</p>\\s*</div>", de);
+            Assert.DoesNotContain("{%", en);
+            Assert.Contains("Redirect(this, \"en\")", Read(root, "Default.aspx"));
+            Assert.Contains("<p>Big story</p>", Read(root, "news/story.EN.aspx"));
+            Assert.Empty(Directory.GetFiles(root, "Default Template*", SearchOption.AllDirectories));
+
+            XmlDocument rss = new XmlDocument();
+            rss.LoadXml(Read(root, "news/rss.xml"));
+            Assert.Equal("All the news", rss.SelectSingleNode("/rss/channel/description").InnerText);
+            Assert.Equal(RootURL + "news/story.aspx", rss.SelectSingleNode("/rss/channel/item/link").InnerText);
+            Assert.Single(rss.SelectNodes("/rss/channel/item").Cast<XmlNode>());
+
+            XmlDocument config = new XmlDocument();
+            config.LoadXml(Read(root, "web.config"));
+            Assert.NotNull(config.SelectSingleNode("/configuration/system.web"));
+            Assert.Contains("<%@ Page", Read(root, "login.aspx"));
+            Assert.Contains("<%@ Application", Read(root, "global.asax"));
+        }
+
+        static string Read(string root, string file)
+        {
+            return File.ReadAllText(Path.Combine(root, file));
         }
 
         /// <summary>The whole project as the program's Context holds it: the accessible data merged with the project's content.</summary>
@@ -55,12 +82,25 @@ namespace Backend.Tests
         {
             ProjectDS ds, delta;
             r.B.LoadUserAccessibleData(out ds).Check();
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 11 r.B.LoadUserAccessibleData(out ds).Check();\n");
             r.B.LoadProjectContent(r.ProjectID, out delta).Check();
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 12 r.B.LoadProjectContent(r.ProjectID, out delta).Check();\n");
             ds.Merge(delta);
             ds.AcceptChanges();
             return ds;
+        }
+
+        static void Save(Repo r, int docItemID, string html)
+        {
+            ProjectDS delta;
+            r.B.LockDocumentItem(r.ProjectID, docItemID, out delta).Check();
+            r.B.SetDocumentItemContent(r.ProjectID, docItemID, Encoding.UTF8.GetBytes(html), null, null, true, ContentRenderType.Edit, out delta).Check();
+        }
+
+        static int LocalLocation(Repo r, string folder, string rootURL = RootURL)
+        {
+            ProjectDS delta;
+            int id;
+            r.B.CreateNewLocalPublishingLocation(r.ProjectID, "Local", rootURL, folder, ".aspx", out delta, out id).Check();
+            return id;
         }
 
         /// <summary>
@@ -72,46 +112,30 @@ namespace Backend.Tests
         sealed class Hold : IDisposable
         {
             readonly FbConnection c;
-            public Hold(Repo r) { c = new FbConnection(r.ConnectString); c.Open(); }
+            public Hold(Repo r) { c = new FbConnection(r.ConnectString + ";Pooling=false"); c.Open(); }
             public void Dispose()
             {
                 Thread.Sleep(300);
                 FbConnection.ClearAllPools();
+                Thread.Sleep(300);
                 c.Close();
             }
         }
 
-        static void Save(Repo r, int docItemID, string html)
-        {
-            ProjectDS delta;
-            r.B.LockDocumentItem(r.ProjectID, docItemID, out delta).Check();
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 13 r.B.LockDocumentItem(r.ProjectID, docItemID, out delta).Chec\n");
-            r.B.SetDocumentItemContent(r.ProjectID, docItemID, Encoding.UTF8.GetBytes(html), null, null, true, ContentRenderType.Edit, out delta).Check();
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 14 r.B.SetDocumentItemContent(r.ProjectID, docItemID, Encoding.\n");
-        }
-
-        static int LocalLocation(Repo r, string folder)
-        {
-            ProjectDS delta;
-            int id;
-            r.B.CreateNewLocalPublishingLocation(r.ProjectID, "Local", "http://127.0.0.1/site/", folder, ".aspx", out delta, out id).Check();
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 15 r.B.CreateNewLocalPublishingLocation(r.ProjectID, 'Local', '\n");
-            return id;
-        }
-
-        /// <summary>Runs a publish to its end as PublishingProgressForm polls it; returns the last status and every file and error reported.</summary>
+        /// <summary>
+        /// Runs a publish to its end, polling as PublishingProgressForm does; returns the last
+        /// status and every file and error reported on the way.
+        /// </summary>
         static PublishingStatus Publish(Repo r, int locationID, PublishingScope scope, out string[] files, out string[] errors, Action<int> whileRunning = null)
         {
             Status s = r.B.StartDeploy_2(r.ProjectID, locationID, scope, null);
-            System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 16 Status s = r.B.StartDeploy_2(r.ProjectID, locationID, scope,\n");
             s.Check();
             int session = (int)s.Result;
             if (whileRunning != null)
                 whileRunning(session);
-            var f = new System.Collections.Generic.List<string>();
-            var e = new System.Collections.Generic.List<string>();
+            List<string> f = new List<string>(), e = new List<string>();
             PublishingStatus status;
-            DateTime end = DateTime.Now.AddSeconds(60);
+            DateTime end = DateTime.Now.AddSeconds(120);
             do
             {
                 Thread.Sleep(100);
@@ -120,10 +144,17 @@ namespace Backend.Tests
                 status = (PublishingStatus)st.Result;
                 f.AddRange(status.DeployedFiles ?? new string[0]);
                 e.AddRange(status.Errors ?? new string[0]);
-            } while (status.CurrentStage != DeployStages.Finished && DateTime.Now < end);
+            } while (status.Result == DeployResult.NotFinished && DateTime.Now < end);
             files = f.ToArray();
             errors = e.ToArray();
             return status;
+        }
+
+        static void AssertFinished(PublishingStatus status, string[] errors)
+        {
+            Assert.True(errors.Length == 0, string.Join("\n", errors));
+            Assert.Equal(DeployResult.Finished, status.Result);
+            Assert.Equal(DeployStages.Finished, status.CurrentStage);
         }
 
         [Fact]
@@ -133,17 +164,82 @@ namespace Backend.Tests
             using (new Hold(r))
             {
                 MakeSite(r);
-                System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 17 MakeSite(r);\n");
                 string target = Path.Combine(r.Dir, "www");
+                string[] files, errors;
                 int loc = LocalLocation(r, target);
-                System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 18 int loc = LocalLocation(r, target);\n");
+                PublishingStatus status = Publish(r, loc, PublishingScope.AllDocuments, out files, out errors);
+                AssertFinished(status, errors);
+                AssertSite(target);
+                Assert.Contains("news/rss.xml -> news/rss.xml", files);
+                Assert.Contains(files, f => f.StartsWith("Deployment finished in "));
+
+                // Published documents are marked as such: a run of the modified ones to the same
+                // location only writes the engine files again.
+                Directory.Delete(target, true);
+                AssertFinished(Publish(r, loc, PublishingScope.OnlyModified, out files, out errors), errors);
+                Assert.True(File.Exists(Path.Combine(target, "web.config")));
+                Assert.False(File.Exists(Path.Combine(target, "Default.EN.aspx")));
+            }
+        }
+
+        [Fact]
+        public void PublishToFtp()
+        {
+            using (FtpServer ftp = new FtpServer())
+            using (Repo r = new Repo())
+            using (new Hold(r))
+            {
+                MakeSite(r);
+                ProjectDS delta;
+                int loc;
+                r.B.CreateNewFTPPublishingLocation(r.ProjectID, "FTP", RootURL, ".aspx", ftp.Host, ftp.Port, "anonymous", "iws",
+                    "/pub", true, out delta, out loc).Check();
+                // Unlike a folder location, a new FTP location is not made the default by itself; RSS links need one.
+                r.B.SetDefaultPublishingLocation(r.ProjectID, loc, out delta).Check();
                 string[] files, errors;
                 PublishingStatus status = Publish(r, loc, PublishingScope.AllDocuments, out files, out errors);
-                System.IO.File.AppendAllText("/tmp/pub-trace.log", DateTime.Now.ToString("HH:mm:ss.fff") + " 19 PublishingStatus status = Publish(r, loc, PublishingScope.Al\n");
-                Assert.True(errors.Length == 0, string.Join("\n", errors));
-                Assert.Equal(DeployResult.Finished, status.Result);
-                foreach (string f in Directory.GetFiles(target, "*", SearchOption.AllDirectories))
-                    Console.WriteLine(f);
+                AssertFinished(status, errors);
+                AssertSite(Path.Combine(ftp.Root, "pub"));
+            }
+        }
+
+        [Fact]
+        public void Cancel()
+        {
+            using (Repo r = new Repo())
+            using (new Hold(r))
+            {
+                r.NewProject();
+                for (int i = 1; i <= 20; i++)
+                    r.NewDoc(r.RootID, "page" + i.ToString("00"), "<p>Page " + i + "</p>");
+                string target = Path.Combine(r.Dir, "www");
+                string[] files, errors;
+                // Cancelled at once: the run stops after the first file it publishes.
+                PublishingStatus status = Publish(r, LocalLocation(r, target), PublishingScope.AllDocuments, out files, out errors,
+                    session => r.B.CancelDeploy(session).Check());
+                Assert.Equal(DeployResult.Cancelled, status.Result);
+                Assert.InRange(Directory.GetFiles(target, "page*.aspx").Length, 0, 1);
+                Assert.False(r.B.CancelDeploy(-12345).IsOK);
+            }
+        }
+
+        [Fact]
+        public void TestFilesOnFolder()
+        {
+            using (Repo r = new Repo())
+            using (new Hold(r))
+            {
+                r.NewProject();
+                string target = Path.Combine(r.Dir, "www");
+                // A folder location's URL is a file:// URL; IISProbe reads the test page back from it.
+                string url = new Uri(target + "/").AbsoluteUri;
+                int loc = LocalLocation(r, target, url);
+                string[] files, errors;
+                AssertFinished(Publish(r, loc, PublishingScope.TestFiles, out files, out errors), errors);
+                Assert.Equal(loc.ToString(), Read(target, "$test/test.aspx"));
+                using (WebClient client = new WebClient())
+                    Assert.Equal(loc.ToString(), client.DownloadString(new Uri(url + "$test/test.html")).Trim());
+                Assert.False(File.Exists(Path.Combine(target, "Default.aspx")));
             }
         }
     }

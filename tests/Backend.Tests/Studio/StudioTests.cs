@@ -151,7 +151,7 @@ namespace Backend.Tests
         [Fact]
         public void StartPathShowsTheProjectsFolders()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Repo r = new Repo(logOn: false))
                 {
@@ -176,7 +176,7 @@ namespace Backend.Tests
         [Fact]
         public void CreateAndDeleteProject()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Site s = new Site())
                 {
@@ -193,7 +193,7 @@ namespace Backend.Tests
         [Fact]
         public void AddAndDisableLanguage()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Site s = new Site())
                 {
@@ -218,7 +218,7 @@ namespace Backend.Tests
         [Fact]
         public void CreateRoleAndGiveItAFolder()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Site s = new Site())
                 {
@@ -240,7 +240,7 @@ namespace Backend.Tests
         [Fact]
         public void CreateAndDeleteUser()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Site s = new Site())
                 {
@@ -257,7 +257,7 @@ namespace Backend.Tests
         [Fact]
         public void LicenceThatDoesNotVerifyIsRefused()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Site s = new Site())
                 {
@@ -273,7 +273,7 @@ namespace Backend.Tests
         [Fact]
         public void CreateFolderAndDocument()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Site s = new Site())
                 {
@@ -294,7 +294,7 @@ namespace Backend.Tests
         [Fact]
         public void ImportHtmlPageWithItsImage()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Site s = new Site())
                 {
@@ -323,7 +323,7 @@ namespace Backend.Tests
         [Fact]
         public void RenameMoveCopyDelete()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Site s = new Site())
                 {
@@ -358,7 +358,7 @@ namespace Backend.Tests
         [Fact]
         public void LockAndUnlock()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Site s = new Site())
                 {
@@ -384,7 +384,7 @@ namespace Backend.Tests
         [Fact]
         public void ReplaceTemplate()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Site s = new Site())
                 {
@@ -403,7 +403,7 @@ namespace Backend.Tests
         [Fact]
         public void FilterAndSortTheList()
         {
-            Studio.Within(120, () =>
+            Studio.Within(60, () =>
             {
                 using (Repo r = new Repo(logOn: false))
                 {

@@ -311,7 +311,7 @@ namespace Elrevia.Vcl
             string res = "";
             switch (Index)
             {
-                case 0: res = HTTPRequest.HttpMethod; break;
+                case 0: res = HTTPRequest?.HttpMethod; break;
                 case 1: res = GetFieldByName(NETHandlerHTTP.fns[Index]); break;
                 case 2: res = GetFieldByName(NETHandlerHTTP.fns[Index]); break;
                 case 3: res = ((HTTPRequest.QueryString) as System.Object).ToString(); break;
@@ -394,6 +394,7 @@ namespace Elrevia.Vcl
         {
             httpRequest = AHTTPContext.Request;
             httpContext = AHTTPContext;
+            UpdateMethodType();
         }
 
         [Browsable(false)]

@@ -132,6 +132,8 @@ namespace Elrevia.Vcl.Units
 			}
 		}
 
+		static SysUtils() { Initialize(); }
+
 		public static void Initialize()
 		{
 			Elrevia.Delphi.Units.System.TraditionalClassNames = true;

@@ -105,6 +105,8 @@ namespace Torrerix.Intraweb.Units {
 			} finally {}
 		}
 		
+		static Klooch() { InitializeLicense(); }
+		
 		public static void InitializeLicense() {
 			Klooch.GLicense = new License();
 		}

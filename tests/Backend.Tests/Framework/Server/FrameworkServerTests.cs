@@ -1,0 +1,67 @@
+using System.IO;
+using System.Web;
+using System.Web.Hosting;
+using Elrevia.Vcl;
+using Torrerix.Intraweb;
+using Xunit;
+
+namespace Backend.Tests.Framework.Server
+{
+	/// <summary>
+	/// 001's server jobs that run, called as IWServer calls them on a request (behind the licence
+	/// check and the server controller). The jobs that end on a hidden string, on the licence or on a
+	/// Windows-only call are listed in /work/helpers/ex14-readme.txt and have no test here.
+	/// </summary>
+	public class FrameworkServerTests
+	{
+		/// <summary>A request for APage and its response, as the ASP.NET host hands them to the server.</summary>
+		static TDotNETResponse NewResponse(string APage, out TDotNETRequest ARequest)
+		{
+			HttpContext LContext = new HttpContext(new SimpleWorkerRequest("/", Path.GetTempPath(), APage, "", new StringWriter()));
+			ARequest = new TDotNETRequest(LContext);
+			return new TDotNETResponse(ARequest);
+		}
+
+		[Fact]
+		public void ServeFile_AnswersAnExistingFileWithItsBytesAndMimeType()
+		{
+			string LFile = Path.Combine(Path.GetTempPath(), "ex14-served.txt");
+			File.WriteAllText(LFile, "hello");
+			TDotNETRequest LRequest;
+			TDotNETResponse LResponse = NewResponse("files/ex14-served.txt", out LRequest);
+
+			IWServer.ServeFile(IWServer.IWServerFactory.Shared, LRequest, LResponse, LFile);
+
+			Assert.Equal(200, LResponse.StatusCode);
+			Assert.Equal("text/plain", LResponse.ContentType);
+			Assert.Equal(5, LResponse.ContentStream.Size);
+			LResponse.ContentStream.Free();
+		}
+
+		[Fact]
+		public void ServeFile_GivesAScriptTheJavaScriptMimeType()
+		{
+			string LFile = Path.Combine(Path.GetTempPath(), "ex14-served.js");
+			File.WriteAllText(LFile, "var a;");
+			TDotNETRequest LRequest;
+			TDotNETResponse LResponse = NewResponse("files/ex14-served.js", out LRequest);
+
+			IWServer.ServeFile(IWServer.IWServerFactory.Shared, LRequest, LResponse, LFile);
+
+			Assert.Equal(MimeMapping.GetMimeMapping("a.js"), LResponse.ContentType);
+			LResponse.ContentStream.Free();
+		}
+
+		[Fact]
+		public void ServeFile_AnswersAMissingFileWith404()
+		{
+			TDotNETRequest LRequest;
+			TDotNETResponse LResponse = NewResponse("files/ex14-missing.txt", out LRequest);
+
+			IWServer.ServeFile(IWServer.IWServerFactory.Shared, LRequest, LResponse, Path.Combine(Path.GetTempPath(), "ex14-missing.txt"));
+
+			Assert.Equal(404, LResponse.StatusCode);
+			Assert.Null(LResponse.ContentStream);
+		}
+	}
+}
