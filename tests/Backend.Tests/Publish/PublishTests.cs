@@ -6,7 +6,6 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Xml;
-using FirebirdSql.Data.FirebirdClient;
 using Torrerix.Base.Jobs;
 using Torrerix.IntraWeb.Studio.Backend;
 using Xunit;
@@ -104,25 +103,6 @@ namespace Backend.Tests
         }
 
         /// <summary>
-        /// One attachment held open for the whole test and closed last. Embedded Firebird 3 can
-        /// spin forever in isc_detach_database when the last attachment of a database detaches
-        /// while another thread (after-save work, the publish thread, the pool's cleanup)
-        /// attaches or detaches.
-        /// </summary>
-        sealed class Hold : IDisposable
-        {
-            readonly FbConnection c;
-            public Hold(Repo r) { c = new FbConnection(r.ConnectString + ";Pooling=false"); c.Open(); }
-            public void Dispose()
-            {
-                Thread.Sleep(300);
-                FbConnection.ClearAllPools();
-                Thread.Sleep(300);
-                c.Close();
-            }
-        }
-
-        /// <summary>
         /// Runs a publish to its end, polling as PublishingProgressForm does; returns the last
         /// status and every file and error reported on the way.
         /// </summary>
@@ -161,7 +141,6 @@ namespace Backend.Tests
         public void PublishToFolder()
         {
             using (Repo r = new Repo())
-            using (new Hold(r))
             {
                 MakeSite(r);
                 string target = Path.Combine(r.Dir, "www");
@@ -187,7 +166,6 @@ namespace Backend.Tests
         {
             using (FtpServer ftp = new FtpServer())
             using (Repo r = new Repo())
-            using (new Hold(r))
             {
                 MakeSite(r);
                 ProjectDS delta;
@@ -207,7 +185,6 @@ namespace Backend.Tests
         public void Cancel()
         {
             using (Repo r = new Repo())
-            using (new Hold(r))
             {
                 r.NewProject();
                 for (int i = 1; i <= 20; i++)
@@ -227,7 +204,6 @@ namespace Backend.Tests
         public void TestFilesOnFolder()
         {
             using (Repo r = new Repo())
-            using (new Hold(r))
             {
                 r.NewProject();
                 string target = Path.Combine(r.Dir, "www");
