@@ -624,6 +624,14 @@ namespace Torrerix.Intraweb
 		{
 		}
 
+		/// <summary>The grid as a TABLE whose rows the derived grid adds in RenderCells.</summary>
+		public override HTMLTag RenderHTML(BaseHTMLComponentContext AContext)
+		{
+			HTMLTag Result = new HTMLTag("TABLE", null, default(BindingMode));
+			RenderCells((Component40Context)AContext, Result);
+			return Result;
+		}
+
 		protected internal virtual bool IsValidCell(GridCell ACell)
 		{
 			return false;
