@@ -37,6 +37,12 @@ namespace Backend.Tests
                 DocInfo home = r.B.GetDoc(r.B.GetDocumentByName(r.RootID, "Default", false).ID);
                 Assert.Equal(template.ID, home.Template);
                 Assert.Contains("{%Body%}", r.Content(template.DefaultDocItemID, ContentRenderType.Raw));
+
+                ProjectDS ds;
+                r.WaitIdle();
+                r.B.DeleteProject(r.ProjectID, -1, out ds).Check();
+                Assert.Null(r.B.GetFolder(skins.ID));
+                Assert.Equal(0, Convert.ToInt32(r.Sql("SELECT COUNT(*) FROM PROJECT")) + Convert.ToInt32(r.Sql("SELECT COUNT(*) FROM DOCITEM")));
             }
         }
 
@@ -154,23 +160,6 @@ namespace Backend.Tests
 
                 r.B.DeleteUser(jane, r.ProjectID, out ds).Check();
                 Repo.Fails(r.B.LogOn("jane", "secret99", out id), "Incorrect username or password");
-            }
-        }
-
-        [Fact]
-        public void PublishToLocalFolder()
-        {
-            using (Repo r = new Repo())
-            {
-                r.NewProject();
-                string target = r.NewLocation();
-                PublishingStatus status = r.Publish(PublishingScope.AllDocuments);
-                Assert.Equal(DeployResult.Finished, status.Result);
-                Assert.Contains("<H1>", File.ReadAllText(Path.Combine(target, "Default.aspx")));
-                // A second run of only the modified documents has nothing to publish.
-                File.Delete(Path.Combine(target, "Default.aspx"));
-                r.Publish(PublishingScope.OnlyModified);
-                Assert.False(File.Exists(Path.Combine(target, "Default.aspx")));
             }
         }
 

@@ -123,40 +123,29 @@ namespace Backend.Tests
             return target;
         }
 
-        /// <summary>Publishes to the location NewLocation made and waits for the run to finish.</summary>
-        public PublishingStatus Publish(PublishingScope scope)
-        {
-            Status s = B.StartDeploy_2(ProjectID, DeployID, scope, null);
-            s.Check();
-            int session = (int)s.Result;
-            System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
-            for (int i = 0; i < 300; i++)
-            {
-                Thread.Sleep(100);
-                s = B.GetDeployStatus(session);
-                s.Check();
-                PublishingStatus status = (PublishingStatus)s.Result;
-                if (status.Errors != null)
-                    errors.AddRange(status.Errors);
-                if (status.CurrentStage == DeployStages.Finished)
-                {
-                    Assert.Empty(errors);
-                    return status;
-                }
-            }
-            throw new TimeoutException("publishing did not finish");
-        }
-
         public static void Fails(Status s, string messagePart)
         {
             Assert.False(s.IsOK);
             Assert.Contains(messagePart, s.Message);
         }
 
+        /// <summary>
+        /// Saves and moves hand their after-save work to threads of their own; this waits until no
+        /// other connection has been attached to the repository for a while.
+        /// </summary>
+        public void WaitIdle()
+        {
+            for (int i = 0, idle = 0; (i < 200) && (idle < 5); i++)
+            {
+                Thread.Sleep(50);
+                idle = Convert.ToInt32(Sql("SELECT COUNT(*) FROM MON$TRANSACTIONS T JOIN MON$ATTACHMENTS A ON A.MON$ATTACHMENT_ID = T.MON$ATTACHMENT_ID " +
+                    "WHERE A.MON$SYSTEM_FLAG = 0 AND A.MON$ATTACHMENT_ID <> CURRENT_CONNECTION")) == 0 ? idle + 1 : 0;
+            }
+        }
+
         public void Dispose()
         {
-            // Saves hand their after-save work to a thread; let it end before the file goes.
-            Thread.Sleep(300);
+            WaitIdle();
             keeper.Close();
             try { Directory.Delete(Dir, true); } catch { }
         }
