@@ -51,7 +51,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 		// Names of the studio
 		Other = FileDownload,
 		ToolFile = FileDownload,
-		StaticAsset = FileDownload,
+		StaticAsset = File,
 		dtItemWithExtension = FileDownload,
 		HtmlDocument = HTML,
 		Regular = HTML,
@@ -64,7 +64,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 		CSharpFile = Form,
 		DynamicFile = Form,
 		Binary = File,
-		Asset = File,
+		Asset = FileDownload,
 		JavaScript = File,
 		dtFile = File,
 		TemplateFile = Template,

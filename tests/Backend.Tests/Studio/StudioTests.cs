@@ -38,6 +38,7 @@ namespace Backend.Tests
 
         public object Run(string command, params object[] args)
         {
+            File.AppendAllText("/tmp/apptests-trace.txt", DateTime.Now.ToString("HH:mm:ss.fff") + " " + command + "\n");
             return C.Commands.ExecAsyncCommand(command, args);
         }
 
