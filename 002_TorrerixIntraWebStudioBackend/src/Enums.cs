@@ -29,7 +29,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 		stXML = TextVariable,
 
 		// Back end and renderer names
-		Unset = FileDownload,
+		Unset = HTML,
 		Document = HTML,
 		EntryDocument = HTML,
 		FolderDocument = HTML,
