@@ -462,6 +462,8 @@ namespace Backend.Tests
             // setting added, for an application domain that reports as the program would.
             XmlDocument config = new XmlDocument();
             config.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+            foreach (XmlNode old in config.SelectNodes("/configuration/appSettings"))
+                old.ParentNode.RemoveChild(old);
             XmlElement settings = config.CreateElement("appSettings");
             settings.InnerXml = "<add key=\"IssueReporterURL\" value=\"http://127.0.0.1:" + port + "/IssueReporter.asmx\" />";
             config.DocumentElement.PrependChild(settings);
