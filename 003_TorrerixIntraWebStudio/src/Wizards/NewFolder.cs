@@ -64,9 +64,9 @@ namespace Torrerix.IntraWeb.Studio.Wizards
 			this.pageName.Name = "pageName";
 			this.pageName.Title = "New Folder";
 			this.pageName.OnVerifyPage += new WizardPage.OnVerifyPageEventHandler(this.pageName_OnVerifyPage);
-			this.label1.SetBounds(0, 14, 90, 16);
+			this.label1.SetBounds(48, 86, 90, 16);
 			this.label1.Text = "&Folder name:";
-			this.textName.SetBounds(96, 11, 300, 20);
+			this.textName.SetBounds(144, 83, 300, 20);
 			// 
 			// NewFolder
 			// 

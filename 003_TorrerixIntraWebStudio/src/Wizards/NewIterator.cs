@@ -76,24 +76,24 @@ namespace Torrerix.IntraWeb.Studio.Wizards
 			this.pageIterator.Description = "Choose what the iterator lists and how it shows it";
 			this.pageIterator.Name = "pageIterator";
 			this.pageIterator.Title = "Iterator";
-			this.label1.SetBounds(0, 14, 150, 16);
+			this.label1.SetBounds(48, 86, 150, 16);
 			this.label1.Text = "&List:";
 			this.comboType.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboType.SetBounds(156, 11, 160, 21);
-			this.label2.SetBounds(0, 44, 150, 16);
+			this.comboType.SetBounds(204, 83, 160, 21);
+			this.label2.SetBounds(48, 116, 150, 16);
 			this.label2.Text = "&Folder (empty: this one):";
-			this.textBaseDir.SetBounds(156, 41, 260, 20);
-			this.label3.SetBounds(0, 74, 150, 16);
+			this.textBaseDir.SetBounds(204, 113, 260, 20);
+			this.label3.SetBounds(48, 146, 150, 16);
 			this.label3.Text = "&Display as:";
 			this.comboDisplay.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboDisplay.SetBounds(156, 71, 160, 21);
-			this.label4.SetBounds(0, 104, 150, 16);
+			this.comboDisplay.SetBounds(204, 143, 160, 21);
+			this.label4.SetBounds(48, 176, 150, 16);
 			this.label4.Text = "&Maximum items (0: all):";
 			this.numericMaxItems.Maximum = 10000;
-			this.numericMaxItems.SetBounds(156, 101, 80, 20);
-			this.checkSubdirs.SetBounds(156, 131, 260, 20);
+			this.numericMaxItems.SetBounds(204, 173, 80, 20);
+			this.checkSubdirs.SetBounds(204, 203, 260, 20);
 			this.checkSubdirs.Text = "Include &subfolders";
-			this.checkReverse.SetBounds(156, 155, 260, 20);
+			this.checkReverse.SetBounds(204, 227, 260, 20);
 			this.checkReverse.Text = "&Reverse order";
 			// 
 			// NewIterator

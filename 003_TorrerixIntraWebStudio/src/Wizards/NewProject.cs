@@ -83,21 +83,21 @@ namespace Torrerix.IntraWeb.Studio.Wizards
 			this.pageDetails.Name = "pageDetails";
 			this.pageDetails.Title = "New Web Site";
 			this.pageDetails.OnVerifyPage += new WizardPage.OnVerifyPageEventHandler(this.pageDetails_OnVerifyPage);
-			this.label1.SetBounds(0, 14, 110, 16);
+			this.label1.SetBounds(48, 86, 110, 16);
 			this.label1.Text = "&Name:";
-			this.textName.SetBounds(116, 11, 300, 20);
+			this.textName.SetBounds(164, 83, 300, 20);
 			this.textName.TextChanged += new EventHandler(this.textName_TextChanged);
-			this.label2.SetBounds(0, 44, 110, 16);
+			this.label2.SetBounds(48, 116, 110, 16);
 			this.label2.Text = "&Short name:";
-			this.textShortName.SetBounds(116, 41, 160, 20);
+			this.textShortName.SetBounds(164, 113, 160, 20);
 			this.textShortName.KeyPress += new KeyPressEventHandler(this.textShortName_KeyPress);
-			this.label3.SetBounds(0, 74, 110, 16);
+			this.label3.SetBounds(48, 146, 110, 16);
 			this.label3.Text = "Default &language:";
 			this.comboLanguage.DisplayMember = "Name";
 			this.comboLanguage.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboLanguage.SetBounds(116, 71, 160, 21);
+			this.comboLanguage.SetBounds(164, 143, 160, 21);
 			this.checkInitialContent.Checked = true;
-			this.checkInitialContent.SetBounds(116, 104, 300, 20);
+			this.checkInitialContent.SetBounds(164, 176, 300, 20);
 			this.checkInitialContent.Text = "&Create a default template and document";
 			// 
 			// pageReady

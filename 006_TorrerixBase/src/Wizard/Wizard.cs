@@ -30,7 +30,6 @@ namespace Torrerix.Base.Wizard
 
 		private const int HeaderHeight = 67;
 		private const int ButtonBarHeight = 48;
-		private const int PageMargin = 34;
 
 		private List<WizardPage> _pages = new List<WizardPage>();
 		private int _selectedIndex = -1;
@@ -141,14 +140,8 @@ namespace Torrerix.Base.Wizard
 			{
 				return;
 			}
-			if (page.Style == WizardPageStyle.Standard)
-			{
-				page.Bounds = new Rectangle(PageMargin, HeaderHeight, Math.Max(0, Width - 2 * PageMargin), Math.Max(0, Height - HeaderHeight - ButtonBarHeight));
-			}
-			else
-			{
-				page.Bounds = new Rectangle(0, 0, Width, Math.Max(0, Height - ButtonBarHeight));
-			}
+			// Every page fills the area above the button bar; a standard page draws the header at its top.
+			page.Bounds = new Rectangle(0, 0, Width, Math.Max(0, Height - ButtonBarHeight));
 		}
 
 		protected override void OnLayout(LayoutEventArgs e)
@@ -168,24 +161,25 @@ namespace Torrerix.Base.Wizard
 			int barTop = Height - ButtonBarHeight;
 			g.DrawLine(SystemPens.ControlDark, 0, barTop, Width, barTop);
 			g.DrawLine(SystemPens.ControlLightLight, 0, barTop + 1, Width, barTop + 1);
+		}
 
-			WizardPage page = SelectedPage;
-			if (page == null || page.Style != WizardPageStyle.Standard)
-			{
-				return;
-			}
+		/// <summary>
+		/// Draws the header band of a standard page: its title and description, and the header image.
+		/// </summary>
+		internal void PaintHeader(Graphics g, WizardPage page)
+		{
+			int pageWidth = page.Width;
+			g.FillRectangle(SystemBrushes.Window, 0, 0, pageWidth, HeaderHeight - 2);
+			g.DrawLine(SystemPens.ControlDark, 0, HeaderHeight - 2, pageWidth, HeaderHeight - 2);
+			g.DrawLine(SystemPens.ControlLightLight, 0, HeaderHeight - 1, pageWidth, HeaderHeight - 1);
 
-			g.FillRectangle(SystemBrushes.Window, 0, 0, Width, HeaderHeight - 2);
-			g.DrawLine(SystemPens.ControlDark, 0, HeaderHeight - 2, Width, HeaderHeight - 2);
-			g.DrawLine(SystemPens.ControlLightLight, 0, HeaderHeight - 1, Width, HeaderHeight - 1);
-
-			int textRight = Width - 8;
+			int textRight = pageWidth - 8;
 			if (_headerImage != null)
 			{
 				int size = Math.Min(_headerImage.Height, HeaderHeight - 10);
 				int width = _headerImage.Width * size / Math.Max(1, _headerImage.Height);
-				g.DrawImage(_headerImage, new Rectangle(Width - width - 8, (HeaderHeight - 2 - size) / 2, width, size));
-				textRight = Width - width - 16;
+				g.DrawImage(_headerImage, new Rectangle(pageWidth - width - 8, (HeaderHeight - 2 - size) / 2, width, size));
+				textRight = pageWidth - width - 16;
 			}
 			TextRenderer.DrawText(g, page.Title, _headerTitleFont, new Rectangle(16, 8, textRight - 16, 20), SystemColors.WindowText, TextFormatFlags.EndEllipsis);
 			TextRenderer.DrawText(g, page.Description, Font, new Rectangle(32, 30, textRight - 32, HeaderHeight - 34), SystemColors.WindowText, TextFormatFlags.WordBreak);

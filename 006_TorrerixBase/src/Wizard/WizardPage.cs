@@ -111,12 +111,15 @@ namespace Torrerix.Base.Wizard
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
+			Graphics g = e.Graphics;
 			if (_style == WizardPageStyle.Standard)
 			{
+				Wizard owner = Parent as Wizard;
+				if (owner != null)
+					owner.PaintHeader(g, this);
 				return;
 			}
 
-			Graphics g = e.Graphics;
 			g.FillRectangle(SystemBrushes.Window, ClientRectangle);
 
 			int textLeft = 16;
