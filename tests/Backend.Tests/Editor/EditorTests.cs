@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Linq;
 using System.Drawing.Design;
 using System.Reflection;
@@ -19,24 +18,10 @@ namespace Backend.Tests
     /// </summary>
     public class EditorTests
     {
-        static Process _xvfb;
-
-        /// <summary>WinForms on Mono needs an X display: start a private Xvfb when there is none.</summary>
+        /// <summary>WinForms on Mono needs an X display.</summary>
         public EditorTests()
         {
-            lock (typeof(EditorTests))
-            {
-                if (_xvfb != null || !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
-                    return;
-                ProcessStartInfo psi = new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp -screen 0 1024x768x24");
-                psi.UseShellExecute = false;
-                psi.RedirectStandardOutput = true;
-                _xvfb = Process.Start(psi);
-                Environment.SetEnvironmentVariable("DISPLAY", ":" + _xvfb.StandardOutput.ReadLine().Trim());
-                EventHandler stop = delegate { try { _xvfb.Kill(); } catch (Exception) { } };
-                AppDomain.CurrentDomain.ProcessExit += stop;
-                AppDomain.CurrentDomain.DomainUnload += stop;
-            }
+            Studio.EnsureDisplay();
         }
 
         /// <summary>What LoadHTML does: a fresh pre-processor, its output put in the editor.</summary>
