@@ -143,18 +143,7 @@ namespace Torrerix.Intraweb
 		/// </summary>
 		public virtual HTMLTag RenderSelf(CustomGrid AGrid, int ARow, int AColumn, Component40Context AContext, string AText = "")
 		{
-			HTMLTag tag = new HTMLTag(Header && Visible ? "TH" : "TD", null, 0);
-			if (!Visible)
-			{
-				tag.Contents.AddText("", false);
-				return tag;
-			}
-			if (string.IsNullOrEmpty(AText))
-			{
-				AText = Text;
-			}
-			tag.Contents.AddText(AText, false);
-			return tag;
+			return Units.GridCommon.RenderCell(Header, Visible, AText, Text);
 		}
 	}
 }

@@ -38,22 +38,7 @@ namespace Torrerix.Intraweb
 			{
 				AValue = 1;
 			}
-			int LOld = FCells != null ? FCells.Length : 0;
-			for (int f = AValue; f < LOld; f++)
-			{
-				for (int c = 0; c <= (FCells[f] != null ? FCells[f].Length : 0) - 1; c++)
-				{
-					if (FCells[f][c] != null)
-					{
-						FCellCollection.Delete(FCells[f][c].Index);
-					}
-				}
-			}
-			Array.Resize(ref FCells, AValue);
-			for (int f = LOld; f < AValue; f++)
-			{
-				FCells[f] = new GridCell[FColumnCount];
-			}
+			Units.GridCommon.ResizeRows(ref FCells, FColumnCount, FCellCollection, AValue);
 			FRowCount = AValue;
 			Invalidate();
 		}

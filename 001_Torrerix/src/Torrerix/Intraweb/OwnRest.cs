@@ -225,29 +225,7 @@ namespace Torrerix.Intraweb
 		/// <summary>Resizes the grid to AValue rows; cells of the rows dropped are freed.</summary>
 		protected internal void SetRowCount([In] int AValue)
 		{
-			if (AValue != FRowCount && AValue > 0)
-			{
-				if (!IsDesignMode)
-				{
-					int LOld = FCells != null ? FCells.Length : 0;
-					for (int i = AValue; i < LOld; i++)
-					{
-						for (int j = 0; j < (FCells[i] != null ? FCells[i].Length : 0); j++)
-						{
-							if (FCells[i][j] != null)
-							{
-								FCellCollection.Delete(FCells[i][j].Index);
-							}
-						}
-					}
-					System.Array.Resize(ref FCells, AValue);
-					for (int i = LOld; i < AValue; i++)
-					{
-						FCells[i] = new GridCell32[FColumnCount];
-					}
-				}
-				FRowCount = AValue;
-			}
+			GridCommon.SetRowCount(this, ref FCells, ref FRowCount, FColumnCount, FCellCollection, AValue);
 		}
 	}
 
@@ -281,29 +259,7 @@ namespace Torrerix.Intraweb
 		/// <summary>Resizes the grid to AValue rows; cells of the rows dropped are freed.</summary>
 		protected internal void SetRowCount([In] int AValue)
 		{
-			if (AValue != FRowCount && AValue > 0)
-			{
-				if (!IsDesignMode)
-				{
-					int LOld = FCells != null ? FCells.Length : 0;
-					for (int i = AValue; i < LOld; i++)
-					{
-						for (int j = 0; j < (FCells[i] != null ? FCells[i].Length : 0); j++)
-						{
-							if (FCells[i][j] != null)
-							{
-								FCellCollection.Delete(FCells[i][j].Index);
-							}
-						}
-					}
-					System.Array.Resize(ref FCells, AValue);
-					for (int i = LOld; i < AValue; i++)
-					{
-						FCells[i] = new GridCellWAP[FColumnCount];
-					}
-				}
-				FRowCount = AValue;
-			}
+			GridCommon.SetRowCount(this, ref FCells, ref FRowCount, FColumnCount, FCellCollection, AValue);
 		}
 	}
 
@@ -315,18 +271,7 @@ namespace Torrerix.Intraweb
 		/// </summary>
 		public virtual HTMLTag RenderSelf(CustomGrid32 AGrid, int ARow, int AColumn, Component32Context AContext, string AText)
 		{
-			HTMLTag tag = new HTMLTag(Header && Visible ? "TH" : "TD", null, 0);
-			if (!Visible)
-			{
-				tag.Contents.AddText("", false);
-				return tag;
-			}
-			if (string.IsNullOrEmpty(AText))
-			{
-				AText = Text;
-			}
-			tag.Contents.AddText(AText, false);
-			return tag;
+			return GridCommon.RenderCell(Header, Visible, AText, Text);
 		}
 	}
 
