@@ -14,10 +14,13 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla {
     using System.Xml.Xsl;
 
     public partial class HTMLEditorPlusForm : System.Windows.Forms.Form,  IToolboxUser {
+        private Torrerix.IntraWeb.Studio.HTMLEditorMozilla.TagButtons.GlobalAttributesButtons GlobalArttributesControl;
+        private Torrerix.IntraWeb.Studio.HTMLEditorMozilla.TagButtons.LanguagesButtons LanguagesArttributesControl;
         private ButtonItem itemAbbr;
         private ButtonItem itemAcronym;
         private ButtonItem itemJS;
         private TextBoxItem textBoxItem3;
+        private HTMLEditorPlus2 editor;
         private System.Windows.Forms.ToolStripSeparator itemContextCutDelimiter;
         private System.Windows.Forms.ToolStripSeparator itemContextHyperlinkDelimiter;
         private ButtonItem itemLocale;
