@@ -96,7 +96,7 @@ namespace Torrerix.IntraWeb.Studio.DBCheck {
                         LChanged = true;
                         continue;
                     }
-                    List<string> LColumns = ReadNames("SELECT TRIM(RDB$FIELD_NAME) FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = '" + LTable[0] + "'", LTran);
+                    List<string> LColumns = ReadNames("SELECT TRIM(RDB$FIELD_NAME) FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = @ARELATION", LTran, LTable[0]);
                     for (int i = 1; i < LTable.Length; i++) {
                         string[] LParts = LTable[i].Split(' ');
                         if (LColumns.Contains(LParts[0])) {
@@ -167,9 +167,12 @@ namespace Torrerix.IntraWeb.Studio.DBCheck {
             }
         }
 
-        private static List<string> ReadNames(string ASQL, FbTransaction ATransaction) {
+        private static List<string> ReadNames(string ASQL, FbTransaction ATransaction, string ARelation = null) {
             List<string> LResult = new List<string>();
             FbCommand LCmd = new FbCommand(ASQL, ATransaction.Connection, ATransaction);
+            if (ARelation != null) {
+                LCmd.Parameters.Add("@ARELATION", ARelation);
+            }
             FbDataReader LReader = LCmd.ExecuteReader();
             try {
                 while (LReader.Read()) {
