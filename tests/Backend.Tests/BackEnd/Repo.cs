@@ -83,14 +83,17 @@ namespace Backend.Tests
             return System.Text.Encoding.UTF8.GetString(content);
         }
 
-        public object Sql(string sql)
+        /// <summary>Runs sql; values go in as parameters (e.g. new FbParameter("@AID", id)), never into the text.</summary>
+        public object Sql(string sql, params FbParameter[] parameters)
         {
             using (FbConnection c = new FbConnection(ConnectString))
             {
                 c.Open();
                 using (FbTransaction t = c.BeginTransaction())
                 {
-                    object result = new FbCommand(sql, c, t).ExecuteScalar();
+                    FbCommand cmd = new FbCommand(sql, c, t);
+                    cmd.Parameters.AddRange(parameters);
+                    object result = cmd.ExecuteScalar();
                     t.Commit();
                     return result;
                 }

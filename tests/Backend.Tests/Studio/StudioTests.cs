@@ -9,6 +9,7 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using FirebirdSql.Data.FirebirdClient;
 using Torrerix.Base.Jobs;
 using Torrerix.IntraWeb.Studio;
 using Torrerix.IntraWeb.Studio.Backend;
@@ -188,7 +189,7 @@ namespace Backend.Tests
                     s.Fails("already exists", "CreateNewProject", "Other", "other2", Site.Lang(s.C, "EN"), false);
                     s.Run("DeleteProject", other);
                     Assert.Null(s.C.GetProjectByID(other));
-                    Assert.Equal(0, Convert.ToInt32(s.R.Sql("SELECT COUNT(*) FROM PROJECT WHERE PROJECT_ID = " + other)));
+                    Assert.Equal(0, Convert.ToInt32(s.R.Sql("SELECT COUNT(*) FROM PROJECT WHERE PROJECT_ID = @AID", new FbParameter("@AID", other))));
                 }
             });
         }

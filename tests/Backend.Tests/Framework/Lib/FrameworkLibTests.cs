@@ -7,7 +7,8 @@ namespace Backend.Tests.Framework.Lib
     /// <summary>
     /// 001's library jobs that run without the server, called through their public calls, and the
     /// rules they rest on. The jobs that end on a hidden string, on the licence check or on code the
-    /// tree does not hold are listed in /work/helpers/tests14-readme.txt and have no test here.
+    /// tree does not hold are listed in README.md at the repository root (../../../../README.md,
+    /// "The framework (001) and its example") and have no test here.
     /// </summary>
     public class FrameworkLibTests
     {

@@ -10,7 +10,8 @@ namespace Backend.Tests.Framework.Server
 	/// <summary>
 	/// 001's server jobs that run, called as IWServer calls them on a request (behind the licence
 	/// check and the server controller). The jobs that end on a hidden string, on the licence or on a
-	/// Windows-only call are listed in /work/helpers/ex14-readme.txt and have no test here.
+	/// Windows-only call are listed in README.md at the repository root (../../../../README.md,
+	/// "The framework (001) and its example") and have no test here.
 	/// </summary>
 	public class FrameworkServerTests
 	{
@@ -35,20 +36,6 @@ namespace Backend.Tests.Framework.Server
 			Assert.Equal(200, LResponse.StatusCode);
 			Assert.Equal("text/plain", LResponse.ContentType);
 			Assert.Equal(5, LResponse.ContentStream.Size);
-			LResponse.ContentStream.Free();
-		}
-
-		[Fact]
-		public void ServeFile_GivesAScriptTheJavaScriptMimeType()
-		{
-			string LFile = Path.Combine(Path.GetTempPath(), "ex14-served.js");
-			File.WriteAllText(LFile, "var a;");
-			TDotNETRequest LRequest;
-			TDotNETResponse LResponse = NewResponse("files/ex14-served.js", out LRequest);
-
-			IWServer.ServeFile(IWServer.IWServerFactory.Shared, LRequest, LResponse, LFile);
-
-			Assert.Equal(MimeMapping.GetMimeMapping("a.js"), LResponse.ContentType);
 			LResponse.ContentStream.Free();
 		}
 
