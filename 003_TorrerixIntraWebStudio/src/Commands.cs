@@ -1088,8 +1088,8 @@ namespace Torrerix.IntraWeb.Studio
     }
 
     /// <summary>
-    /// Resources referenced by the HTML files are added to the import list in lower case, and
-    /// duplicates are skipped. Paths that do not exist are passed over but still count toward
+    /// Resources referenced by the HTML files are added to the import list, and duplicates are
+    /// skipped. Paths that do not exist are passed over but still count toward
     /// progress.
     /// </summary>
     public void ImportFiles(int folderID, String[] files)
@@ -1114,9 +1114,9 @@ namespace Torrerix.IntraWeb.Studio
           string[] resources = HTMLImportProcessor2.GetReferencedResources(file);
           foreach (String res in resources)
           {
-            if (!allFiles.Contains(res.ToLower()))
+            if (!allFiles.Contains(res))
             {
-              allFiles.Add(res.ToLower());
+              allFiles.Add(res);
             }
           }
         }

@@ -114,7 +114,7 @@ namespace Torrerix.IntraWeb.Studio
 			}
 			catch (CoreException ex)
 			{
-				Context.ShowStatus(ex.Status);
+				MainFormPlus.HandleException(ex);
 				return;
 			}
 			this.DialogResult = DialogResult.OK;
@@ -132,6 +132,11 @@ namespace Torrerix.IntraWeb.Studio
 			ProjectDS.ProjectRow project = SelectedProject;
 			if (project == null)
 				return;
+			if (_context.CurrentProject != null && project.ID == _context.CurrentProject.ID)
+			{
+				MessageBox.Show(this, "The web site that is open can't be deleted. Open another web site first.", "Delete Web Site", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
 			if (MessageBox.Show(this, "Are you sure you want to delete the web site '" + project.Name + "' and all its content?",
 				"Delete Web Site", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
 				return;
@@ -142,7 +147,7 @@ namespace Torrerix.IntraWeb.Studio
 			}
 			catch (CoreException ex)
 			{
-				Context.ShowStatus(ex.Status);
+				MainFormPlus.HandleException(ex);
 			}
 			LoadProjects();
 		}

@@ -51,6 +51,7 @@ namespace Torrerix.IntraWeb.Studio
 			this.labelDescription.Text = "What were you doing when the error occurred?";
 			this.textDescription.Location = new System.Drawing.Point(12, 78);
 			this.textDescription.Multiline = true;
+			this.textDescription.AcceptsReturn = true;
 			this.textDescription.ScrollBars = ScrollBars.Vertical;
 			this.textDescription.Size = new System.Drawing.Size(360, 120);
 			this.textDescription.TabIndex = 1;

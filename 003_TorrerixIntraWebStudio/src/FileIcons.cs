@@ -57,7 +57,12 @@ namespace Torrerix.IntraWeb.Studio {
       int Result = -1;
       Object o = ExtensionList[AExtension];
       if (o == null) {
-        Result = AddIcon(AExtension);
+        try {
+          Result = AddIcon(AExtension);
+        } catch (DllNotFoundException) {
+          // No Windows shell on this system.
+          Result = ImageIndex_Binary;
+        }
         ExtensionList.Add(AExtension, Result);
       } else {
         Result = (int) o;
@@ -68,9 +73,14 @@ namespace Torrerix.IntraWeb.Studio {
     private static string GetRealTypeName(string AExtension) {
       SHFILEINFO FileInfo = new SHFILEINFO();
 
+      try {
       Win32.SHGetFileInfo(AExtension, 0, ref FileInfo,
       (uint)Marshal.SizeOf(FileInfo),
       Win32.SHGFI_TYPENAME | Win32.SHGFI_USEFILEATTRIBUTES);
+      } catch (DllNotFoundException) {
+        // No Windows shell on this system.
+        FileInfo.szTypeName = "";
+      }
 
       // When the shell knows no type name, ".xyz" becomes "xyz File"; a name without a leading
       // character loses its first letter.

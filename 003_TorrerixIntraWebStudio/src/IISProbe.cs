@@ -69,7 +69,7 @@ namespace Torrerix.IntraWeb.Studio
 			}
 			catch (CoreException ex)
 			{
-				Context.ShowStatus(ex.Status);
+				MainFormPlus.HandleException(ex);
 			}
 
 			MessageBox.Show(parentForm, "The publishing location was tested successfully.", "Publishing location test",

@@ -188,12 +188,20 @@ namespace Torrerix.IntraWeb.Studio
 
             if (!File.Exists(AConnection.Name))
                 CreateRepository(AConnection.Name, connectString);
+            string userName = AUserName != null ? AUserName : StandAloneUser;
+            string password = APassword != null ? APassword : StandAloneUser;
+
+            // The open repository is let go only once the new file lets the user in.
+            BackEnd check = new BackEnd(LicenseManager.Configuration);
+            check.SetConnectString(connectString);
+            int userID;
+            check.LogOn(userName, password, out userID).Check();
 
             _context.LogOff();
             FillFolderTree();
 
             _context.SetupBackend(connectString);
-            _context.Commands.ExecAsyncCommand("Login", AProgressMonitor, AUserName != null ? AUserName : StandAloneUser, APassword != null ? APassword : StandAloneUser);
+            _context.Commands.ExecAsyncCommand("Login", AProgressMonitor, userName, password);
 
             this.Text = "IntraWeb Studio - " + AConnection.Name;
         }
@@ -357,6 +365,9 @@ namespace Torrerix.IntraWeb.Studio
             finally
             {
                 lvFiles.EndUpdate();
+                // Documents no longer listed (another folder or web site) are no longer selected.
+                if (lvFiles.SelectedItems.Count != selected.Count)
+                    lvFiles_SelectedIndexChanged(lvFiles, EventArgs.Empty);
             }
         }
 

@@ -94,7 +94,7 @@ namespace Torrerix.IntraWeb.Studio
 			}
 			catch (CoreException ex)
 			{
-				Context.ShowStatus(ex.Status);
+				MainFormPlus.HandleException(ex);
 				return;
 			}
 			this.DialogResult = DialogResult.OK;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Torrerix.Base;
@@ -142,7 +143,7 @@ namespace Torrerix.IntraWeb.Studio
 			}
 			catch (CoreException ex)
 			{
-				Context.ShowStatus(ex.Status);
+				MainFormPlus.HandleException(ex);
 			}
 		}
 
@@ -154,9 +155,16 @@ namespace Torrerix.IntraWeb.Studio
 			}
 			catch (CoreException ex)
 			{
-				Context.ShowStatus(ex.Status);
+				MainFormPlus.HandleException(ex);
 			}
+			// Ticks not yet saved stay as the user left them.
+			Dictionary<int, bool> ticks = new Dictionary<int, bool>();
+			for (int i = 0; i < listLanguages.Items.Count; i++)
+				ticks[((LanguageItem)listLanguages.Items[i]).Row.ID] = listLanguages.GetItemChecked(i);
 			LoadLanguages();
+			for (int i = 0; i < listLanguages.Items.Count; i++)
+				if (ticks.ContainsKey(((LanguageItem)listLanguages.Items[i]).Row.ID))
+					listLanguages.SetItemChecked(i, ticks[((LanguageItem)listLanguages.Items[i]).Row.ID]);
 		}
 
 		private void buttonOK_Click(object sender, EventArgs e)
@@ -174,7 +182,7 @@ namespace Torrerix.IntraWeb.Studio
 			}
 			catch (CoreException ex)
 			{
-				Context.ShowStatus(ex.Status);
+				MainFormPlus.HandleException(ex);
 				LoadLanguages();
 				return;
 			}

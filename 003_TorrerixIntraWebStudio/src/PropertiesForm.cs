@@ -288,8 +288,30 @@ namespace Torrerix.IntraWeb.Studio
 
 		#region Saving
 
+		/// <summary>The message of the New dialogs for a web-site or folder name they refuse, else null.</summary>
+		private string CheckName(Field f)
+		{
+			string name = f.Editor.Text.Trim();
+			if (f.Column == "ShortName" && (name == "" || !Context.IsValidShortProjectName(name)))
+				return "Please enter a valid short name (no spaces).";
+			if (f.Column == "Name" && _row is ProjectDS.ProjectRow && (name == "" || !Context.IsValidProjectName(name)))
+				return "Please enter a valid name.";
+			if (f.Column == "Name" && _row is ProjectDS.FolderRow && (name == "" || !Context.IsValidFolderName(name)))
+				return "Please enter a valid folder name.";
+			return null;
+		}
+
 		private void butnOK_Click(object sender, EventArgs e)
 		{
+			foreach (Field f in _fields)
+			{
+				string message = CheckName(f);
+				if (message != null)
+				{
+					MessageBox.Show(this, message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
+			}
 			try
 			{
 				foreach (Field f in _fields)
@@ -344,7 +366,7 @@ namespace Torrerix.IntraWeb.Studio
 			}
 			catch (CoreException ex)
 			{
-				Context.ShowStatus(ex.Status);
+				MainFormPlus.HandleException(ex);
 				_updateDS.RejectChanges();
 				return;
 			}

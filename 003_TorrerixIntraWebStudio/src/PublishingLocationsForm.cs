@@ -142,7 +142,7 @@ namespace Torrerix.IntraWeb.Studio
 			}
 			catch (CoreException ex)
 			{
-				Context.ShowStatus(ex.Status);
+				MainFormPlus.HandleException(ex);
 			}
 			LoadLocations();
 		}
@@ -158,7 +158,7 @@ namespace Torrerix.IntraWeb.Studio
 			}
 			catch (CoreException ex)
 			{
-				Context.ShowStatus(ex.Status);
+				MainFormPlus.HandleException(ex);
 			}
 			LoadLocations();
 		}

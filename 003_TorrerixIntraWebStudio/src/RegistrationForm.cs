@@ -118,7 +118,7 @@ namespace Torrerix.IntraWeb.Studio
 			}
 			catch (CoreException ex)
 			{
-				Context.ShowStatus(ex.Status);
+				MainFormPlus.HandleException(ex);
 				return;
 			}
 

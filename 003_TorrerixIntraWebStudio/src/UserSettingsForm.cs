@@ -120,6 +120,8 @@ namespace Torrerix.IntraWeb.Studio
 			form.textEMail.Text = user.IsEmailNull() ? "" : user.Email;
 			form.textPassword.Text = user.IsPasswordNull() ? "" : user.Password;
 			form.textConfirm.Text = form.textPassword.Text;
+			// The stand-alone start always logs in with its fixed account, so its password stays.
+			form.textPassword.Enabled = form.textConfirm.Enabled = !LicenseManager.Configuration.StandAlone;
 
 			if (form.ShowDialog(MainFormPlus.GetFormMain()) == DialogResult.OK)
 			{
@@ -134,7 +136,7 @@ namespace Torrerix.IntraWeb.Studio
 				}
 				catch (CoreException ex)
 				{
-					Context.ShowStatus(ex.Status);
+					MainFormPlus.HandleException(ex);
 				}
 			}
 		}

@@ -160,7 +160,7 @@ namespace Torrerix.IntraWeb.Studio.Wizards
 			}
 			catch (CoreException ce)
 			{
-				Context.ShowStatus(ce.Status);
+				MainFormPlus.HandleException(ce);
 			}
 		}
 	}
