@@ -365,8 +365,9 @@ namespace Torrerix.IntraWeb.Studio
             finally
             {
                 lvFiles.EndUpdate();
-                // Documents no longer listed (another folder or web site) are no longer selected.
-                if (lvFiles.SelectedItems.Count != selected.Count)
+                // Documents no longer listed (another folder or web site) are no longer selected,
+                // and with none selected the language list is empty.
+                if (selected.Count == 0 || lvFiles.SelectedItems.Count != selected.Count)
                     lvFiles_SelectedIndexChanged(lvFiles, EventArgs.Empty);
             }
         }
