@@ -156,8 +156,6 @@ namespace DevComponents.DotNetBar
 
         public event EventHandler Click;
 
-        public void RaiseClick() { OnClick(EventArgs.Empty); }
-
         protected virtual void OnClick(EventArgs e)
         {
             if (Click != null) Click(this, e);
@@ -415,6 +413,9 @@ namespace DevComponents.DotNetBar
             box.DropDown += (s, e) => { if (ExpandChange != null) ExpandChange(this, e); };
             box.DropDownClosed += (s, e) => { if (ExpandChange != null) ExpandChange(this, e); };
             box.TextChanged += (s, e) => { if (TextChanged != null) TextChanged(this, e); };
+            // A choice the user commits in the list (the shown entry again included) is the item's Click. Mono's
+            // DropDownList raises TextChanged only when the program sets the selection, never for a pick.
+            box.ComboBox.SelectionChangeCommitted += (s, e) => OnClick(e);
         }
 
         private ComboBox Box { get { return ((ToolStripComboBox)View).ComboBox; } }

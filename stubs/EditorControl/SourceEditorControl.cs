@@ -42,8 +42,6 @@ namespace EditorControl
             ContextMenu = new ContextMenu();
         }
 
-        public string BaseURI { get { return _baseUri; } }
-
         protected override void OnTextChanged(EventArgs e)
         {
             if (!_settingSource)
