@@ -15,6 +15,9 @@ namespace Torrerix.IntraWeb.Studio
 {
     public partial class MainFormPlus : System.Windows.Forms.Form
     {
+        /// <summary>The connect string of the repository that is open.</summary>
+        private string _connectString;
+
         /// <summary>
         /// A personal repository is an embedded Firebird database file; {0} is its path.
         /// </summary>
@@ -191,11 +194,15 @@ namespace Torrerix.IntraWeb.Studio
             string userName = AUserName != null ? AUserName : StandAloneUser;
             string password = APassword != null ? APassword : StandAloneUser;
 
-            // The open repository is let go only once the new file lets the user in.
+            // The open repository is let go only once the new file lets the user in. Every back end
+            // shares one connect string, so a refusal puts back the one of the open repository.
             BackEnd check = new BackEnd(LicenseManager.Configuration);
             check.SetConnectString(connectString);
             int userID;
-            check.LogOn(userName, password, out userID).Check();
+            Status status = check.LogOn(userName, password, out userID);
+            if (!status.IsOK && _connectString != null)
+                check.SetConnectString(_connectString);
+            status.Check();
 
             _context.LogOff();
             FillFolderTree();
@@ -203,6 +210,7 @@ namespace Torrerix.IntraWeb.Studio
             _context.SetupBackend(connectString);
             _context.Commands.ExecAsyncCommand("Login", AProgressMonitor, userName, password);
 
+            _connectString = connectString;
             this.Text = "IntraWeb Studio - " + AConnection.Name;
         }
 
