@@ -302,7 +302,8 @@ namespace Backend.Tests
             {
                 using (Site s = new Site())
                 {
-                    string dir = Path.Combine(s.R.Dir, "import");
+                    // A capital letter in the page's folder: the linked image's path keeps its case (issue 17).
+                    string dir = Path.Combine(s.R.Dir, "Import");
                     Directory.CreateDirectory(Path.Combine(dir, "img"));
                     File.WriteAllBytes(Path.Combine(dir, "img", "logo.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 });
                     string page = Path.Combine(dir, "page.html");
@@ -538,6 +539,84 @@ namespace Backend.Tests
                     Assert.Contains("Message:          Table is gone", details);
                     Assert.Contains("at Repo.Load()", details);
                     Assert.Contains("at Repo.Open()", details);
+                }
+            });
+        }
+
+        // ---- issue 17: stand-alone password, dialogs' errors ----
+
+        [Fact]
+        public void UserSettingsKeepTheStandAlonePassword()
+        {
+            Studio.Within(60, () =>
+            {
+                using (Repo r = new Repo(logOn: false))
+                {
+                    Context c;
+                    using (MainFormPlus f = Studio.Start(r, out c))
+                    {
+                        // User Settings: a new password typed into the boxes that take typing, then OK.
+                        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+                        timer.Tick += delegate
+                        {
+                            UserSettingsForm dlg = Application.OpenForms.OfType<UserSettingsForm>().FirstOrDefault();
+                            if (dlg == null) return;
+                            timer.Stop();
+                            foreach (string box in new[] { "textPassword", "textConfirm" })
+                                if (Studio.Field<TextBox>(dlg, box).Enabled)
+                                    Studio.Field<TextBox>(dlg, box).Text = "changed";
+                            Studio.Field<Button>(dlg, "butnOK").PerformClick();
+                        };
+                        timer.Start();
+                        Studio.Call(f, "ExecCommandUserSettings");
+                        timer.Dispose();
+
+                        // The next start logs in with the stand-alone account.
+                        f.SelectConnection(new PersonalConnection(Path.Combine(r.Dir, "Repository.fdb")), null, null, null);
+                        Assert.True(c.IsAuthenticated);
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void NewFolderWizardShowsTheBackEndsError()
+        {
+            Studio.Within(60, () =>
+            {
+                using (Repo r = new Repo(logOn: false))
+                {
+                    Context c;
+                    using (MainFormPlus f = Studio.Start(r, out c))
+                    {
+                        string shown = null;
+                        bool finished = false;
+                        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+                        timer.Tick += delegate
+                        {
+                            ErrorHandlerForm error = Application.OpenForms.OfType<ErrorHandlerForm>().FirstOrDefault();
+                            if (error != null)
+                            {
+                                timer.Stop();
+                                shown = error.Message;
+                                error.DialogResult = DialogResult.Cancel;
+                                return;
+                            }
+                            Torrerix.IntraWeb.Studio.Wizards.NewFolder w = Application.OpenForms.OfType<Torrerix.IntraWeb.Studio.Wizards.NewFolder>().FirstOrDefault();
+                            if (w == null || finished) return;
+                            finished = true;
+                            // A name longer than the repository's column, then Finish.
+                            Studio.Field<TextBox>(w, "textName").Text = new string('n', 300);
+                            Button finish = Studio.Field<Torrerix.Base.Wizard.Wizard>(w, "wizard1").Controls.OfType<Button>().Single(b => b.Text == "&Finish");
+                            w.BeginInvoke((Action)finish.PerformClick);
+                        };
+                        timer.Start();
+                        Studio.Call(f, "ExecCommandNewFolder");
+                        timer.Dispose();
+
+                        Assert.NotNull(shown);
+                        Assert.Contains("truncation", shown);
+                    }
                 }
             });
         }
