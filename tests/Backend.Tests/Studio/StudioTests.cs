@@ -543,7 +543,7 @@ namespace Backend.Tests
             });
         }
 
-        // ---- issue 17: stand-alone password, dialogs' errors ----
+        // ---- issue 17: stand-alone password, dialogs' errors, a bad repository file ----
 
         [Fact]
         public void UserSettingsKeepTheStandAlonePassword()
@@ -616,6 +616,32 @@ namespace Backend.Tests
 
                         Assert.NotNull(shown);
                         Assert.Contains("truncation", shown);
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void BadRepositoryFileLeavesTheOpenOneInUse()
+        {
+            Studio.Within(60, () =>
+            {
+                using (Repo r = new Repo(logOn: false))
+                {
+                    Context c;
+                    using (MainFormPlus f = Studio.Start(r, out c))
+                    {
+                        string title = f.Text;
+                        string bad = Path.Combine(r.Dir, "notes.fdb");
+                        File.WriteAllText(bad, "not a repository");
+
+                        // Open Repository on that file.
+                        Assert.ThrowsAny<Exception>(() => f.SelectConnection(new PersonalConnection(bad), null, null, null));
+
+                        Assert.Equal(title, f.Text);
+                        Assert.Equal("Site", c.CurrentProject?.Name);
+                        int news = (int)c.Commands.ExecAsyncCommand("CreateNewFolder", c.GetRootFolder().ID, "news");
+                        Assert.Equal("news", c.GetFolderByID(news).Name);
                     }
                 }
             });
