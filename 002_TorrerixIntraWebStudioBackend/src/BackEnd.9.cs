@@ -676,31 +676,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 			DocInfo doc = GetDocumentByName(AFolderID, GetProject(AProjectID).DefaultDocumentName ?? "", false);
 			if ((doc == null) && !GetFolder(AFolderID).OrderFilesByName)
 			{
-				int id = -1;
-				FbConnection con = GetConnection();
-				try
-				{
-					FbTransaction trans = con.BeginTransaction();
-					try
-					{
-						FbCommand cmd = new FbCommand("SELECT DOC_ID FROM DOC WHERE FOLDER = @AFOLDER AND INDEXVALUE = 1", con, trans);
-						cmd.Parameters.Add("@AFOLDER", AFolderID);
-						object value = cmd.ExecuteScalar();
-						cmd.Dispose();
-						if ((value != null) && !(value is DBNull))
-							id = Convert.ToInt32(value);
-						trans.Commit();
-					}
-					catch
-					{
-						trans.Rollback();
-						throw;
-					}
-				}
-				finally
-				{
-					CloseConnection(con);
-				}
+				int id = GetIntValue("SELECT DOC_ID FROM DOC WHERE FOLDER = @AFOLDER AND INDEXVALUE = 1", new FbParameter("@AFOLDER", AFolderID));
 				if (id != -1)
 					doc = GetDoc(id);
 			}

@@ -377,13 +377,14 @@ namespace Torrerix.IntraWeb.Studio.Backend {
             return Result;
         }
 
-        public int GetIntValue(string AQuery) {
+        public int GetIntValue(string AQuery, params FbParameter[] AParameters) {
             int Result = -1;
             FbConnection StorageConnection = GetConnection();
             try {
                 FbTransaction AOpsTransaction = StorageConnection.BeginTransaction();
                 try {
                     FbCommand ACommand = new FbCommand(AQuery, StorageConnection, AOpsTransaction);
+                    ACommand.Parameters.AddRange(AParameters);
                     FbDataReader AReader = ACommand.ExecuteReader();
                     try {
                         if (AReader.Read() && (!AReader.IsDBNull(0))) {
