@@ -429,7 +429,7 @@ namespace DevComponents.DotNetBar
         public object SelectedItem { get { return Box.SelectedItem; } set { Box.SelectedItem = value; } }
         public int SelectedIndex { get { return Box.SelectedIndex; } set { Box.SelectedIndex = value; } }
         public int ComboWidth { get { return View.Width; } set { View.AutoSize = false; View.Width = value; } }
-        public int ItemHeight { get { return Box.ItemHeight; } set { Box.ItemHeight = value; } }
+        public int ItemHeight { get; set; }
         public bool Expanded { get { return Box.DroppedDown; } set { Box.DroppedDown = value; } }
 
         /// <summary>When set, the combo lists the installed fonts as ComboItems carrying FontName.</summary>
