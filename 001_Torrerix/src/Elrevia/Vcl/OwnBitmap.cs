@@ -65,14 +65,19 @@ public partial class TBitmap {
       tagDIBSECTION dib = image.Dib;
       dib.Normalize();
       if (dib.dsBmih.biSize == 0) {
-        dib.dsBmih.biSize = (uint)Marshal.SizeOf(typeof(tagBITMAPINFOHEADER));
-        dib.dsBmih.biWidth = dib.dsBm.bmWidth;
-        dib.dsBmih.biHeight = dib.dsBm.bmHeight;
-        dib.dsBmih.biPlanes = 1;
-        dib.dsBmih.biBitCount = (ushort)(dib.dsBm.bmBitsPixel * dib.dsBm.bmPlanes);
+        DescribeAsDib(ref dib);
       }
       CreateDibSection(image.BitmapHandle, image.Palette, dib);
     }
+  }
+
+  // The DIB header for the bitmap's own size and colour depth.
+  static void DescribeAsDib(ref tagDIBSECTION dib) {
+    dib.dsBmih.biSize = (uint)Marshal.SizeOf(typeof(tagBITMAPINFOHEADER));
+    dib.dsBmih.biWidth = dib.dsBm.bmWidth;
+    dib.dsBmih.biHeight = dib.dsBm.bmHeight;
+    dib.dsBmih.biPlanes = 1;
+    dib.dsBmih.biBitCount = (ushort)(dib.dsBm.bmBitsPixel * dib.dsBm.bmPlanes);
   }
 
   // A System.Drawing bitmap turned into a GDI bitmap handle and its DIB description.
@@ -131,11 +136,7 @@ public partial class TBitmap {
     if (Value == Elrevia.Vcl.TBitmapHandleType.bmDDB) {
       dib.dsBmih.biSize = 0;
     } else {
-      dib.dsBmih.biSize = (uint)Marshal.SizeOf(typeof(tagBITMAPINFOHEADER));
-      dib.dsBmih.biWidth = dib.dsBm.bmWidth;
-      dib.dsBmih.biHeight = dib.dsBm.bmHeight;
-      dib.dsBmih.biPlanes = 1;
-      dib.dsBmih.biBitCount = (ushort)(dib.dsBm.bmBitsPixel * dib.dsBm.bmPlanes);
+      DescribeAsDib(ref dib);
     }
     CreateDibSection(image.BitmapHandle, image.Palette, dib);
     Changed(this);
@@ -207,10 +208,7 @@ public partial class TBitmap {
     tagDIBSECTION dib = image.Dib;
     dib.Normalize();
     ushort[] bitCounts = new ushort[] { 0, 1, 4, 8, 16, 16, 24, 32 };
-    dib.dsBmih.biSize = (uint)Marshal.SizeOf(typeof(tagBITMAPINFOHEADER));
-    dib.dsBmih.biWidth = dib.dsBm.bmWidth;
-    dib.dsBmih.biHeight = dib.dsBm.bmHeight;
-    dib.dsBmih.biPlanes = 1;
+    DescribeAsDib(ref dib);
     dib.dsBmih.biBitCount = bitCounts[(int)Value];
     dib.dsBmih.biClrUsed = 0;
     dib.dsBmih.biCompression = 0;

@@ -280,14 +280,20 @@ namespace Torrerix.Intraweb
 		/// <summary>The IMG tag showing AURL, with the alternate text and, when UseSize, the control's size.</summary>
 		protected internal HTMLTag ImageHTML(BaseHTMLComponentContext AContext, string AURL)
 		{
+			return ImageTag(AURL, AltText, UseSize, Width, Height);
+		}
+
+		/// <summary>The IMG tag showing AURL with AAltText and, when AUseSize, the given size; CustomImage32 shows its image with it too.</summary>
+		internal static HTMLTag ImageTag(string AURL, string AAltText, bool AUseSize, int AWidth, int AHeight)
+		{
 			HTMLTag Result = new HTMLTag("IMG", null, 0);
 			Result.AddStringParam("SRC", AURL);
-			Result.AddStringParam("ALT", AltText);
+			Result.AddStringParam("ALT", AAltText);
 			Result.AddIntegerParam("BORDER", 0);
-			if (UseSize)
+			if (AUseSize)
 			{
-				Result.AddIntegerParam("WIDTH", Width);
-				Result.AddIntegerParam("HEIGHT", Height);
+				Result.AddIntegerParam("WIDTH", AWidth);
+				Result.AddIntegerParam("HEIGHT", AHeight);
 			}
 			return Result;
 		}
@@ -298,16 +304,7 @@ namespace Torrerix.Intraweb
 		/// <summary>The IMG tag showing AURL, with the alternate text and, when UseSize, the control's size.</summary>
 		protected internal HTMLTag ImageHTML(string AURL)
 		{
-			HTMLTag Result = new HTMLTag("IMG", null, 0);
-			Result.AddStringParam("SRC", AURL);
-			Result.AddStringParam("ALT", AltText);
-			Result.AddIntegerParam("BORDER", 0);
-			if (UseSize)
-			{
-				Result.AddIntegerParam("WIDTH", Width);
-				Result.AddIntegerParam("HEIGHT", Height);
-			}
-			return Result;
+			return CustomImage.ImageTag(AURL, AltText, UseSize, Width, Height);
 		}
 	}
 
