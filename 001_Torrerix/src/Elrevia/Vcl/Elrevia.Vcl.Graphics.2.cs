@@ -972,11 +972,10 @@ namespace Elrevia.Vcl
         {
             // Each field is shifted by a different amount before the XOR, so that equal values in
             // different fields do not cancel each other out. The hash uses the same fields that
-            // Equals compares, FontHandle included.
+            // Equals compares, so FontHandle is left out.
             int num1 = this.Height ^ (((int) ((sbyte) ((byte) this.Pitch))) << 1) ^ (((int) ((byte) this.Style)) << 2);
             num1 = num1 ^ (((int) ((byte) this.Charset)) << 3);
             long num2 = num1 ^ (this.Orientation << 4);
-            num2 = num2 ^ ((long) ((ulong) (this.FontHandle << 5)));
             // Name must not be null here.
             long num3 = this.Name.GetHashCode();
             return (int) (num2 ^ num3);
@@ -989,12 +988,12 @@ namespace Elrevia.Vcl
             if (Value is TFontData)
             {
                 TFontData data1 = (TFontData) Value;
-                // FontHandle takes part in the comparison, so a clone, whose handle has been
-                // cleared, differs from a source that has a handle.
+                // FontHandle takes no part in the comparison, so a clone, whose handle has been
+                // cleared, still matches a source that has a handle.
                 flag1 = (this.Height == data1.Height) && (this.Style == data1.Style) && (this.Charset == data1.Charset)
                     && (this.Pitch == data1.Pitch)
                     && (Elrevia.Delphi.Units.System.CompareStrings(this.Name, data1.Name) == 0)
-                    && (this.Orientation == data1.Orientation) && (this.FontHandle == data1.FontHandle);
+                    && (this.Orientation == data1.Orientation);
             }
             return flag1;
         }
