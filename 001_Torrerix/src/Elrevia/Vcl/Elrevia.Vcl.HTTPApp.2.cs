@@ -308,8 +308,8 @@ public class TContentParser : TAbstractContentParser, System.IDisposable {
   /// </summary>
   public virtual void Dispose() {
     if (!Disposed_) {
-      ContentFields.Free();
-      Files.Free();
+      ContentFields?.Free();
+      Files?.Free();
       // Set after both frees, so a second Dispose call skips them.
       Disposed_ = true;
     }
