@@ -108,7 +108,7 @@ public TFileStream([global::System.Runtime.InteropServices.InAttribute] string F
 				
 				case 64:
 				{
-					Fileshare = global::System.IO.FileShare.None;
+					Fileshare = global::System.IO.FileShare.ReadWrite;
 					break;
 				}
 				
