@@ -4,10 +4,12 @@ namespace Elrevia.Vcl
     using Elrevia.Delphi;
 
     /// <summary>
-    /// A main-thread request. Signal is null for queued calls and set when the caller waits.
+    /// A main-thread request. Signal is null for queued calls and set when the caller waits. A
+    /// class, so the list and the waiting caller share one item and an exception stored in its
+    /// SyncRec on the main thread reaches the caller.
     /// </summary>
     [StructLayout(LayoutKind.Auto)]
-    internal struct SyncRequest
+    internal class SyncRequest
     {
         public TSynchronizeRecord SyncRec;
 

@@ -234,9 +234,9 @@ namespace Elrevia.Vcl
                 {
                     // An exception raised by the method on the main thread is rethrown here, on
                     // the calling thread. Queued calls never report one.
-                    if (ASyncRec.FSynchronizeException != null)
+                    if (LItem.SyncRec.FSynchronizeException != null)
                     {
-                        throw (Exception)ASyncRec.FSynchronizeException;
+                        throw (Exception)LItem.SyncRec.FSynchronizeException;
                     }
                 }
                 break;
@@ -407,7 +407,7 @@ namespace Elrevia.Vcl
                     {
                         Terminate();
 
-                        if (!OsThread.IsAlive) { Resume(); }
+                        while (SuspendCount > 0) { Resume(); }
                         WaitFor();
                     }
                 }
@@ -441,6 +441,7 @@ namespace Elrevia.Vcl
                         // rather than resumed.
                         if (!Started)
                         {
+                            Started = true;
                             OsThread.Start();
                         }
                         else
