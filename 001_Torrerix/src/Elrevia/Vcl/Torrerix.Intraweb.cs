@@ -415,9 +415,9 @@ namespace Torrerix.Intraweb
 		
 		protected internal object get_Current()
 		{
-			// Each Current call returns a fresh Clone of the item. Changes made through it do not
-			// reach the collection, and two reads at one position give two distinct objects.
-			object ret = collection[checked(position - 1)].Clone();
+			// Each Current call returns the stored item itself. Changes made through it reach the
+			// collection, and two reads at one position give the same object.
+			object ret = collection[checked(position - 1)];
 			return ret;
 		}
 		
