@@ -352,8 +352,8 @@ namespace Elrevia.Vcl.Units
                     int endSubField = (result == null ? 0 : result.Length) + 1;
                     int resultLength = result == null ? 0 : result.Length;
                     // Looks for this literal's display character after the previous literal. The
-                    // text before it is the subfield. If it is not found, the mask literal is
-                    // appended and the subfield runs to the end.
+                    // text before it is the subfield. If it is not found, that display character
+                    // is appended and the subfield runs to the end.
                     for (int j = lastLiteral + 1; j <= resultLength; j++)
                     {
                         if (result[j - 1] == MaskIntlLiteralToChar(EditMask[maskOffset - 1]))
@@ -363,7 +363,7 @@ namespace Elrevia.Vcl.Units
                         }
                     }
                     if (endSubField > (result == null ? 0 : result.Length))
-                        result = result + Elrevia.Delphi.Units.System.CharToString(EditMask[maskOffset - 1]);
+                        result = result + Elrevia.Delphi.Units.System.CharToString(MaskIntlLiteralToChar(EditMask[maskOffset - 1]));
                     // offset - (lastLiteral + 1) is the number of mask characters between the two
                     // literals. For mask "00/00" and "1/2", the first subfield "1" is padded to
                     // "1_/2".
