@@ -306,7 +306,7 @@ namespace Elrevia.Vcl.Units
 		public static string DupeString(string AText, int ACount)
 		{
 			int length = (AText != null) ? AText.Length : 0;
-			StringBuilder stringBuilder = new StringBuilder(length * ACount);
+			StringBuilder stringBuilder = new StringBuilder((ACount > 0) ? length * ACount : 0);
 			while (ACount > 0)
 			{
 				stringBuilder.Append(AText);
@@ -547,8 +547,8 @@ namespace Elrevia.Vcl.Units
 					if (matched >= ((SearchString != null) ? SearchString.Length : 0))
 					{
 						// A whole-word match also needs the character after it to be a
-						// non-alphanumeric one, unless no positions remain.
-						if ((Options & TStringSearchOptions.soWholeWord) == 0 || searchCount == 0 || IsWordChar(Buf[result + matched]))
+						// non-alphanumeric one, unless no positions remain or the buffer ends there.
+						if ((Options & TStringSearchOptions.soWholeWord) == 0 || searchCount == 0 || result + matched >= BufLen || IsWordChar(Buf[result + matched]))
 						{
 							return result;
 						}
