@@ -89,10 +89,10 @@ namespace Elrevia.Vcl.Units
       IntPtr hglobalAnsi = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiBytesToString(S.Data));
       try
       {
-        IntPtr position = new IntPtr(hglobalAnsi.ToInt32() + Index - 1);
+        IntPtr position = new IntPtr(hglobalAnsi.ToInt64() + Index - 1);
         // The offset Index-1 treats Index as 1-based. CharNextA steps past one character of the
         // system ANSI code page, and the pointer difference is that character's width in bytes.
-        length = Win32Native.CharNextA(position).ToInt32() - position.ToInt32();
+        length = (int) (Win32Native.CharNextA(position).ToInt64() - position.ToInt64());
       }
       finally
       {
@@ -107,7 +107,7 @@ namespace Elrevia.Vcl.Units
     {
       int num = 1;
       if (SysUtils.SysLocale.FarEast && Elrevia.Delphi.Units.System.IsBitSet(SysUtils.LeadBytes, S.Data[Index - 1], 32))
-        num = SysUtils.CharWidthAt(S, Index - 1);
+        num = SysUtils.CharWidthAt(S, Index);
       return num;
     }
 
@@ -124,7 +124,7 @@ namespace Elrevia.Vcl.Units
       // A non-lead byte, or any byte outside Far East locales, is a single-byte character, so the
       // next one starts one byte later.
       if (SysUtils.SysLocale.FarEast && Elrevia.Delphi.Units.System.IsBitSet(SysUtils.LeadBytes, S.Data[Index - 1], 32))
-        index = Index + SysUtils.CharWidthAt(S, Index - 1);
+        index = Index + SysUtils.CharWidthAt(S, Index);
       return index;
     }
 
