@@ -20,13 +20,13 @@ namespace Torrerix.Intraweb
     }
 
     /// <summary>
-    /// The property rows come from the DBNavConfirmations type, whatever the type of value, and the
+    /// The property rows come from the images value itself, and the
     /// attribute filter is passed through unchanged.
     /// </summary>
     public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, params Attribute[] attributes)
     {
       PropertyDescriptorCollection Result;
-      Result = TypeDescriptor.GetProperties(typeof(DBNavConfirmations), attributes);
+      Result = TypeDescriptor.GetProperties(value, attributes);
       return Result;
     }
 
