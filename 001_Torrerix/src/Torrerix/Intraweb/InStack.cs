@@ -262,6 +262,18 @@ namespace Torrerix.Intraweb
                     // True when any socket in the copy survived Select, meaning it became
                     // readable.
                     bool rtemp = d.Count > 0 ? true : false;
+                    if (rtemp)
+                    {
+                        if (VSocketList == null)
+                        {
+                            VSocketList = TIdSocketList.CreateSocketList(TIdSocketList.TIdSocketListMetaclass.Instance);
+                        }
+                        VSocketList.Clear();
+                        foreach (System.Net.Sockets.Socket s in d)
+                        {
+                            VSocketList.Add(s);
+                        }
+                    }
                     return rtemp;
                 }
                 finally
