@@ -12,10 +12,10 @@ namespace Torrerix.Intraweb
 {
 
 [TUnitName("Torrerix.Intraweb.BaseControlUnit")]
-public class PaintHandler {
+public abstract class PaintHandler {
   internal NETBaseControl BaseControl;
 
-  public virtual void Paint() { }
+  public abstract void Paint();
 
   internal TCanvas GetCanvas()
   {
@@ -150,7 +150,7 @@ public class PaintHandler {
     public virtual object CreateHandler(NETBaseControl AControl)
     {
       object result = null;
-      result = new PaintHandler(AControl);
+      throw new InvalidOperationException("PaintHandler is abstract; a derived class reference must create the handler.");
       return result;
     }
 
