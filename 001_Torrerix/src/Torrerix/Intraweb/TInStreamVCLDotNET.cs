@@ -125,7 +125,7 @@ namespace Torrerix.Intraweb
 
             if (c > 0)
             {
-                byte[] b = null;
+                byte[] b = new byte[c];
                 VCLStream.ReadBuffer(b, c);
 
                 result = InGlobal.BytesToString(b, TIdEncoding.enANSI);
