@@ -25,6 +25,9 @@ namespace Torrerix.Intraweb {
                 this.Handle = 0u;
             }
             else {
+                if (this.canvasGraphics != null) {
+                    this.canvasGraphics.ReleaseHdc(new IntPtr((long)this.Handle));
+                }
                 this.Handle = (uint)graphics.GetHdc().ToInt32();
             }
             this.canvasGraphics = graphics;
