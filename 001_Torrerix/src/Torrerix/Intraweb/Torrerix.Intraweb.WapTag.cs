@@ -8,18 +8,17 @@ namespace Torrerix.Intraweb
     public class WAPTag : MarkupLanguageTag
     {
         /// <summary>
-        /// Forwards to the parent when it is a WAPTag, so the value climbs to the outermost WAPTag
-        /// ancestor and this tag's own field stays unchanged.
+        /// Stores the value in this tag's own field, whether or not the parent is a WAPTag.
         /// </summary>
         internal void SetClosingTag([In] CloseTag AValue)
         {
             if (ParentElement is WAPTag)
             {
-                (ParentElement as WAPTag).ClosingTag = AValue;
+                FClosingTag = AValue;
             }
             else
             {
-                // Only a tag with no WAPTag parent stores the value itself.
+                // A tag with no WAPTag parent also stores the value itself.
                 FClosingTag = AValue;
             }
         }
@@ -34,8 +33,7 @@ namespace Torrerix.Intraweb
         [TIdentifier("CreateWAPTag")]
         public WAPTag([In] string ATag, [In, DefaultParameterValue(CloseTag.cbTrue)] CloseTag AClosingTag, [In, DefaultParameterValue(null)] MarkupLanguageElement AParentElement, [In, DefaultParameterValue(default(ScopeMode))] ScopeMode AScopeMode) : this(AParentElement)
         {
-            // Assigned straight to the field, so this constructor never forwards to a parent the
-            // way the setter does.
+            // Assigned straight to the field, as the setter does.
             FClosingTag = AClosingTag;
             AnsiString ts = new AnsiString();
             // The string is turned into bytes because Tag holds an AnsiString.
@@ -57,8 +55,7 @@ namespace Torrerix.Intraweb
             }
             get
             {
-                // Reads this tag's own field, not the ancestor's field that a set on a nested tag
-                // writes to.
+                // Reads this tag's own field, which a set on this tag writes to.
                 return FClosingTag;
             }
         }
