@@ -218,10 +218,10 @@ namespace Torrerix.IntraWeb.Studio.Backend
                 if (AAgressive)
                 {                    
                     // Deletes garbage
-                    DoUpdate("delete from deployeddoc where doc_id not in ( select distinct doc_id from docitem, doc, project where doc.doc_id = docitem.doc_id and doc.project = project.PROJECT_ID and docitem.LANGUAGE = project.DEFAULTLANGUAGE  )");
+                    DoUpdate("delete from deployeddoc where doc_id not in ( select distinct doc.doc_id from docitem, doc, project where doc.doc_id = docitem.doc_id and doc.project = project.PROJECT_ID and docitem.LANGUAGE = project.DEFAULTLANGUAGE  )");
                     // A document whose PROJECT does not match an existing project also fails this
                     // join and is deleted.
-                    DoUpdate("delete from doc         where doc_id not in ( select distinct doc_id from docitem, doc, project where doc.doc_id = docitem.doc_id and doc.project = project.PROJECT_ID and docitem.LANGUAGE = project.DEFAULTLANGUAGE  )");
+                    DoUpdate("delete from doc         where doc_id not in ( select distinct doc.doc_id from docitem, doc, project where doc.doc_id = docitem.doc_id and doc.project = project.PROJECT_ID and docitem.LANGUAGE = project.DEFAULTLANGUAGE  )");
                 }
 
                 // Cleanup templates
