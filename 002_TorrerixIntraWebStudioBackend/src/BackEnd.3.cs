@@ -993,6 +993,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 
 			public Status SetLanguage(LanguageInfo ALang)
 			{
+				int originalID = ALang.ID;
 				FbConnection connection = GetConnection();
 				try
 				{
@@ -1033,6 +1034,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 					catch
 					{
 						transaction.Rollback();
+						ALang.ID = originalID;
 						Status s = Status.ERROR;
 						s.Message = "Duplicate value";
 						return s;
