@@ -523,10 +523,9 @@ namespace Torrerix.IntraWeb.Studio.Backend {
                         LContent = _renderer.GetFileContentForRelink(docItemID);
                         break;
                     case ContentRenderType.Preview:
-                        // The renderer is built only on the first preview, when none exists yet.
-                        // It is then kept on the instance, so later calls reuse it together with
-                        // the project, deploy and current document it was created with.
-                        if (_renderer == null) {
+                        // A renderer is built for every preview, with the requested project, its
+                        // default deploy and current document. It is then kept on the instance.
+                        {
                             DeployInfo LDeployInfo = GetDefaultDeploy(projectID);
                             if (LDeployInfo == null) {
                                 // Preview needs a default publishing location. Without one, the
@@ -581,6 +580,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
                 }
                 catch {
                     LTran.Rollback();
+                    throw;
                 }
             }
             finally {
@@ -658,11 +658,11 @@ namespace Torrerix.IntraWeb.Studio.Backend {
 
                 // Skips spaces and '=' between the name and its value, so both src="a.gif" and src
                 // = "a.gif" are handled.
-                while (AContent.Substring(LStart, 1).IndexOfAny(" =".ToCharArray()) != -1) {
+                while (LStart < AContent.Length && AContent.Substring(LStart, 1).IndexOfAny(" =".ToCharArray()) != -1) {
                     LStart++;
                 }
 
-                string LTemp = AContent.Substring(LStart, 1);
+                string LTemp = LStart < AContent.Length ? AContent.Substring(LStart, 1) : "";
                 // Only values in double quotes are rewritten. Single-quoted or unquoted values are
                 // left as they are.
                 if (LTemp == "\"") {
@@ -818,7 +818,10 @@ namespace Torrerix.IntraWeb.Studio.Backend {
         private string RemoveIWSComments(string ACode) {
             int LStart = ACode.IndexOf("<!-- IWS -->");
             while (LStart != -1) {
-                int LEnd = ACode.IndexOf("<!-- /IWS -->");
+                int LEnd = ACode.IndexOf("<!-- /IWS -->", LStart);
+                if (LEnd == -1) {
+                    break;
+                }
                 ACode = ACode.Substring(0, LStart) + ACode.Substring(LEnd + 13);
                 LStart = ACode.IndexOf("<!-- IWS -->");
             }
