@@ -682,6 +682,13 @@ namespace Torrerix.IntraWeb.Studio.Backend
             {
                 throw new Exception("Internal error: can't move folder to itself.");
             }
+            int ancestorID = GetFolder(ANewParentID).ParentFolderID;
+            while (ancestorID > 0)
+            {
+                if (ancestorID == AFolderID)
+                    throw new Exception("Internal error: can't move folder into one of its subfolders.");
+                ancestorID = GetFolder(ancestorID).ParentFolderID;
+            }
             // A name clash is checked against both folders and documents in the target, because
             // the two share one namespace.
             if (GetFolder(ANewParentID, GetFolder(AFolderID).Name) != null)
