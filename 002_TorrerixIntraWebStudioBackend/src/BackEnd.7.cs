@@ -239,6 +239,10 @@ namespace Torrerix.IntraWeb.Studio.Backend
                 trans.Rollback();
                 throw; // rethrow the exception so IW deals with it
             }
+            finally
+            {
+                CloseConnection(conn);
+            }
         }
 
 		public ProjectTreeDS GetProjectTree_2(int AProjectID, int ADeployID)
@@ -268,7 +272,8 @@ namespace Torrerix.IntraWeb.Studio.Backend
 				int projectID = GetProjectIDFromFolderID(AFolderID);
                 // The tree is built against the project's default deploy, found from the folder's
                 // project.
-                int defaultDeployID = GetDefaultDeploy(projectID).ID;
+                DeployInfo defaultDeploy = GetDefaultDeploy(projectID);
+                int defaultDeployID = defaultDeploy != null ? defaultDeploy.ID : -1;
 
                 LProjectTree.Load(LConnection, projectID, defaultDeployID);
 			}
