@@ -648,6 +648,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
                     AOpsTransaction.Commit();
                 } catch {
                     AOpsTransaction.Rollback();
+                    BackEnd.FRanDBChecker = false;
                     throw;
                 }
                 
