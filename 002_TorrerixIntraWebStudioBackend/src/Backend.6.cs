@@ -688,7 +688,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
                     }
                     // Documents named "index" or "default" (case-insensitive) are excluded from
                     // the RSS feed.
-                    if ((Result.DocumentType == DocumentType.Document) && (Result.Name.ToLower() != "index") && (Result.Name.ToLower() != "default"))
+                    if ((ADocumentType == DocumentType.Document) && (Result.Name.ToLower() != "index") && (Result.Name.ToLower() != "default"))
                     {
                         fbc.Parameters[6].Value = "T";
                     }
