@@ -284,7 +284,7 @@ FROM DOC WHERE DOC.DOC_ID = @AID";
 					row.ShouldAlwaysPublish = reader.GetString(14) == "T" ? true : false;
 					row.ShouldBePublished = row.ShouldAlwaysPublish || ! isDeployed;
 					
-					if (reader.GetString(10) == "F")
+					if (!reader.IsDBNull(10) && reader.GetString(10) == "F")
 						row.ShouldIncludeInRSSFeedAndIterators = false;
 					else
 						row.ShouldIncludeInRSSFeedAndIterators = true;
