@@ -75,8 +75,8 @@ namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
 		public static ProjectDS.DocumentItemRow LoadDocumentItemRowByID(int documentItemID, FbTransaction tx, ProjectDS.DocumentItemDataTable table)
 		{
 			ProjectDS.DocumentItemRow docItemRow = null;
-            // The filter is on DOC_ID, so documentItemID is compared with document IDs here.
-            string sql = SELECT_SQL + "WHERE DI.DOC_ID = " + documentItemID;
+            // The filter is on DOCITEM_ID, so documentItemID is compared with item IDs here.
+            string sql = SELECT_SQL + "WHERE DI.DOCITEM_ID = " + documentItemID;
 			FbCommand cmd = new FbCommand(sql, tx.Connection, tx);
 			try
 			{
