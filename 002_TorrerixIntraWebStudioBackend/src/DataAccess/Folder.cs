@@ -288,7 +288,7 @@ namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
       string validateNameCmdQuery = "select FOLDER_ID from FOLDER where PARENTFOLDER = @PARENTFOLDER and FOLDER_ID <> @FOLDER_ID and upper(NAME) = upper(@NAME)";
       using (FbCommand cmd = new FbCommand(validateNameCmdQuery, tx.Connection, tx))
       {
-        cmd.Parameters.Add("@PARENTFOLDER", folder.ParentFolderID);
+        cmd.Parameters.Add("@PARENTFOLDER", folder.IsParentFolderIDNull() ? (object)DBNull.Value : folder.ParentFolderID);
         cmd.Parameters.Add("@FOLDER_ID", folder.ID);
         cmd.Parameters.Add("@NAME", folder.Name);
         var reader = cmd.ExecuteReader();
