@@ -40,7 +40,7 @@ namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
 		{
 
 			ProjectInfo projectInfoNode = new ProjectInfo();
-			string sql = "SELECT PROJECT_ID, NAME, ROOTFOLDER, DEFAULTLANGUAGE, SHORTNAME, CURRENTSKIN, SKINSFOLDER, QUOTA, DEFAULTDOCUMENTNAME FROM PROJECT WHERE PROJECT_ID = @AID ORDER BY UPPER(NAME)";
+			string sql = "SELECT PROJECT_ID, NAME, ROOTFOLDER, DEFAULTLANGUAGE, SHORTNAME, CURRENTSKIN, SKINSFOLDER, QUOTA, DEFAULTDOCUMENTNAME, DESCRIPTION FROM PROJECT WHERE PROJECT_ID = @AID ORDER BY UPPER(NAME)";
 			FbCommand cmd = new FbCommand(sql, tx.Connection, tx);
 			 
 			cmd.Parameters.Add("@AID", FbDbType.Integer);
@@ -90,6 +90,7 @@ namespace Torrerix.IntraWeb.Studio.Backend.DataAccess
 					// transaction.
 					projectInfoNode.Size = GetProjectSize(projectID, tx);
 					projectInfoNode.DefaultDocumentName = reader.IsDBNull(8) ? null : reader.GetString(8);
+					projectInfoNode.Description = reader.IsDBNull(9) ? null : reader.GetString(9);
 				}
 
 				if (projectInfoNode != null)
