@@ -106,8 +106,10 @@ namespace Torrerix.IntraWeb.Studio.Backend
                     _whichfiles = " AND (ShouldBeDeployed = true OR DocumentType=1 OR DocumentType=6)";
                     break;
                 case PublishingScope.OnlyModified:
-                case PublishingScope.AllFiles:
                     _whichfiles = " AND ShouldBeDeployed = true";
+                    break;
+                case PublishingScope.AllFiles:
+                    _whichfiles = "";
                     break;
             }
 		}
