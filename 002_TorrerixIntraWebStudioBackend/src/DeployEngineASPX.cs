@@ -104,7 +104,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
                     
                     // The trailing slash is trimmed so the value fits the location path attribute.
                     string path = folderRow.LocalURL.TrimEnd('/');
-                    string newConfigString = "<location path=\"" + path + "\"><system.web><authorization><allow roles=\"" + roleNames.ToString() + "\"/><deny users=\"*\"/></authorization></system.web></location>";
+                    string newConfigString = "<location path=\"" + System.Security.SecurityElement.Escape(path) + "\"><system.web><authorization><allow roles=\"" + System.Security.SecurityElement.Escape(roleNames.ToString()) + "\"/><deny users=\"*\"/></authorization></system.web></location>";
                     configurationNode.AppendChild(newConfigString);
                 }
             }
