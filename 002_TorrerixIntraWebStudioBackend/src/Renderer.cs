@@ -72,9 +72,9 @@ namespace Torrerix.IntraWeb.Studio.Backend {
       } else {
         s = IWSTagsProcessor.SmartUrlReplace(s, "{%PAGES.NEXT%}", "", markupSchema);
       }
-      // LAST uses PageCount, while pages are numbered from 0. With 3 pages, LAST gives
-      // "{%URL.DOC.id.3%}", which is a file suffixed "-4".
-      s = s.Replace("{%PAGES.LAST%}", "{%URL.DOC." + currentDocID + "." + PageCount + "%}");
+      // LAST uses PageCount-1, because pages are numbered from 0. With 3 pages, LAST gives
+      // "{%URL.DOC.id.2%}", which is a file suffixed "-3".
+      s = s.Replace("{%PAGES.LAST%}", "{%URL.DOC." + currentDocID + "." + (PageCount-1) + "%}");
       // Page is 0-based, and the value shown to readers is 1-based.
       s = s.Replace("{%PAGES.CURRENT%}", (Page+1).ToString());
       return s;
@@ -123,7 +123,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
         result = fileUrl.Substring(relativeFolder.Length);
       } else {
         FolderInfo folder = _backend.GetFolder(ARelativeToFolderID);
-        result = "../" + GetDocumentURLRelativeTo(AFileID, folder.ParentFolderID, languageISO);
+        return "../" + GetDocumentURLRelativeTo(AFileID, folder.ParentFolderID, languageISO);
       }
       return Utils.URLEncode(result);
     }
@@ -803,17 +803,17 @@ namespace Torrerix.IntraWeb.Studio.Backend {
     public String GetDocProperty(Int32 ADocId, String ADocProperty, MarkupSchema schema, String languageISO) {
       String result;
       DocInfo doc = _backend.GetDoc(ADocId);
-      DocItemInfo docItem = _backend.GetDocItem(doc.DefaultDocItemID);
       if (doc == null) {
         if (DeployedErrors != null) {
           lock (DeployedErrors.SyncRoot) {
-            LanguageInfo defLang = _backend.GetLanguage(docItem.Language);
+            LanguageInfo defLang = _backend.GetLanguage(Project.DefaultLanguage);
             DeployedErrors.Add(DeployStatus.CurrentFolder + DeployStatus.CurrentFile + ", " + defLang.ISOCode.ToUpper() + ": Warning: No such document: DOC." + ADocId.ToString());
           }
         }
         return "";
       }
 
+      DocItemInfo docItem = _backend.GetDocItem(doc.DefaultDocItemID);
       String  var = Fetch(ref ADocProperty, ".");
       result = _backend.GetDocVarValue(doc, var, schema);
       if (result != null) {
