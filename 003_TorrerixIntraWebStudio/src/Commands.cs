@@ -1154,7 +1154,7 @@ namespace Torrerix.IntraWeb.Studio
 
             if (res == DialogResult.Yes)
             {
-              _context.Commands.ImportFile(file, _context.GetSelectedFolder().ID);
+              _context.Commands.ImportFile(file, folderID);
             }
           }
           else
