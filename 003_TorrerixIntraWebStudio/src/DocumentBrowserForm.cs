@@ -212,7 +212,7 @@ namespace Torrerix.IntraWeb.Studio
                 item.Text = folder.Name;
             }
             item.Tag = folder;
-            item.SubItems.Add(folder.Title);
+            item.SubItems.Add(folder.IsTitleNull() ? string.Empty : folder.Title);
             item.ImageIndex = 1;
             // Folders leave the Size column empty.
             item.SubItems.Add(string.Empty);
@@ -242,7 +242,7 @@ namespace Torrerix.IntraWeb.Studio
             DocumentType type = Context.DocumentTypeFromInt(doc.DocumentTypeID);
 
             item.Tag = doc;
-            item.SubItems.Add(itemRow.Title);
+            item.SubItems.Add(itemRow.IsTitleNull() ? string.Empty : itemRow.Title);
 
             // Types not listed here keep the item's default image index, since items are always
             // new.
