@@ -15,7 +15,7 @@ namespace Torrerix.IntraWeb.Studio
 
     public static string ProcessHTMLContent(string html)
     {
-      Regex rx = new Regex(@"<(.*?)>");
+      Regex rx = new Regex(@"<(.*?)>", RegexOptions.Singleline);
       html = rx.Replace(html, new MatchEvaluator(TagEvaluator));
 
       return html;
@@ -32,12 +32,12 @@ namespace Torrerix.IntraWeb.Studio
 
 
       String html;
-      using (FileStream fs = new FileStream(filePath, FileMode.Open))
+      using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
       {
         html = Utils.ReadupUTF8Stream(fs);
       }
 
-      Regex rx = new Regex(@"<(.*?)>");
+      Regex rx = new Regex(@"<(.*?)>", RegexOptions.Singleline);
       MatchCollection mcTags = rx.Matches(html);
       foreach (Match mtag in mcTags)
       {
@@ -56,7 +56,7 @@ namespace Torrerix.IntraWeb.Studio
           string oldFile = m.Groups[7].Value.Length == 0 ? m.Groups[8].Value : m.Groups[7].Value;
           oldFile = oldFile.Trim();
           Uri result;
-          if (Uri.TryCreate(rootUri, oldFile, out result))
+          if (Uri.TryCreate(rootUri, oldFile, out result) && result.IsFile)
           {
             String refr = result.LocalPath;
             // Each path is listed once, in order of first appearance.
