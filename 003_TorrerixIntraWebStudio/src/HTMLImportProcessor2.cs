@@ -50,9 +50,10 @@ namespace Torrerix.IntraWeb.Studio
 
        private string CSSURLEvaluator(Match match)
        {
-           // Group 1 keeps any quotes around the url, so url("a/b.png") still has them in the
-           // value that is split or resolved.
-           var url = match.Groups[1].Value;
+           // Group 1 keeps any quotes around the url, so they are trimmed before the value is
+           // split or resolved, and put back around a rewritten value.
+           var url = match.Groups[1].Value.Trim('"', '\'');
+           var quote = match.Groups[1].Value.Length > url.Length ? match.Groups[1].Value.Substring(0, 1) : "";
            if (baseURI == null)
            {
                // Do not change URL NOR handle it removing paths
@@ -68,7 +69,7 @@ namespace Torrerix.IntraWeb.Studio
                        url = url.Substring(idx + 1);
                    }
                    // Only relative links reach this point; absolute ones fall through unchanged.
-                   return "url(" + url + ")";
+                   return "url(" + quote + url + quote + ")";
                }
            }
            else
@@ -156,7 +157,7 @@ namespace Torrerix.IntraWeb.Studio
                    {
                        // Convert relative URLs to absolute URLs
                        Uri absoluteURI;
-                       if (Uri.TryCreate(baseURI, v, out absoluteURI))
+                       if (Uri.TryCreate(baseURI, v, out absoluteURI) && absoluteURI.IsFile)
                        {
                            var file = absoluteURI.LocalPath;
                            if (!referencedURI.Contains(file))
