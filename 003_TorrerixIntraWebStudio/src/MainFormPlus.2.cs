@@ -536,9 +536,11 @@ namespace Torrerix.IntraWeb.Studio
 
             if (item != null)
             {
-                // Locked for the duration of the load only; the finally block unlocks it again
-                // whether or not the editor starts.
+                // Locked while the item is loaded; the finally block unlocks it again unless the
+                // editor started and the item is tracked as externally edited.
                 this._context.Commands.ExecAsyncCommand("LockDocumentItem", item.ID);
+
+                bool editorStarted = false;
 
                 try
                 {
@@ -551,6 +553,7 @@ namespace Torrerix.IntraWeb.Studio
                         Shell.Edit(mFile);
                         // The item is tracked only when Shell.Edit did not throw.
                         FExternalEditors.Add(item.ID);
+                        editorStarted = true;
                     }
                     catch (Exception)
                     {
@@ -559,7 +562,8 @@ namespace Torrerix.IntraWeb.Studio
                 }
                 finally
                 {
-                    this._context.Commands.ExecAsyncCommand("UnlockDocumentItem", item.ID);
+                    if (!editorStarted)
+                        this._context.Commands.ExecAsyncCommand("UnlockDocumentItem", item.ID);
                 }
             }
         }
@@ -758,8 +762,8 @@ namespace Torrerix.IntraWeb.Studio
             job.Schedule();
             job.Status.Check();
 
-            // Result is set only on success; when the check fails, the ERROR status carries no
-            // bool and this cast throws.
+            // Result is set only on success; the ERROR status of a failed check carries no
+            // bool, and Check above throws for it before this cast.
             bool avail = (bool)job.Status.Result;
 
             if (avail)
