@@ -651,7 +651,7 @@ namespace Torrerix.IntraWeb.Studio
 
                 if (editor != null)
                 {
-                    ExecuteFile(editor, "\"" + filename + "\"");
+                    Shell.Execute(editor, "\"" + filename + "\"");
                 }
                 else
                 {
