@@ -10,18 +10,19 @@ namespace Torrerix.IntraWeb.Studio
         {
             string protocol = "http";
 
-            RegistryKey localKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + protocol + "\\shell\\open\\command");
+            RegistryKey localKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(protocol + "\\shell\\open\\command");
             String command = (String)localKey.GetValue("");
 
-            // The handler command usually quotes the executable path, so everything up to the last
-            // quote is the program and the rest is kept as its arguments.
-            int pos = command.LastIndexOf('"');
+            // The handler command usually quotes the executable path, so everything up to the quote
+            // closing that path is the program and the rest is kept as its arguments.
+            int pos = command.StartsWith("\"") ? command.IndexOf('"', 1) : command.LastIndexOf('"');
             String file = command.Substring(0, pos + 1);
             String parameters = command.Substring(pos + 1);
 
             // Quotes inside the address become %22 so the argument stays one quoted token; a null
             // address passes as an empty quoted string.
-            parameters = parameters + " \"" + (url ?? "").Replace("\"", "%22") + "\"";
+            String escaped = (url ?? "").Replace("\"", "%22");
+            parameters = parameters.Contains("%1") ? parameters.Replace("%1", escaped) : parameters + " \"" + escaped + "\"";
 
             Process browser = new Process();
             browser.StartInfo.FileName = file;
