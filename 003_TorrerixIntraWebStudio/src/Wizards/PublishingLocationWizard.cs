@@ -58,6 +58,7 @@ namespace Torrerix.IntraWeb.Studio.Wizards
 		private CheckBox checkBoxShouldTest;
 		private bool _shouldCreateNew;
 		private bool _shouldRestartWizard;
+		private bool _saveFailed;
 
 
 		public PublishingLocationWizard(Context context, bool shouldCreateNew, int publishingLocationID)
@@ -136,9 +137,10 @@ namespace Torrerix.IntraWeb.Studio.Wizards
 		{
 			// Saving comes first because a new location only gets its ID here, and the test needs
 			// that ID.
+			_saveFailed = false;
 			_Save();
 
-			if (this.checkBoxShouldTest.Checked)
+			if (!_saveFailed && this.checkBoxShouldTest.Checked)
 			{
 				IISProbe.PerformTest(this, _context, _publishingLocationID, out _shouldRestartWizard);
 			}
@@ -271,8 +273,27 @@ namespace Torrerix.IntraWeb.Studio.Wizards
 			}
 			catch (CoreException ce)
 			{
+				_saveFailed = true;
 				Context.ShowStatus(ce.Status);
 			}
+			catch (FormatException)
+			{
+				_saveFailed = true;
+				ShowValidationError("Please enter a valid port number.");
+			}
+		}
+
+		/// <summary>
+		/// Finish after a failed save leaves the wizard open, so the entries can be corrected or the
+		/// wizard cancelled.
+		/// </summary>
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		{
+			if (_saveFailed && this.DialogResult == DialogResult.OK)
+			{
+				e.Cancel = true;
+			}
+			base.OnClosing(e);
 		}
 
 
