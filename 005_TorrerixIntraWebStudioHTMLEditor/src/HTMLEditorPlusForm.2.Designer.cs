@@ -46,7 +46,7 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla
                     target = (string)anchor.getAttribute("target", 0);
                     href = (string)anchor.getAttribute("_iws_href", 0);
                     if ((href == null) || (href == string.Empty))
-                        href = (string)anchor.getAttribute("href", 0);
+                        href = (string)anchor.getAttribute("href", 0) ?? string.Empty;
                     displaytext = anchor.innerText;
                 }
 
