@@ -248,8 +248,7 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla
 		}
 
 		/// <summary>
-		/// This can only set the document flag, never clear it. Clearing happens on save or on
-		/// leaving the design tab.
+		/// This can only set the document flag, never clear it. Clearing happens on save.
 		/// </summary>
 		private void htmlEditor_DirtyChanged(object sender, EventArgs e)
 		{
@@ -821,6 +820,8 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla
 				}
 			}catch (Exception ex)
 			{
+				if (filePath == "")
+					throw;
 				_dataProvider.HandleException(ex);
 			}
 			finally
@@ -999,8 +1000,8 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla
 					{
 						_suppresTextEditorChangedEvent = false;
 					}
-					// This overwrites the document flag with the design editor's own flag.
-					_isDocumentDirty = htmlEditor.IsDirty;
+					// The design editor's own flag can only add to the document flag.
+					_isDocumentDirty = _isDocumentDirty || htmlEditor.IsDirty;
 				}
 				else if (_lastTabItem == tabItemSource)
 				{
