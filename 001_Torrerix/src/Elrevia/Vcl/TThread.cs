@@ -34,7 +34,7 @@ namespace Elrevia.Vcl
             public static ThreadFactory Instance = new ThreadFactory();
             public virtual object CreateInstance(bool CreateSuspended)
             {
-                var Result = Activator.CreateInstance(typeof(TThread), CreateSuspended);
+                var Result = Activator.CreateInstance(Type.GetTypeFromHandle(FInstanceTypeHandle), CreateSuspended);
                 return Result;
             }
         }
