@@ -168,7 +168,7 @@ namespace Elrevia.Vcl
 	    }
 	    public override object CreateInstance(bool CreateSuspended)
 	    {
-	      object Result=Activator.CreateInstance(typeof(TWin32Thread),new object[]{CreateSuspended});
+	      object Result=Activator.CreateInstance(Type.GetTypeFromHandle(FInstanceTypeHandle),new object[]{CreateSuspended});
 	      return Result;
 	    }
 	  }
