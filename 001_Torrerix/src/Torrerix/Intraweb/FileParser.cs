@@ -233,8 +233,8 @@ public class FileParser : TAbstractContentParser, IDisposable
         if (!Disposed_)
         {
           {
-            Files.Free();
-            ContentFields.Free();
+            Files?.Free();
+            ContentFields?.Free();
             Disposed_ = true;
           }
         }
