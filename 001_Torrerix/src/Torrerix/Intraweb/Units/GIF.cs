@@ -13,7 +13,7 @@ namespace Torrerix.Intraweb.Units {
     public sealed partial class GIF {
         
         [DllImport("KERNEL32.DLL", EntryPoint="RtlMoveMemory", CharSet=CharSet.Auto, SetLastError=true)]
-        internal static extern void RtlMoveMemory(int hpvDest, byte[] hpvSource, int cbCopy);
+        internal static extern void RtlMoveMemory(IntPtr hpvDest, byte[] hpvSource, int cbCopy);
         
         static GIF() {
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
@@ -56,12 +56,12 @@ namespace Torrerix.Intraweb.Units {
             Rectangle bounds = new Rectangle(0, 0, width, height);
             BitmapData data = target.LockBits(bounds, ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
             IntPtr scan0 = data.Scan0;
-            int firstLine;
+            IntPtr firstLine;
             if ((data.Stride > 0)) {
-                firstLine = scan0.ToInt32();
+                firstLine = scan0;
             }
             else {
-                firstLine = checked((scan0.ToInt32() + (data.Stride * (height - 1))));
+                firstLine = new IntPtr(checked((scan0.ToInt64() + (data.Stride * (height - 1)))));
             }
             if ((ATransparentColor != Color.Empty)) {
                 palette.LPalette.Entries[0] = Color.FromArgb(0, ATransparentColor);
