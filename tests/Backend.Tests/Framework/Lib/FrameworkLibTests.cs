@@ -1,3 +1,8 @@
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Elrevia.Vcl;
+using Elrevia.Vcl.Units;
 using Torrerix.Intraweb;
 using Torrerix.Intraweb.Units;
 using Xunit;
@@ -98,6 +103,62 @@ namespace Backend.Tests.Framework.Lib
             Assert.Equal(256, LText.Length);
             Assert.Equal('\u00FF', LText[255]);
             Assert.Equal(LBody, NETFileParser.EncodeASCII8(LText));
+        }
+
+        // ---- text, files, request parsers and sockets ----
+
+        /// <summary>A whole word that ends the buffer is found (SearchBuf's positions are 1-based).</summary>
+        [Fact]
+        public void SearchBuf_FindsAWholeWordAtTheEndOfTheText()
+        {
+            Assert.Equal(3, StrUtils.SearchBuf("a cat", 1, 0, "cat", TStringSearchOptions.soDown | TStringSearchOptions.soWholeWord));
+        }
+
+        /// <summary>Mode 0x40 (deny none) shares the file with every other opener.</summary>
+        [Fact]
+        public void FileStream_OpenedDenyNoneLetsTheFileBeOpenedAgain()
+        {
+            string LFile = Path.Combine(Path.GetTempPath(), "framework-deny-none.txt");
+            File.WriteAllText(LFile, "hello");
+            TFileStream LFirst = new TFileStream(LFile, 0x40);
+            try
+            {
+                TFileStream LSecond = new TFileStream(LFile, 0x40);
+                Assert.Equal(5, LSecond.Size);
+                LSecond.Free();
+            }
+            finally
+            {
+                LFirst.Free();
+            }
+        }
+
+        /// <summary>A request's parser is disposed whether or not its fields or files were read.</summary>
+        [Fact]
+        public void ContentParsers_DisposeWithNoFieldsOrFilesRead()
+        {
+            new TContentParser(null).Dispose();
+            new FileParser(null).Dispose();
+        }
+
+        /// <summary>SelectReadList hands back the sockets that became readable: here a listener with
+        /// a connection waiting.</summary>
+        [Fact]
+        public void SelectReadList_GivesTheReadableSockets()
+        {
+            TcpListener LListener = new TcpListener(IPAddress.Loopback, 0);
+            LListener.Start();
+            TcpClient LClient = new TcpClient();
+            LClient.Connect((IPEndPoint)LListener.LocalEndpoint);
+            TIdSocketListDotNet LList = new TIdSocketListDotNet();
+            LList.Add(LListener.Server);
+            TIdSocketList LReadable = null;
+
+            Assert.True(LList.SelectReadList(ref LReadable, 5000));
+
+            Assert.Same(LListener.Server, LReadable[0]);
+            LClient.Close();
+            LListener.Stop();
         }
     }
 }
