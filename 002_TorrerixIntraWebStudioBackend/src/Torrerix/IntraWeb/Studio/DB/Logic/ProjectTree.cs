@@ -150,7 +150,7 @@ namespace Torrerix.IntraWeb.Studio.DB.Logic
                 row.IncludeInRSSFeed = true;
                 row.CSS = (reader.IsDBNull(15)) ? 0 : reader.GetInt32(15);
                 row.DefaultLanguage = reader.GetInt32(16);
-                if (reader.GetString(10) == "F")
+                if (!reader.IsDBNull(10) && reader.GetString(10) == "F")
                     row.IncludeInRSSFeed = false;
                 // Reads DOCITEM_ID from the LEFT JOIN. The WHERE filter on LANGUAGE drops rows
                 // with no item, so this column is filled for every row that comes back.
@@ -346,7 +346,7 @@ namespace Torrerix.IntraWeb.Studio.DB.Logic
                 row.IncludeInRSSFeed = true;
                 row.CSS = (reader.IsDBNull(8)) ? 0 : reader.GetInt32(8);
                 row.DefaultLanguage = reader.GetInt32(9);
-                if (reader.GetString(10) == "F")
+                if (!reader.IsDBNull(10) && reader.GetString(10) == "F")
                     row.IncludeInRSSFeed = false;
                 row.ProjectID = reader.GetInt32(11);
 
@@ -435,7 +435,7 @@ namespace Torrerix.IntraWeb.Studio.DB.Logic
 
                 // With AOnlyDocsInRSS set, a document passes only when INCLUDEINRSSFEED is not "F"
                 // and DOCUMENT_TYPE is 1 or 6.
-                if (!AOnlyDocsInRSS || ((reader.GetString(10) != "F") && (((reader.GetInt32(3) == 1) || (reader.GetInt32(3) == 6)))))
+                if (!AOnlyDocsInRSS || ((reader.IsDBNull(10) || reader.GetString(10) != "F") && (((reader.GetInt32(3) == 1) || (reader.GetInt32(3) == 6)))))
                 {
                     DocumentRow row = Document.NewDocumentRow();
 
@@ -450,7 +450,7 @@ namespace Torrerix.IntraWeb.Studio.DB.Logic
                     row.IncludeInRSSFeed = true;
                     row.CSS = (reader.IsDBNull(8)) ? 0 : reader.GetInt32(8);
                     row.DefaultLanguage = reader.GetInt32(9);
-                    if (reader.GetString(10) == "F")
+                    if (!reader.IsDBNull(10) && reader.GetString(10) == "F")
                         row.IncludeInRSSFeed = false;
                     row.ProjectID = reader.GetInt32(11);
 
@@ -504,7 +504,7 @@ namespace Torrerix.IntraWeb.Studio.DB.Logic
                 if (defaultLanguageID == -1)
                     defaultLanguageID = this.GetDefaultLanguageOfProject(tx, reader.GetInt32(11));
 
-                if (!AOnlyDocsInRSS || ((reader.GetString(10) != "F") && (((reader.GetInt32(3) == 1) || (reader.GetInt32(3) == 6)))))
+                if (!AOnlyDocsInRSS || ((reader.IsDBNull(10) || reader.GetString(10) != "F") && (((reader.GetInt32(3) == 1) || (reader.GetInt32(3) == 6)))))
                 {
                     DocumentRow row = Document.NewDocumentRow();
 
@@ -519,7 +519,7 @@ namespace Torrerix.IntraWeb.Studio.DB.Logic
                     row.IncludeInRSSFeed = true;
                     row.CSS = (reader.IsDBNull(8)) ? 0 : reader.GetInt32(8);
                     row.DefaultLanguage = reader.GetInt32(9);
-                    if (reader.GetString(10) == "F")
+                    if (!reader.IsDBNull(10) && reader.GetString(10) == "F")
                         row.IncludeInRSSFeed = false;
                     row.ProjectID = reader.GetInt32(11);
 
