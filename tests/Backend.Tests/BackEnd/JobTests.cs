@@ -97,5 +97,74 @@ namespace Backend.Tests
                 Assert.DoesNotContain("{%", page);
             }
         }
+
+        [Fact]
+        public void RootFolderProperties()
+        {
+            using (Repo r = new Repo())
+            {
+                r.NewProject();
+                ProjectDS ds, delta;
+                r.B.LoadProjectContent(r.ProjectID, out ds).Check();
+                ds.AcceptChanges();
+                ds.Folder.FindByID(r.RootID).Title = "Home";
+                r.B.UpdateProjectContentProperties((ProjectDS)ds.GetChanges(), r.ProjectID, out delta).Check();
+                Assert.Equal("Home", r.B.GetFolder(r.RootID).Title);
+            }
+        }
+
+        [Fact]
+        public void RepairRepository()
+        {
+            using (Repo r = new Repo())
+            {
+                r.NewProject();
+                // Documents that have lost their items are removed by the aggressive repair.
+                r.Sql("DELETE FROM DOCITEM");
+                Assert.True(r.B.RepairDB(true));
+                Assert.Equal(0, Convert.ToInt32(r.Sql("SELECT COUNT(*) FROM DOC")));
+            }
+        }
+
+        [Fact]
+        public void SaveTextWithLooseEnds()
+        {
+            using (Repo r = new Repo())
+            {
+                r.NewProject();
+                int item = r.B.GetDoc(r.NewDoc(r.RootID, "page", "<p>x</p>")).DefaultDocItemID;
+                ProjectDS ds;
+                r.B.LockDocumentItem(r.ProjectID, item, out ds).Check();
+                // Text that ends in an attribute name, and an IWS marker that is never closed.
+                foreach (string text in new string[] { "<p>White text on a blue background", "<p>Draft text</p><!-- IWS --><p>Notes</p>" })
+                {
+                    r.B.SetDocumentItemContent(r.ProjectID, item, Encoding.UTF8.GetBytes(text), null, null, false, ContentRenderType.Edit, out ds).Check();
+                    Assert.Equal(text, r.Content(item, ContentRenderType.Raw));
+                }
+            }
+        }
+
+        [Fact]
+        public void RenderPagedIteratorAndUnknownDocument()
+        {
+            using (Repo r = new Repo())
+            {
+                r.NewProject();
+                r.NewLocation();
+                foreach (string name in new string[] { "a", "b", "c" })
+                    r.NewDoc(r.RootID, name, "<p>" + name + "</p>");
+                int item = r.B.GetDoc(r.B.GetDocumentByName(r.RootID, "Default", false).ID).DefaultDocItemID;
+                ProjectDS ds;
+                r.B.LockDocumentItem(r.ProjectID, item, out ds).Check();
+                r.B.SetDocumentItemContent(r.ProjectID, item, Encoding.UTF8.GetBytes("{%ITERATOR TYPE=FILES ITEMSPERPAGE=1%}{%DISPLAY_NAME%}{%/ITERATOR%}" +
+                    "<a href=\"{%PAGES.LAST%}\">Last</a><p>{%DOC.99999.NAME%}</p>"), "Welcome", "", true, ContentRenderType.Edit, out ds).Check();
+
+                string page = r.Content(item, ContentRenderType.Preview);
+                // Three pages, numbered from 0: the last one is the file suffixed "-3".
+                Assert.Matches("<a href=\"[^\"]*Default-3[^\"]*\">Last</a>", page);
+                // No document has id 99999: its property comes out empty.
+                Assert.Contains("<p></p>", page);
+            }
+        }
     }
 }
