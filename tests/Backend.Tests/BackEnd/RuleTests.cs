@@ -49,6 +49,21 @@ namespace Backend.Tests
             }
         }
 
+        [Fact]
+        public void MovesAreChecked()
+        {
+            using (Repo r = new Repo())
+            {
+                r.NewProject();
+                ProjectDS ds;
+                int archive, news;
+                r.B.CreateNewFolder(r.ProjectID, r.RootID, "archive", -1, out archive, out ds).Check();
+                r.B.CreateNewFolder(r.ProjectID, archive, "news", -1, out news, out ds).Check();
+                Repo.Fails(r.B.MoveFolder(archive, news, r.ProjectID, out ds), "subfolders");
+                Assert.Equal(r.RootID, r.B.GetFolder(archive).ParentFolderID);
+            }
+        }
+
         static void SetLimit(string field, int value)
         {
             typeof(LicenseManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
