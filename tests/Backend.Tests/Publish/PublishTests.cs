@@ -158,6 +158,9 @@ namespace Backend.Tests
                 AssertFinished(Publish(r, loc, PublishingScope.OnlyModified, out files, out errors), errors);
                 Assert.True(File.Exists(Path.Combine(target, "web.config")));
                 Assert.False(File.Exists(Path.Combine(target, "Default.EN.aspx")));
+                // A run of all files takes every document again, published or not.
+                AssertFinished(Publish(r, loc, PublishingScope.AllFiles, out files, out errors), errors);
+                Assert.True(File.Exists(Path.Combine(target, "Default.EN.aspx")));
             }
         }
 
