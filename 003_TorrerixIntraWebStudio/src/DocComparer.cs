@@ -69,7 +69,7 @@ namespace Torrerix.IntraWeb.Studio
           break;
 
         case 1:
-          diff = String.Compare(itemDocX.Title, itemDocY.Title, true); 
+          diff = String.Compare(itemDocX.IsTitleNull() ? string.Empty : itemDocX.Title, itemDocY.IsTitleNull() ? string.Empty : itemDocY.Title, true); 
           break;
 
         case 2:
@@ -105,7 +105,7 @@ namespace Torrerix.IntraWeb.Studio
           break;
 
         case 1:
-          diff = String.Compare(rowX.Title, rowY.Title, true); 
+          diff = String.Compare(rowX.IsTitleNull() ? string.Empty : rowX.Title, rowY.IsTitleNull() ? string.Empty : rowY.Title, true); 
           break;
 
         case 2:
