@@ -639,7 +639,7 @@ namespace Torrerix.IntraWeb.Studio
 								textDisplayAs.Text.Trim() == string.Empty)
 							{
                                 ProjectDS.DocumentItemRow rowItem = _context.GetDefaultDocumentItem(row.ID);
-                                textDisplayAs.Text = rowItem.Title;
+                                textDisplayAs.Text = rowItem.IsTitleNull() ? string.Empty : rowItem.Title;
 							}
 							
 							// The link stores the document's IWSIdentifier, not the LocalURL shown
