@@ -76,7 +76,7 @@ namespace Torrerix.IntraWeb.Studio
            {
                // Convert relative URLs to absolute URLs
                Uri absoluteURI;
-               if (Uri.TryCreate(baseURI, url, out absoluteURI))
+               if (Uri.TryCreate(baseURI, url, out absoluteURI) && absoluteURI.IsFile)
                {
                    var file = absoluteURI.LocalPath;
                    if (!referencedURI.Contains(file))
