@@ -146,6 +146,20 @@ namespace Backend.Tests
         {
             return lv.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
         }
+
+        /// <summary>Closes each message box that opens while the timer runs with the given button.</summary>
+        public static System.Windows.Forms.Timer Answer(DialogResult button)
+        {
+            EnsureDisplay();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null) box.DialogResult = button;
+            };
+            timer.Start();
+            return timer;
+        }
     }
 
     public class StudioTests
@@ -643,6 +657,91 @@ namespace Backend.Tests
                         int news = (int)c.Commands.ExecAsyncCommand("CreateNewFolder", c.GetRootFolder().ID, "news");
                         Assert.Equal("news", c.GetFolderByID(news).Name);
                     }
+                }
+            });
+        }
+
+        // ---- issue 24: import into another folder, quoted CSS urls, the publishing wizard's port ----
+
+        [Fact]
+        public void ImportReplacesThePageInTheFolderDroppedOn()
+        {
+            Studio.Within(60, () =>
+            {
+                using (Site s = new Site())
+                using (Studio.Answer(DialogResult.Yes))
+                {
+                    int news = (int)s.Run("CreateNewFolder", s.RootID, "news");
+                    string page = Path.Combine(s.R.Dir, "page.html");
+                    File.WriteAllText(page, "<p>First</p>");
+                    s.Run("ImportFiles", news, new string[] { page });
+
+                    // Dropped again on "news" while the root is selected; Yes to "replace it?".
+                    s.C.SetSelectedFolder(s.RootID);
+                    File.WriteAllText(page, "<p>Second</p>");
+                    s.Run("ImportFiles", news, new string[] { page });
+
+                    Assert.Null(s.Doc(s.RootID, "page"));
+                    int item = s.C.GetDefaultDocumentItem(s.Doc(news, "page").ID).ID;
+                    Assert.Contains("Second", System.Text.Encoding.UTF8.GetString((byte[])s.Run("GetDocumentItemContent", item, ContentRenderType.Raw)));
+                }
+            });
+        }
+
+        [Fact]
+        public void ImportPageWithQuotedCssUrl()
+        {
+            Studio.Within(60, () =>
+            {
+                using (Site s = new Site())
+                {
+                    string dir = Path.Combine(s.R.Dir, "Import");
+                    Directory.CreateDirectory(Path.Combine(dir, "img"));
+                    File.WriteAllBytes(Path.Combine(dir, "img", "bg.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+                    string page = Path.Combine(dir, "page.html");
+                    File.WriteAllText(page, "<html><head><style>body { background: url(\"img/bg.png\"); }</style></head><body>Hi</body></html>");
+
+                    s.Run("ImportFiles", s.RootID, new string[] { page });
+
+                    Assert.NotNull(s.Doc(s.RootID, "bg.png"));
+                    int item = s.C.GetDefaultDocumentItem(s.Doc(s.RootID, "page").ID).ID;
+                    Assert.Contains("url(\"bg.png\")", System.Text.Encoding.UTF8.GetString((byte[])s.Run("GetDocumentItemContent", item, ContentRenderType.Raw)));
+                }
+            });
+        }
+
+        [Fact]
+        public void PublishingWizardKeepsABadPortForCorrection()
+        {
+            Studio.Within(60, () =>
+            {
+                using (Site s = new Site())
+                using (Studio.Answer(DialogResult.OK))
+                {
+                    Torrerix.IntraWeb.Studio.Wizards.PublishingLocationWizard w = new Torrerix.IntraWeb.Studio.Wizards.PublishingLocationWizard(s.C, true, -1);
+                    w.textLocationName.Text = "Web";
+                    Studio.Field<TextBox>(w, "textWebSiteRoot").Text = "http://www.example.invalid/";
+                    w.radioButtonFTP.Checked = true;
+                    w.textFTPHost.Text = "ftp.example.invalid";
+                    w.textFTPPort.Text = "twenty-one";
+                    Studio.Field<CheckBox>(w, "checkBoxShouldTest").Checked = false;
+                    Button next = Studio.Field<Torrerix.Base.Wizard.Wizard>(w, "wizard1").Controls.OfType<Button>().Single(b => b.Text == "&Next >");
+                    DialogResult afterRefusal = DialogResult.Abort;
+                    w.Shown += delegate
+                    {
+                        w.BeginInvoke((Action)delegate
+                        {
+                            while (next.Text != "&Finish") next.PerformClick();
+                            next.PerformClick();  // refused: a message box, and the wizard stays open
+                            afterRefusal = w.DialogResult;
+                            w.textFTPPort.Text = "21";
+                            next.PerformClick();
+                        });
+                    };
+
+                    Assert.Equal(DialogResult.OK, w.ShowDialog());
+                    Assert.Equal(DialogResult.None, afterRefusal);
+                    Assert.Equal(21, s.C.ProjectDS.PublishingLocation.Cast<ProjectDS.PublishingLocationRow>().Single(l => l.Name == "Web").FTPPort);
                 }
             });
         }
