@@ -6,6 +6,8 @@ using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Torrerix.IntraWeb.Studio;
+using Torrerix.IntraWeb.Studio.Backend;
 using Torrerix.IntraWeb.Studio.HTMLEditorMozilla;
 using Xunit;
 
@@ -173,6 +175,54 @@ namespace Backend.Tests
             Assert.Equal("{%URL.DOC.12%}", anchor.getAttribute("_iws_href", 0));
             anchor.setAttribute("_iws_href", "{%URL.DOC.14%}", 0);
             Assert.StartsWith("<p><a href=\"{%URL.DOC.14%}\" target=\"_blank\">Intro</a></p><table", Save(ed, pre));
+        }
+
+        /// <summary>The editor form as MainFormPlus.EditHTMLFile opens it over a new page.</summary>
+        [Fact]
+        public void SourceEditSeenInTheDesignTabIsSavedOnClose()
+        {
+            Studio.Within(60, () =>
+            {
+                using (Repo r = new Repo(logOn: false))
+                {
+                    Context c;
+                    using (MainFormPlus f = Studio.Start(r, out c))
+                    {
+                        int doc = (int)c.Commands.ExecAsyncCommand("CreateNewDocument", c.GetRootFolder().ID, c.CurrentProject.ID, "page", DocumentType.Regular, "", -1);
+                        int item = c.GetDefaultDocumentItem(doc).ID;
+                        c.Commands.ExecAsyncCommand("LockDocumentItem", item);
+                        Studio.Call(f, "EditHTMLFile", item);
+                        HTMLEditorPlusForm ed = Application.OpenForms.OfType<HTMLEditorPlusForm>().Single();
+                        DevComponents.DotNetBar.TabControl tabs = Studio.Field<DevComponents.DotNetBar.TabControl>(ed, "tabControl1");
+                        DevComponents.DotNetBar.TabItem source = Studio.Field<DevComponents.DotNetBar.TabItem>(ed, "tabItemSource");
+
+                        // An edit in the source tab, a look at it in the design tab, back to the source tab.
+                        tabs.SelectedTab = source;
+                        Studio.Field<Control>(ed, "textEditor").Text = "<p>Edited</p>";
+                        tabs.SelectedTab = Studio.Field<DevComponents.DotNetBar.TabItem>(ed, "tabItemDesign");
+                        tabs.SelectedTab = source;
+
+                        // Closing asks to save; Yes.
+                        bool asked = false;
+                        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+                        timer.Tick += delegate
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o != f && o != ed);
+                            if (box == null) return;
+                            timer.Stop();
+                            asked = true;
+                            box.DialogResult = DialogResult.Yes;
+                        };
+                        timer.Start();
+                        ed.Close();
+                        timer.Dispose();
+
+                        Assert.True(asked);
+                        string saved = Encoding.UTF8.GetString((byte[])c.Commands.ExecAsyncCommand("GetDocumentItemContent", item, ContentRenderType.Raw));
+                        Assert.Contains("<p>Edited</p>", saved);
+                    }
+                }
+            });
         }
     }
 }
