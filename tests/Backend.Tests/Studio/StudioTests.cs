@@ -164,7 +164,7 @@ namespace Backend.Tests
 
     public class StudioTests
     {
-        // ---- issue 7: the start path ----
+        // ---- the start path ----
 
         [Fact]
         public void StartPathShowsTheProjectsFolders()
@@ -189,7 +189,7 @@ namespace Backend.Tests
             });
         }
 
-        // ---- issue 8: projects, languages, roles, users, registration ----
+        // ---- projects, languages, roles, users, registration ----
 
         [Fact]
         public void CreateAndDeleteProject()
@@ -286,7 +286,7 @@ namespace Backend.Tests
             });
         }
 
-        // ---- issue 9: folders and documents ----
+        // ---- folders and documents ----
 
         [Fact]
         public void CreateFolderAndDocument()
@@ -316,7 +316,7 @@ namespace Backend.Tests
             {
                 using (Site s = new Site())
                 {
-                    // A capital letter in the page's folder: the linked image's path keeps its case (issue 17).
+                    // A capital letter in the page's folder: the linked image's path keeps its case.
                     string dir = Path.Combine(s.R.Dir, "Import");
                     Directory.CreateDirectory(Path.Combine(dir, "img"));
                     File.WriteAllBytes(Path.Combine(dir, "img", "logo.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 });
@@ -459,7 +459,7 @@ namespace Backend.Tests
             });
         }
 
-        // ---- issue 11: error report ----
+        // ---- error report ----
 
         [Fact]
         public void ReportArrivesAtTheStandIn()
@@ -557,7 +557,7 @@ namespace Backend.Tests
             });
         }
 
-        // ---- issue 17: stand-alone password, dialogs' errors, a bad repository file ----
+        // ---- stand-alone password, dialogs' errors, a bad repository file ----
 
         [Fact]
         public void UserSettingsKeepTheStandAlonePassword()
@@ -661,7 +661,7 @@ namespace Backend.Tests
             });
         }
 
-        // ---- issue 24: import into another folder, quoted CSS urls, the publishing wizard's port ----
+        // ---- import into another folder, quoted CSS urls, the publishing wizard's port ----
 
         [Fact]
         public void ImportReplacesThePageInTheFolderDroppedOn()
