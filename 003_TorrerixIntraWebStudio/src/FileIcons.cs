@@ -120,7 +120,7 @@ namespace Torrerix.IntraWeb.Studio {
       SmallIconList.Images.Add(Icon.FromHandle(FileInfo.hIcon));
 
       // The large icon handle is fetched but never added to LargeIconList.
-      FileInfo = (SHFILEINFO) new SHFILEINFO();
+      FileInfo = new SHFILEINFO();
       Win32.SHGetFileInfo(
         AExtension,
         0,
