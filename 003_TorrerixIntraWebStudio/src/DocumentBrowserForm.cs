@@ -213,7 +213,7 @@ namespace Torrerix.IntraWeb.Studio
             }
             item.Tag = folder;
             item.SubItems.Add(folder.IsTitleNull() ? string.Empty : folder.Title);
-            item.ImageIndex = 1;
+            item.ImageIndex = FileIcons.ImageIndex_Folder;
             // Folders leave the Size column empty.
             item.SubItems.Add(string.Empty);
         }
@@ -258,13 +258,13 @@ namespace Torrerix.IntraWeb.Studio
                     item.ImageIndex = 2;
                     break;
                 case DocumentType.Template:
-                    item.ImageIndex = 4;
+                    item.ImageIndex = FileIcons.ImageIndex_Template;
                     break;
                 case DocumentType.Variable:
-                    item.ImageIndex = 5;
+                    item.ImageIndex = FileIcons.ImageIndex_Variable;
                     break;
                 case DocumentType.Condition:
-                    item.ImageIndex = 8;
+                    item.ImageIndex = FileIcons.ImageIndex_TextVariable;
                     break;
                 case DocumentType.StaticAsset:
                 case DocumentType.WebResource:                    
