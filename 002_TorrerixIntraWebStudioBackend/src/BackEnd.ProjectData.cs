@@ -1571,7 +1571,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 
 						{
 
-							int newId = (int)r.ID;
+							int newId = r.ID;
 
 
 
