@@ -1571,11 +1571,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 
 						{
 
-							int newId = r.ID;
-
-
-
-							l.Add(newId);
+							l.Add(r.ID);
 
 						}
 
