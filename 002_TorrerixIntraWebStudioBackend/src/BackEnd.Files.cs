@@ -702,7 +702,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
         /// The item must already be locked. Title and summary change only when they are not null.
         /// The lock is released only after everything else has succeeded.
         /// </summary>
-        public Status SetFileContent_2(int ADocItemID, byte[] AContent, ContentRenderType AConvert, string ATitle,
+        public Status SetFileContent(int ADocItemID, byte[] AContent, ContentRenderType AConvert, string ATitle,
                                      string ASummary, bool AUnlock) {
 
             try {

@@ -61,7 +61,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 
 			{
 
-				Status s = SetFileContent_2(documentItemID, content, contentRenderType, title, summary, shouldUnlock);
+				Status s = SetFileContent(documentItemID, content, contentRenderType, title, summary, shouldUnlock);
 
 				s.Check();
 

@@ -1015,7 +1015,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
             // the same project.
             return CreateDataSet("SELECT LANGUAGE.LANGUAGE_ID, LANGUAGE.ISOCODE FROM LANGUAGE, PROJECTHASLANG WHERE PROJECTHASLANG.LANGUAGE_ID = LANGUAGE.LANGUAGE_ID AND PROJECTHASLANG.PROJECT_ID = " + AProjectID + " ORDER BY UPPER(LANGUAGE.ENGLISHNAME)");
         }
-        public IdNameDS GetLanguageList_2()
+        public IdNameDS GetLanguageList()
         {
             return CreateDataSet("SELECT LANGUAGE_ID, ENGLISHNAME FROM LANGUAGE ORDER BY UPPER(ENGLISHNAME)");
         }

@@ -245,7 +245,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
             }
         }
 
-		public ProjectTreeDS GetProjectTree_2(int AProjectID, int ADeployID)
+		public ProjectTreeDS GetProjectTree(int AProjectID, int ADeployID)
 		{
 			ProjectTree LProjecTree = new ProjectTree();
 

@@ -476,7 +476,7 @@ namespace Torrerix.IntraWeb.Studio.Backend {
             }
         }
 
-        public IDDS CreateDataSet_3(string AQuery) {
+        public IDDS CreateIDDataSet(string AQuery) {
             FbConnection StorageConnection = GetConnection();
             try {
                 IDDS DS = new IDDS();
