@@ -1059,7 +1059,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
         {
             try
             {
-                // The folder is created through CreateFolder_2 with orderNum before the delta
+                // The folder is created through CreateFolder with orderNum before the delta
                 // transaction.
                 FolderInfo newFolder = this.CreateFolder(parentFolderID, name, orderNum);
                 newFolderID = newFolder.ID;
