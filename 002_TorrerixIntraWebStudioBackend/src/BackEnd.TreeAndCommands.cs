@@ -21,13 +21,13 @@ namespace Torrerix.IntraWeb.Studio.Backend
 		/// taken from that same object. If nothing matches, the reply lists every current hash
 		/// code.
 		/// </summary>
-		public Status GetDeployStatus(int LInstance)
+		public Status GetDeployStatus(int AInstance)
 		{
 			DeployContext LDeployContext = null;
 
 			for (int i = 0; i < FDeployContextList.Count; i++)
 			{
-				if (FDeployContextList[i].GetHashCode() == LInstance)
+				if (FDeployContextList[i].GetHashCode() == AInstance)
 				{
 					LDeployContext = (DeployContext)FDeployContextList[i];
 					break;
@@ -70,25 +70,25 @@ namespace Torrerix.IntraWeb.Studio.Backend
 				PublishingStatus LDeployStatus = LDeployContext.DeployStatus;
 				if (LDeployStatus == null)
                 {
-                    Status FStatus1 = Status.INTERNAL_ERROR;
-                    FStatus1.Message = "DeployContext.DeployStatus is null";
-                    return FStatus1;
+                    Status LError = Status.INTERNAL_ERROR;
+                    LError.Message = "DeployContext.DeployStatus is null";
+                    return LError;
                 }
-                Status FStatus2 = Status.OK;
-                FStatus2.Result = LDeployStatus;
-                return FStatus2;
+                Status LResult = Status.OK;
+                LResult.Result = LDeployStatus;
+                return LResult;
             }
-            Status FStatus = Status.INTERNAL_ERROR;
+            Status LNotFound = Status.INTERNAL_ERROR;
             // The message lists the ids that do exist so a stale or wrong instance number can be
             // told apart from an empty list.
-            string LMessage = "Cannot find deploy context " + LInstance + ". Available deploy contexts count: " + FDeployContextList.Count
+            string LMessage = "Cannot find deploy context " + AInstance + ". Available deploy contexts count: " + FDeployContextList.Count
                            + " ids:";
             foreach (DeployContext LLDeployContext in FDeployContextList)
             {
                 LMessage += " " + LLDeployContext.GetHashCode();
             }
-            FStatus.Message = LMessage;
-            return FStatus;
+            LNotFound.Message = LMessage;
+            return LNotFound;
 		}
 
         public void SetDocumentOrder(int AFolderID, int[] DocumentIDs)
