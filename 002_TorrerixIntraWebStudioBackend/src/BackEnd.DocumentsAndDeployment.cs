@@ -557,7 +557,7 @@ namespace Torrerix.IntraWeb.Studio.Backend
 		/// Starts publishing the project to ADeployID on its own thread. The Result is the id that
 		/// GetDeployStatus and CancelDeploy take.
 		/// </summary>
-		public Status StartDeploy_2(int AProjectID, int ADeployID, PublishingScope AScope, int[] AExplicitList)
+		public Status StartDeploy(int AProjectID, int ADeployID, PublishingScope AScope, int[] AExplicitList)
 		{
 			try
 			{

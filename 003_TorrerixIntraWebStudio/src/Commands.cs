@@ -872,7 +872,7 @@ namespace Torrerix.IntraWeb.Studio
 
     public int StartPublishing(int publishingLocationID, PublishingScope publishingScope, int[] explicitList)
     {
-      Status stat = _context._backend.StartDeploy_2(_context.CurrentProject.ID, publishingLocationID, publishingScope, explicitList);
+      Status stat = _context._backend.StartDeploy(_context.CurrentProject.ID, publishingLocationID, publishingScope, explicitList);
       stat.Check();
       return (int) stat.Result;
     }

@@ -111,7 +111,7 @@ namespace Backend.Tests
                 Assert.True(LicenseManager.IsExpired());
                 Assert.Equal(0, r.B.GetRegistration().DaysUntilExpired);
                 r.NewLocation();
-                Repo.Fails(r.B.StartDeploy_2(r.ProjectID, r.DeployID, PublishingScope.AllDocuments, null), "evaluation period has expired");
+                Repo.Fails(r.B.StartDeploy(r.ProjectID, r.DeployID, PublishingScope.AllDocuments, null), "evaluation period has expired");
             }
         }
 

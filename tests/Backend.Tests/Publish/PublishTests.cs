@@ -108,7 +108,7 @@ namespace Backend.Tests
         /// </summary>
         static PublishingStatus Publish(Repo r, int locationID, PublishingScope scope, out string[] files, out string[] errors, Action<int> whileRunning = null)
         {
-            Status s = r.B.StartDeploy_2(r.ProjectID, locationID, scope, null);
+            Status s = r.B.StartDeploy(r.ProjectID, locationID, scope, null);
             s.Check();
             int session = (int)s.Result;
             if (whileRunning != null)
