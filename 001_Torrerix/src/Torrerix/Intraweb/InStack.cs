@@ -219,10 +219,7 @@ namespace Torrerix.Intraweb
                         // throw OverflowException, which the handler below rethrows.
                         System.Net.Sockets.Socket.Select(c, (System.Collections.IList)null, (System.Collections.IList)null, checked((int)ATimeout * 1000));
                     }
-                    int d = c.Count;
-                    int r = 0;
-                    bool rtemp = d > r ? true : false;
-                    return rtemp;
+                    return c.Count > 0;
                 }
                 finally
                 {
@@ -258,23 +255,22 @@ namespace Torrerix.Intraweb
                     {
                         System.Net.Sockets.Socket.Select(c, (System.Collections.IList)null, (System.Collections.IList)null, checked((int)ATimeout * 1000));
                     }
-                    System.Collections.ArrayList d = c;
                     // True when any socket in the copy survived Select, meaning it became
                     // readable.
-                    bool rtemp = d.Count > 0 ? true : false;
-                    if (rtemp)
+                    bool anyReadable = c.Count > 0;
+                    if (anyReadable)
                     {
                         if (VSocketList == null)
                         {
                             VSocketList = TIdSocketList.CreateSocketList(TIdSocketList.TIdSocketListMetaclass.Instance);
                         }
                         VSocketList.Clear();
-                        foreach (System.Net.Sockets.Socket s in d)
+                        foreach (System.Net.Sockets.Socket s in c)
                         {
                             VSocketList.Add(s);
                         }
                     }
-                    return rtemp;
+                    return anyReadable;
                 }
                 finally
                 {
