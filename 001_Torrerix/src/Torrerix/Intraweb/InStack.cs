@@ -217,7 +217,7 @@ namespace Torrerix.Intraweb
                         // ATimeout is in milliseconds and Select wants microseconds, so 250
                         // becomes 250000. Values above 2147483 overflow the checked multiply and
                         // throw OverflowException, which the handler below rethrows.
-                        System.Net.Sockets.Socket.Select(c, (System.Collections.IList)null, (System.Collections.IList)null, checked((int)ATimeout * 1000));
+                        System.Net.Sockets.Socket.Select(c, (System.Collections.IList)null, (System.Collections.IList)null, checked(ATimeout * 1000));
                     }
                     return c.Count > 0;
                 }
@@ -253,7 +253,7 @@ namespace Torrerix.Intraweb
                     }
                     else
                     {
-                        System.Net.Sockets.Socket.Select(c, (System.Collections.IList)null, (System.Collections.IList)null, checked((int)ATimeout * 1000));
+                        System.Net.Sockets.Socket.Select(c, (System.Collections.IList)null, (System.Collections.IList)null, checked(ATimeout * 1000));
                     }
                     // True when any socket in the copy survived Select, meaning it became
                     // readable.
@@ -332,7 +332,7 @@ namespace Torrerix.Intraweb
                     {
                         System.Net.Sockets.Socket.Select(((object)AReadList as TIdSocketListDotNet).Sockets, ((object)AWriteList as TIdSocketListDotNet).Sockets, ((object)AExceptList as TIdSocketListDotNet).Sockets, int.MaxValue);
                     }
-                    else { System.Net.Sockets.Socket.Select(((object)AReadList as TIdSocketListDotNet).Sockets, ((object)AWriteList as TIdSocketListDotNet).Sockets, ((object)AExceptList as TIdSocketListDotNet).Sockets, checked((int)ATimeout * 1000)); }
+                    else { System.Net.Sockets.Socket.Select(((object)AReadList as TIdSocketListDotNet).Sockets, ((object)AWriteList as TIdSocketListDotNet).Sockets, ((object)AExceptList as TIdSocketListDotNet).Sockets, checked(ATimeout * 1000)); }
                     // False means the timeout passed with no socket ready in any of the three
                     // lists.
                     if (((object)AReadList as TIdSocketListDotNet).Sockets.Count == 0 && ((object)AWriteList as TIdSocketListDotNet).Sockets.Count == 0 && ((object)AExceptList as TIdSocketListDotNet).Sockets.Count == 0) { c = false; }
@@ -393,7 +393,7 @@ namespace Torrerix.Intraweb
         /// </summary>
         public static TIdSocketList CreateSocketList(TIdSocketListMetaclass Self)
         {
-            TIdSocketList c = (TIdSocketList)(Torrerix.Intraweb.Units.InStack.GSocketListClass.NewInstance() as TIdSocketList);
+            TIdSocketList c = Torrerix.Intraweb.Units.InStack.GSocketListClass.NewInstance() as TIdSocketList;
             return c;
         }
 
