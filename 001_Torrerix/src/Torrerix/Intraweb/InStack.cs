@@ -232,7 +232,7 @@ namespace Torrerix.Intraweb
                 f = exitex;
                 // Every failure, including the timeout overflow, leaves through this conversion.
                 // LastException2 is set to the original exception first.
-                throw Torrerix.Intraweb.Units.InStackDotNet.f0b53db91b79ea76(f);
+                throw Torrerix.Intraweb.Units.InStackDotNet.Error(f);
             }
         }
 
@@ -281,7 +281,7 @@ namespace Torrerix.Intraweb
             {
                 Elrevia.Delphi.Units.System.LastException2 = exitex;
                 f = exitex;
-                throw Torrerix.Intraweb.Units.InStackDotNet.f0b53db91b79ea76(f);
+                throw Torrerix.Intraweb.Units.InStackDotNet.Error(f);
             }
 
         }
@@ -352,7 +352,7 @@ namespace Torrerix.Intraweb
                 {
                     Elrevia.Delphi.Units.System.LastException2 = exitex;
                     f = exitex;
-                    throw Torrerix.Intraweb.Units.InStackDotNet.f0b53db91b79ea76(f);
+                    throw Torrerix.Intraweb.Units.InStackDotNet.Error(f);
                 }
                 return c;
             }

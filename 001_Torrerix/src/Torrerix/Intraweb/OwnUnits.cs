@@ -89,11 +89,6 @@ namespace Torrerix.Intraweb.Units
 			}
 			return AException;
 		}
-
-		public static Exception f0b53db91b79ea76(Exception AException)
-		{
-			return Error(AException);
-		}
 	}
 
 	public sealed class InGlobal
