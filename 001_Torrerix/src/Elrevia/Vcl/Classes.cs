@@ -532,7 +532,7 @@ protected internal virtual
     if(!(object.Equals((object)collection, (object)Value))) {
     if((object)collection != null)
     collection.RemoveItem(this);
-    Value?.b05b9a7126c91e9e(this);
+    Value?.InsertItem(this);
 }
 }
 protected internal virtual 

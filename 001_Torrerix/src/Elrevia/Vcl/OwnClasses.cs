@@ -8,7 +8,7 @@ namespace Elrevia.Vcl
 		/// Adds the item to the collection: the counterpart of RemoveItem. The item gets the next ID
 		/// and its default name, then Added and Changed run.
 		/// </summary>
-		internal void b05b9a7126c91e9e(TCollectionItem Item)
+		internal void InsertItem(TCollectionItem Item)
 		{
 			items.Add(Item);
 			Item.collection = this;

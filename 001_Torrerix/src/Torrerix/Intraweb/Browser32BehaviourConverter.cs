@@ -16,7 +16,7 @@ namespace Torrerix.Intraweb
 
 		public Browser32BehaviourConverter()
 		{
-			TargetType = Browser32BehaviourConverterUnit.c18399251083a737;
+			TargetType = Browser32BehaviourConverterUnit.TargetTypeName;
 		}
 
 		public override Object ConvertTo(ITypeDescriptorContext AContext, CultureInfo ACultureInfo, Object AObject, Type AType)
@@ -26,14 +26,14 @@ namespace Torrerix.Intraweb
 			Type ATypeCached = AObject.GetType();
 			ConstructorInfo UpdateRect;
 
-			if (ATypeCached.Equals(Type.GetType(Browser32BehaviourConverterUnit.c18399251083a737)) && (AType.Equals(Type.GetType(CommonConverter.INSTANCE_DESCRIPTOR_TYPE_NAME))))
+			if (ATypeCached.Equals(Type.GetType(Browser32BehaviourConverterUnit.TargetTypeName)) && (AType.Equals(Type.GetType(CommonConverter.INSTANCE_DESCRIPTOR_TYPE_NAME))))
 			{
 				Browser32Behaviour Browser32BehaviourVar = (AObject as Browser32Behaviour);
 				Types = new Type[3];
 				Types[0] = Type.GetType(CommonConverter.BOOLEAN_TYPE_NAME);
 				Types[1] = Type.GetType(CommonConverter.BOOLEAN_TYPE_NAME);
 				Types[2] = Type.GetType(CommonConverter.BOOLEAN_TYPE_NAME);
-				UpdateRect = Type.GetType(Browser32BehaviourConverterUnit.c18399251083a737).GetConstructor(Types);
+				UpdateRect = Type.GetType(Browser32BehaviourConverterUnit.TargetTypeName).GetConstructor(Types);
 				if (UpdateRect != null)
 				{
 					Arguments = new Object[3];

@@ -187,8 +187,8 @@ namespace Torrerix.Intraweb
 					Units.Utils.UnitsInitialized = true;
 				}
 
-				Name = GetType().Name + Convert.ToString(Units.NetComponent.f97ea91df56dcbce);
-				Units.NetComponent.f97ea91df56dcbce++;
+				Name = GetType().Name + Convert.ToString(Units.NetComponent.ComponentNameCounter);
+				Units.NetComponent.ComponentNameCounter++;
 				InitControl();
 			} finally {
 				FInCreate = false;
@@ -563,7 +563,7 @@ namespace Torrerix.Intraweb
 		public TPlatformComponent get_Components(string AControl)
 		{
 			TPlatformComponent Result;
-			Result = fcb7610282743836(AControl);
+			Result = GetValidComponent(AControl);
 			return Result;
 		}
 

@@ -13,13 +13,13 @@ namespace Torrerix.Intraweb
 	{
 		public JpegOptionsConverter()
 		{
-			this.TargetType = Torrerix.Intraweb.Units.JpegOptionsConverterUnit.c18399251083a737;
+			this.TargetType = Torrerix.Intraweb.Units.JpegOptionsConverterUnit.TargetTypeName;
 		}
 
 		public override object ConvertTo(ITypeDescriptorContext AContext, CultureInfo ACultureInfo, object AObject, Type AType)
 		{
 			object result;
-			if (!AObject.GetType().Equals(Type.GetType(Torrerix.Intraweb.Units.JpegOptionsConverterUnit.c18399251083a737)))
+			if (!AObject.GetType().Equals(Type.GetType(Torrerix.Intraweb.Units.JpegOptionsConverterUnit.TargetTypeName)))
 			{
 				result = base.ConvertTo(AContext, ACultureInfo, AObject, AType);
 			}
@@ -34,10 +34,10 @@ namespace Torrerix.Intraweb
 					JpegOptions jpegOptions = AObject as JpegOptions;
 					Type[] parameterTypes = new Type[4];
 					parameterTypes[0] = Type.GetType(Torrerix.Intraweb.Units.CommonConverter.INTEGER_TYPE_NAME);
-					parameterTypes[1] = Type.GetType(Torrerix.Intraweb.Units.JpegOptionsConverterUnit.c2e181febce61586);
+					parameterTypes[1] = Type.GetType(Torrerix.Intraweb.Units.JpegOptionsConverterUnit.PerformanceTypeName);
 					parameterTypes[2] = Type.GetType(Torrerix.Intraweb.Units.CommonConverter.BOOLEAN_TYPE_NAME);
 					parameterTypes[3] = Type.GetType(Torrerix.Intraweb.Units.CommonConverter.BOOLEAN_TYPE_NAME);
-					ConstructorInfo constructor = Type.GetType(Torrerix.Intraweb.Units.JpegOptionsConverterUnit.c18399251083a737).GetConstructor(parameterTypes);
+					ConstructorInfo constructor = Type.GetType(Torrerix.Intraweb.Units.JpegOptionsConverterUnit.TargetTypeName).GetConstructor(parameterTypes);
 					if (constructor != null)
 					{
 						object[] array = new object[]

@@ -74,7 +74,7 @@ namespace Torrerix.Intraweb
 			}
 		}
 
-		internal TPlatformComponent fcb7610282743836(string AControl)
+		internal TPlatformComponent GetValidComponent(string AControl)
 		{
 			return getListObject(FValidComponents, FValidComponents.IndexOf(AControl)) as TPlatformComponent;
 		}
@@ -173,39 +173,39 @@ namespace Torrerix.Intraweb.Units
 	public sealed partial class NetComponent
 	{
 		/// <summary>Counter appended to the type name to name a component created without a name.</summary>
-		internal static int f97ea91df56dcbce;
+		internal static int ComponentNameCounter;
 	}
 
 	// Full names of the types each converter describes, read with Type.GetType.
 	public sealed partial class Browser32BehaviourConverterUnit
 	{
-		internal static string c18399251083a737 = typeof(Browser32Behaviour).FullName;
+		internal static string TargetTypeName = typeof(Browser32Behaviour).FullName;
 	}
 
 	public sealed partial class JpegOptionsConverterUnit
 	{
-		internal static string c18399251083a737 = typeof(JpegOptions).FullName;
-		internal static string c2e181febce61586 = typeof(TJPEGPerformance).FullName;
+		internal static string TargetTypeName = typeof(JpegOptions).FullName;
+		internal static string PerformanceTypeName = typeof(TJPEGPerformance).FullName;
 	}
 
 	public sealed partial class TemplateFilesConverterUnit
 	{
-		internal static string c18399251083a737 = typeof(TemplateFiles).FullName;
+		internal static string TargetTypeName = typeof(TemplateFiles).FullName;
 	}
 
 	public sealed partial class TemplateFiles32ConverterUnit
 	{
-		internal static string c18399251083a737 = typeof(TemplateFiles32).FullName;
+		internal static string TargetTypeName = typeof(TemplateFiles32).FullName;
 	}
 
 	public sealed partial class TemplateFilesWapConverterUnit
 	{
-		internal static string c18399251083a737 = typeof(TemplateFilesWAP).FullName;
+		internal static string TargetTypeName = typeof(TemplateFilesWAP).FullName;
 	}
 
 	public sealed partial class GridCellConverterUnit
 	{
-		internal static string c18399251083a737 = typeof(GridCell).FullName;
+		internal static string TargetTypeName = typeof(GridCell).FullName;
 	}
 }
 

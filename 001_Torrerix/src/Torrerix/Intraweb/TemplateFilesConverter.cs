@@ -16,10 +16,10 @@ namespace Torrerix.Intraweb
         public override object ConvertTo(ITypeDescriptorContext AContext, CultureInfo ACultureInfo, object AObject, Type AType)
         {
             object Result = default(object);
-            if (AObject.GetType().Equals(Type.GetType(Torrerix.Intraweb.Units.TemplateFilesConverterUnit.c18399251083a737)) && AType.Equals(Type.GetType(CommonConverter.INSTANCE_DESCRIPTOR_TYPE_NAME)))
+            if (AObject.GetType().Equals(Type.GetType(Torrerix.Intraweb.Units.TemplateFilesConverterUnit.TargetTypeName)) && AType.Equals(Type.GetType(CommonConverter.INSTANCE_DESCRIPTOR_TYPE_NAME)))
             {
                 TemplateFiles lvTemplateFiles = (TemplateFiles)(AObject);
-                ConstructorInfo lvInfo = Type.GetType(Torrerix.Intraweb.Units.TemplateFilesConverterUnit.c18399251083a737).GetConstructor(new Type[] { Type.GetType(CommonConverter.STRING_TYPE_NAME), Type.GetType(CommonConverter.STRING_TYPE_NAME), Type.GetType(CommonConverter.STRING_TYPE_NAME), Type.GetType(CommonConverter.STRING_TYPE_NAME), Type.GetType(CommonConverter.STRING_TYPE_NAME) });
+                ConstructorInfo lvInfo = Type.GetType(Torrerix.Intraweb.Units.TemplateFilesConverterUnit.TargetTypeName).GetConstructor(new Type[] { Type.GetType(CommonConverter.STRING_TYPE_NAME), Type.GetType(CommonConverter.STRING_TYPE_NAME), Type.GetType(CommonConverter.STRING_TYPE_NAME), Type.GetType(CommonConverter.STRING_TYPE_NAME), Type.GetType(CommonConverter.STRING_TYPE_NAME) });
                 if (lvInfo != default(ConstructorInfo))
                 {
                     object[] lvParameters = new object[] {
@@ -52,7 +52,7 @@ namespace Torrerix.Intraweb
 
         public TemplateFilesConverter()
         {
-            TargetType = Torrerix.Intraweb.Units.TemplateFilesConverterUnit.c18399251083a737;
+            TargetType = Torrerix.Intraweb.Units.TemplateFilesConverterUnit.TargetTypeName;
         }
 
         static TemplateFilesConverter()

@@ -29,19 +29,19 @@ namespace Torrerix.Intraweb
 	{
 	    public TemplateFilesWapConverter() : base() 
 	    {
-	        TargetType = Torrerix.Intraweb.Units.TemplateFilesWapConverterUnit.c18399251083a737;
+	        TargetType = Torrerix.Intraweb.Units.TemplateFilesWapConverterUnit.TargetTypeName;
 	    }
 	
 		public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext AContext, System.Globalization.CultureInfo ACultureInfo, object AObject, System.Type AType)
 		{
 			 TemplateFilesWAP t;
 			    object[] tmpArray;
-			    if(AObject.GetType().Equals(System.Type.GetType(Torrerix.Intraweb.Units.TemplateFilesWapConverterUnit.c18399251083a737)) && AType.Equals(System.Type.GetType(Torrerix.Intraweb.Units.CommonConverter.INSTANCE_DESCRIPTOR_TYPE_NAME)))
+			    if(AObject.GetType().Equals(System.Type.GetType(Torrerix.Intraweb.Units.TemplateFilesWapConverterUnit.TargetTypeName)) && AType.Equals(System.Type.GetType(Torrerix.Intraweb.Units.CommonConverter.INSTANCE_DESCRIPTOR_TYPE_NAME)))
 			    {
 			      System.Type[] ctArgs = new System.Type[2];
 			      ctArgs[0] = System.Type.GetType(Torrerix.Intraweb.Units.CommonConverter.STRING_TYPE_NAME);
 			      ctArgs[1] = System.Type.GetType(Torrerix.Intraweb.Units.CommonConverter.STRING_TYPE_NAME);
-			      System.Reflection.ConstructorInfo c = System.Type.GetType(Torrerix.Intraweb.Units.TemplateFilesWapConverterUnit.c18399251083a737).GetConstructor(ctArgs);
+			      System.Reflection.ConstructorInfo c = System.Type.GetType(Torrerix.Intraweb.Units.TemplateFilesWapConverterUnit.TargetTypeName).GetConstructor(ctArgs);
 			      if(c != null)
 			      {
 			        tmpArray = new object[2];

@@ -6,7 +6,7 @@ namespace Torrerix.Intraweb {
     public GridCellConverter(
     ) : 
         base() {
-      TargetType = Units.GridCellConverterUnit.c18399251083a737;
+      TargetType = Units.GridCellConverterUnit.TargetTypeName;
     }
     public override object ConvertTo(
       System.ComponentModel.ITypeDescriptorContext AContext, 
@@ -15,7 +15,7 @@ namespace Torrerix.Intraweb {
       System.Type AType
     ) {
       System.Type tp = AObject.GetType();
-      System.Type type2 = System.Type.GetType(Units.GridCellConverterUnit.c18399251083a737);
+      System.Type type2 = System.Type.GetType(Units.GridCellConverterUnit.TargetTypeName);
       if (tp.Equals(type2) && 
         AType.Equals(System.Type.GetType(Units.CommonConverter.INSTANCE_DESCRIPTOR_TYPE_NAME))) {
         GridCell gridCell = AObject as GridCell;
@@ -35,7 +35,7 @@ namespace Torrerix.Intraweb {
           System.Type.GetType(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 1063880427))), 
           System.Type.GetType(string.Intern(Elrevia.Delphi.StringDecryptor.DecryptString("", 1458292759))),  
         };
-        System.Type t = System.Type.GetType(Units.GridCellConverterUnit.c18399251083a737);
+        System.Type t = System.Type.GetType(Units.GridCellConverterUnit.TargetTypeName);
         System.Reflection.ConstructorInfo ci = t.GetConstructor(types);
         if (ci != (System.Reflection.ConstructorInfo)(null)) {
           object[] objArray = new object[]{

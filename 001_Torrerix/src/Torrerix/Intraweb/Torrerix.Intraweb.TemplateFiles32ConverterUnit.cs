@@ -43,13 +43,13 @@ namespace Torrerix.Intraweb
 		
 		public TemplateFiles32Converter()
 		{
-			TargetType = Torrerix.Intraweb.Units.TemplateFiles32ConverterUnit.c18399251083a737;
+			TargetType = Torrerix.Intraweb.Units.TemplateFiles32ConverterUnit.TargetTypeName;
 		}
 		
 		public override Object ConvertTo(ITypeDescriptorContext AContext, CultureInfo ACultureInfo, Object AObject, Type AType)
 		 {
 			Object result = null;
-			if (AObject.GetType().Equals(Type.GetType(Torrerix.Intraweb.Units.TemplateFiles32ConverterUnit.c18399251083a737)))
+			if (AObject.GetType().Equals(Type.GetType(Torrerix.Intraweb.Units.TemplateFiles32ConverterUnit.TargetTypeName)))
 			{
 				if (AType.Equals(Type.GetType(Torrerix.Intraweb.Units.CommonConverter.INSTANCE_DESCRIPTOR_TYPE_NAME)))
 				{
@@ -57,7 +57,7 @@ namespace Torrerix.Intraweb
 					Type[] types = new Type[1];
 					types[0] = Type.GetType(Torrerix.Intraweb.Units.CommonConverter.STRING_TYPE_NAME);
 					ConstructorInfo LConstructor;
-					LConstructor = Type.GetType(Torrerix.Intraweb.Units.TemplateFiles32ConverterUnit.c18399251083a737).GetConstructor(types);
+					LConstructor = Type.GetType(Torrerix.Intraweb.Units.TemplateFiles32ConverterUnit.TargetTypeName).GetConstructor(types);
 					if (LConstructor != null)
 					{
 						object[] LParam = new object[1];

@@ -8,7 +8,7 @@ namespace Elrevia.Vcl.Units
 		/// <summary>
 		/// The culture a stored locale name stands for, or null when the name is no culture.
 		/// </summary>
-		internal static CultureInfo e5ed55006b5b4c16(string AName)
+		internal static CultureInfo CultureFromName(string AName)
 		{
 			try
 			{

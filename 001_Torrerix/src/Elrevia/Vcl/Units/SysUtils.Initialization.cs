@@ -87,7 +87,7 @@ namespace Elrevia.Vcl.Units
 							{
 								if (useEntryAssemblyLocation)
 								{
-									ActiveCulture = e5ed55006b5b4c16(clrDef as string);
+									ActiveCulture = CultureFromName(clrDef as string);
 								}
 								if (ActiveCulture == null)
 								{
