@@ -168,8 +168,7 @@ namespace Elrevia.Vcl
 	    }
 	    public override object CreateInstance(bool CreateSuspended)
 	    {
-	      object Result=Activator.CreateInstance(Type.GetTypeFromHandle(FInstanceTypeHandle),new object[]{CreateSuspended});
-	      return Result;
+	      return Activator.CreateInstance(Type.GetTypeFromHandle(FInstanceTypeHandle),new object[]{CreateSuspended});
 	    }
 	  }
 	  protected internal override void Initialize()

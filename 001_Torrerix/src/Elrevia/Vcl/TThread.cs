@@ -34,8 +34,7 @@ namespace Elrevia.Vcl
             public static ThreadFactory Instance = new ThreadFactory();
             public virtual object CreateInstance(bool CreateSuspended)
             {
-                var Result = Activator.CreateInstance(Type.GetTypeFromHandle(FInstanceTypeHandle), CreateSuspended);
-                return Result;
+                return Activator.CreateInstance(Type.GetTypeFromHandle(FInstanceTypeHandle), CreateSuspended);
             }
         }
 

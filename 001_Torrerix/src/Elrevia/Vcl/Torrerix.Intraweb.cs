@@ -417,8 +417,7 @@ namespace Torrerix.Intraweb
 		{
 			// Each Current call returns the stored item itself. Changes made through it reach the
 			// collection, and two reads at one position give the same object.
-			object ret = collection[checked(position - 1)];
-			return ret;
+			return collection[checked(position - 1)];
 		}
 		
 		object System.Collections.IEnumerator.Current

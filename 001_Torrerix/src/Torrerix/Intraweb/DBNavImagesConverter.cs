@@ -25,9 +25,7 @@ namespace Torrerix.Intraweb
     /// </summary>
     public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, params Attribute[] attributes)
     {
-      PropertyDescriptorCollection Result;
-      Result = TypeDescriptor.GetProperties(value, attributes);
-      return Result;
+      return TypeDescriptor.GetProperties(value, attributes);
     }
 
     [System.Runtime.InteropServices.ComVisible(false)]

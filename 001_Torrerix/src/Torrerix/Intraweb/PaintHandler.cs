@@ -149,9 +149,7 @@ public abstract class PaintHandler {
     
     public virtual object CreateHandler(NETBaseControl AControl)
     {
-      object result = null;
       throw new InvalidOperationException("PaintHandler is abstract; a derived class reference must create the handler.");
-      return result;
     }
 
     static PaintHandlerClass()

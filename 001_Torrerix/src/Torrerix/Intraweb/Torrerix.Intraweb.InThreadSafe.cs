@@ -710,8 +710,7 @@ namespace Torrerix.Intraweb
 			
 			public virtual object CreateInstance([DefaultParameterValue(true)] bool ACreateSuspended, [DefaultParameterValue(true)] bool ALoop, [DefaultParameterValue("")] string AName)
 			{
-				object Result = Activator.CreateInstance(Type.GetTypeFromHandle(FInstanceTypeHandle), ACreateSuspended, ALoop, AName);
-				return Result;
+				return Activator.CreateInstance(Type.GetTypeFromHandle(FInstanceTypeHandle), ACreateSuspended, ALoop, AName);
 			}
 		}
 	}
