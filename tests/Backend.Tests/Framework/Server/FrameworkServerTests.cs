@@ -26,10 +26,10 @@ namespace Backend.Tests.Framework.Server
 		[Fact]
 		public void ServeFile_AnswersAnExistingFileWithItsBytesAndMimeType()
 		{
-			string LFile = Path.Combine(Path.GetTempPath(), "ex14-served.txt");
+			string LFile = Path.Combine(Path.GetTempPath(), "framework-served.txt");
 			File.WriteAllText(LFile, "hello");
 			TDotNETRequest LRequest;
-			TDotNETResponse LResponse = NewResponse("files/ex14-served.txt", out LRequest);
+			TDotNETResponse LResponse = NewResponse("files/framework-served.txt", out LRequest);
 
 			IWServer.ServeFile(IWServer.IWServerFactory.Shared, LRequest, LResponse, LFile);
 
@@ -43,9 +43,9 @@ namespace Backend.Tests.Framework.Server
 		public void ServeFile_AnswersAMissingFileWith404()
 		{
 			TDotNETRequest LRequest;
-			TDotNETResponse LResponse = NewResponse("files/ex14-missing.txt", out LRequest);
+			TDotNETResponse LResponse = NewResponse("files/framework-missing.txt", out LRequest);
 
-			IWServer.ServeFile(IWServer.IWServerFactory.Shared, LRequest, LResponse, Path.Combine(Path.GetTempPath(), "ex14-missing.txt"));
+			IWServer.ServeFile(IWServer.IWServerFactory.Shared, LRequest, LResponse, Path.Combine(Path.GetTempPath(), "framework-missing.txt"));
 
 			Assert.Equal(404, LResponse.StatusCode);
 			Assert.Null(LResponse.ContentStream);
