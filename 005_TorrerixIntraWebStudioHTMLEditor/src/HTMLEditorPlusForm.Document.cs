@@ -521,7 +521,7 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla
 			ArrayList ret = new ArrayList();
 			try 
 			{
-				IHTMLElementCollection anchors = htmlEditor.HTMLDocument.anchors as IHTMLElementCollection;
+				IHTMLElementCollection anchors = htmlEditor.HTMLDocument.anchors;
 				if(anchors != null)
 				{
 					foreach (IHTMLElement anchor in anchors)
