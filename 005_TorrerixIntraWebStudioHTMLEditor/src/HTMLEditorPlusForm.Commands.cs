@@ -830,7 +830,7 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla
 
                 labelStatusDocumentReady.Text = "Ready";
 
-                textEditor.TextChanged += new EventHandler(syntaxEdit1_TextChanged);
+                textEditor.TextChanged += new EventHandler(textEditor_TextChanged);
             }
             catch (Exception ex)
             {
@@ -942,20 +942,20 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla
                     string tagName = element.tagName.ToLower();
                     if (tagName == "iws_custom")
                     {
-                        string isItr = element.getAttribute("iwstype", 0) as string;
-                        if (isItr == "it_begin")
+                        string iwsType = element.getAttribute("iwstype", 0) as string;
+                        if (iwsType == "it_begin")
                         {
                             _propertyGrid.SelectedObject = new IWSIterator(element);
                         }
-                        else if (isItr == "it_end")
+                        else if (iwsType == "it_end")
                         {
                             _propertyGrid.SelectedObject = null;
                         }
-                        else if (isItr == "it")
+                        else if (iwsType == "it")
                         {
                             _propertyGrid.SelectedObject = new IWSIterator2(element);
                         }
-                        else if (isItr == "var")
+                        else if (iwsType == "var")
                         {
                             _propertyGrid.SelectedObject = new IWSVariable(element);
                         }

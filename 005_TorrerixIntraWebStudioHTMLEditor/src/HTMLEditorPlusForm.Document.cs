@@ -235,7 +235,7 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla
 		}
 
 
-		private void syntaxEdit1_TextChanged(object sender, System.EventArgs e)
+		private void textEditor_TextChanged(object sender, System.EventArgs e)
 		{
 			// The flag is raised while the tab switch fills the source editor, so only user edits
 			// count as changes.
@@ -1057,8 +1057,8 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla
 					if ((attr.qName.ToLower()) == "src") 
 					{
 						string val = attr.GetValue();
-						string val2 = val.Replace("%20", " ");
-						if (File.Exists(val2) || val2.StartsWith("../")) 
+						string path = val.Replace("%20", " ");
+						if (File.Exists(path) || path.StartsWith("../")) 
 						{
 							try 
 							{
