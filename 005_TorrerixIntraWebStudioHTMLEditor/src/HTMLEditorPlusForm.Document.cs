@@ -1063,8 +1063,7 @@ namespace Torrerix.IntraWeb.Studio.HTMLEditorMozilla
 							try 
 							{
 								string pathRetVal = _dataProvider.ImportFile(val);
-								string val3 = TextUtils.EscapeIWSIdentifier(pathRetVal);
-								attr.SetValue(val3);
+								attr.SetValue(TextUtils.EscapeIWSIdentifier(pathRetVal));
 								htmlChanged = true;
 							}catch(Exception) 
 							{

@@ -538,8 +538,7 @@ namespace EditorControl
             Element cell = Cell;
             if (cell == null || ColSpan(cell) < 2) return;
             int span = ColSpan(cell) - 1;
-            int end = cell.End;
-            ReplaceRange(end, 0, EmptyCell);
+            ReplaceRange(cell.End, 0, EmptyCell);
             if (span > 1) cell.setAttribute("colspan", span.ToString(), 0);
             else cell.removeAttribute("colspan", 0);
         }
