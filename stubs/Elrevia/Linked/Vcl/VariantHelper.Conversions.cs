@@ -2,7 +2,7 @@
 // that 001's variant code calls but no file of 001 holds -- the conversions of a variant (object) to the
 // simple types (ToInt32, ToDouble, ToString, ...), CopyAsSystemType, the comparison helpers called under
 // their runtime names (vbEqualString, VariantInt32Equal, bgw, ...) which forward to the readable ones in
-// 001's VariantHelper.5.cs, VariantRelationTable, and the EVariant* exception classes. Compiled into 001.
+// 001's VariantHelper.TypedShiftsComparisons.cs, VariantRelationTable, and the EVariant* exception classes. Compiled into 001.
 using System;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
