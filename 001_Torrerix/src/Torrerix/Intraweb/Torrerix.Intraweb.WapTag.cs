@@ -12,15 +12,7 @@ namespace Torrerix.Intraweb
         /// </summary>
         internal void SetClosingTag([In] CloseTag AValue)
         {
-            if (ParentElement is WAPTag)
-            {
-                FClosingTag = AValue;
-            }
-            else
-            {
-                // A tag with no WAPTag parent also stores the value itself.
-                FClosingTag = AValue;
-            }
+            FClosingTag = AValue;
         }
 
         static WAPTag()
