@@ -561,17 +561,6 @@ namespace Torrerix.IntraWeb.Studio
 			}                      
         }
 
-        private void ExecuteFile(string AFilename, string AArguments)
-        {
-            try
-            {
-                Shell.Execute(AFilename, AArguments);
-            }
-            catch (Exception)
-            {
-            }
-        }
-
         internal string MassLoad(int docItemID, out string tempPath)
         {
             tempPath = TempDir;
