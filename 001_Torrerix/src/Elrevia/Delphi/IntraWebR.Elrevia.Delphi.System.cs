@@ -590,9 +590,9 @@ namespace Elrevia.Delphi
 			if (Prec > 0)
 			{
 				var ch = new string[5];
-				ch[0] = string.Intern("{0:F");
+				ch[0] = string.Intern("{0,");
 				ch[1] = Width.ToString();
-				ch[2] = string.Intern(".");
+				ch[2] = string.Intern(":F");
 				ch[3] = Prec.ToString();
 				ch[4] = string.Intern("}");
 				return WriteWideString(string.Format(string.Concat(ch), (object)Val), Width);

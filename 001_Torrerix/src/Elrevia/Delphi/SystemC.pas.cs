@@ -254,7 +254,7 @@ namespace Elrevia.Delphi
         public static Currency operator *([In] Currency Left, [In] Currency Right)
         {
             Currency result;
-            result.FValue = checked(Left.FValue * Right.FValue) / FScale;
+            result.FValue = checked((long) ((decimal) Left.FValue * Right.FValue / FScale));
             return result;
         }
         

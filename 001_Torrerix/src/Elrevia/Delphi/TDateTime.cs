@@ -1356,7 +1356,7 @@ namespace Elrevia.Delphi {
       } else {
         System.TypeCode H = System.Type.GetTypeCode(AType);
         if (H != System.TypeCode.Empty) {
-          Result = ((IConvertible)FValue).ToType(AType, AProvider);
+          Result = H == System.TypeCode.Object ? ((IConvertible)FValue).ToType(AType, AProvider) : System.Convert.ChangeType(this, H, AProvider);
         } else {
           Result = FromOADate(0);
         }

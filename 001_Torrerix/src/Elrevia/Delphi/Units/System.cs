@@ -1726,9 +1726,9 @@ namespace Elrevia.Delphi.Units
 					return (L[I] > R[I]) ? 1 : -1;
 				++I;
 			}
-			if (I <= LLen)
+			if (I < LLen && I < Size)
 				return 1;
-			if (I > RLen)
+			if (I >= RLen || I >= Size)
 				return 0;
 			return -1;
 		}
