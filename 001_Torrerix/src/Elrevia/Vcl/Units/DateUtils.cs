@@ -393,7 +393,7 @@ namespace Elrevia.Vcl.Units
 
         public static TDateTime EndOfADay([In] ushort AYear, [In] ushort AMonth, [In] ushort ADay)
         {
-            TDateTime date = DateUtils.EndOfAMonth(AYear, AMonth) + (double)(uint)ADay - 1.0;
+            TDateTime date = DateUtils.EndOfTheDay(DateUtils.StartOfAMonth(AYear, AMonth) + (double)(uint)ADay - 1.0);
             return date;
         }
 

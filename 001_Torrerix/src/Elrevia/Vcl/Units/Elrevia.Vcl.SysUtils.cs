@@ -517,7 +517,7 @@ namespace Elrevia.Vcl.Units {
 		}
 		 public static string WrapText(string Line, int MaxCol = 45) {
 			string Result;
-			Result = WrapText(Line, "\n", StrUtils.CharArrayOf("."), MaxCol);
+			Result = WrapText(Line, "\n", StrUtils.CharArrayOf(" -\t"), MaxCol);
 			return Result;
 		}
 		 public static void FreeAndNil(ref object Obj) {

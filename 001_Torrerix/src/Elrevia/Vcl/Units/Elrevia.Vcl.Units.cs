@@ -1394,7 +1394,7 @@ namespace Elrevia.Vcl.Units
             double annuity = GetAnnuityFactor(Rate, NPeriods, PaymentTime, ref compound);
             if (compound > 1e+16)
             {
-                return CheckFinite(-(Payment / Rate * (byte)PaymentTime * Payment));
+                return CheckFinite(-(Payment / Rate * (1d + (byte)PaymentTime * Rate)));
             }
             return CheckFinite((-Payment * annuity - FutureValue) / compound);
         }

@@ -420,7 +420,7 @@ namespace Elrevia.Vcl.Units
                                 Pos = Pos + 5;
                             }
                             else if (String.Compare(Format, Pos - 1, StringDecryptor.DecryptString("", 241872712), 0, 4, true) == 0) {
-                                sb1.Append("an/pm");
+                                sb1.Append("tt");
                                 Pos = Pos + 4;
                             }
                             else if (String.Compare(Format, Pos - 1, "A/P", 0, 3, true) == 0) {

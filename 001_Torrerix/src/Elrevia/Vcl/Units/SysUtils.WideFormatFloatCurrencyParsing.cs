@@ -388,7 +388,8 @@ public sealed partial class SysUtils
         if (result)
         {
             float value = (float) Value2;
-            Value = !float.IsInfinity(value) && !float.IsNaN(value) ? value : throw new OverflowException();
+            result = !float.IsInfinity(value) && !float.IsNaN(value);
+            Value = result ? value : 0f;
         }
         else
         {
@@ -404,8 +405,8 @@ public sealed partial class SysUtils
         if (TryStrToFloat(S, out double Value2, FormatSettings))
         {
             float value = (float) Value2;
-            Value = !float.IsInfinity(value) && !float.IsNaN(value) ? value : throw new OverflowException();
-            result2 = true;
+            result2 = !float.IsInfinity(value) && !float.IsNaN(value);
+            Value = result2 ? value : 0f;
         }
         else
         {
@@ -422,7 +423,8 @@ public sealed partial class SysUtils
         if (result)
         {
             float value = (float) Value2;
-            Value = !float.IsInfinity(value) && !float.IsNaN(value) ? value : throw new OverflowException();
+            result = !float.IsInfinity(value) && !float.IsNaN(value);
+            Value = result ? value : 0f;
         }
         else
         {
