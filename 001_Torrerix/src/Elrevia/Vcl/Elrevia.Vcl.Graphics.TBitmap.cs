@@ -181,6 +181,7 @@ public partial class TBitmap: TGraphic, System.IDisposable {
 
         memory.SetSize((long)size);
         memory.CopyFrom(stream, size);
+        memory.Position = 0L;
         LoadImageFromStream(memory, (uint)size);
       }
     };

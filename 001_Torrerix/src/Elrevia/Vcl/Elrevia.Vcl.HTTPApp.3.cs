@@ -91,7 +91,7 @@ return Result;
     int J = 1;
     do
     {
-    Temp = Elrevia.Vcl.Units.SysUtils.Format(string.Intern("DefaultActionName"),new object[]{J});
+    Temp = Elrevia.Vcl.Units.SysUtils.Format(string.Intern("DefaultActionName%d"),new object[]{J});
     I = 0;
     while (I < Count)
     {

@@ -91,6 +91,8 @@ namespace Elrevia.Vcl {
     }
     public static void SetComponentIndex(Component Self, int Value) {
       GetSiteObject(Self);
+      if (get_Owner(Self) == null)
+        return;
       TList lList = GetSiteObject(get_Owner(Self)).FComponents;
       int lIndex = lList.IndexOf(Self);
       if (lIndex >= 0) {

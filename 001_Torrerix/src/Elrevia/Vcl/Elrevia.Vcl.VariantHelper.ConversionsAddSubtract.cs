@@ -43,7 +43,7 @@ namespace Elrevia.Vcl
                     {
                         result = relationship == TVariantRelationship.vrEqual || relationship == TVariantRelationship.vrGreaterThan;
                     }
-                    else if (!FindBinaryMethodInvoke(ALeft, ARight, new string[] { string.Intern("__op_Equality") }, out result))
+                    else if (!FindBinaryMethodInvoke(ALeft, ARight, new string[] { string.Intern("op_GreaterThanOrEqual") }, out result))
                     {
                         try
                         {

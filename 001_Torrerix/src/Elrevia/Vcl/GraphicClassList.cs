@@ -609,6 +609,7 @@ namespace Elrevia.Vcl
             if (image.boq > 1)
             {
                 ReplaceImage(image.Icon.Clone() as System.Drawing.Icon, null);
+                image = Image;
             }
 
             handle = Elrevia.Vcl.Units.Win32Native.CopyIcon((uint)((System.IntPtr)image.Icon.Handle).ToInt64());

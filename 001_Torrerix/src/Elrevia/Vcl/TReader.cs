@@ -124,8 +124,7 @@ namespace Elrevia.Vcl
 			if (keep > 0)
 			{
 				byte[] oldBuffer = Buffer;
-				int length = Buffer != null ? Buffer.Length : 0;
-				Array.Copy(oldBuffer, length - keep, Buffer, 0, keep);
+				Array.Copy(oldBuffer, BufferLength, Buffer, 0, keep);
 			}
 			int free = (Buffer != null ? Buffer.Length : 0) - keep;
 			PendingCount = Source.Read(ref Buffer, keep, free);

@@ -71,7 +71,7 @@ namespace Elrevia.Vcl
                      // Here we should go to any binary operators present in 
                      //  COM to do the work and do it directly.
                      string[] names = new string[1];
-                     names[0] = string.Intern("=");
+                     names[0] = string.Intern("op_Equality");
                      if (!FindBinaryMethodInvoke(ALeft, ARight, names, out op_EqualityRet))
                      // If we get here, we have two unknown objects.
                      {
@@ -249,7 +249,7 @@ namespace Elrevia.Vcl
                      // Here we should go to any binary operators present in 
                      //  COM to do the work and do it directly.
                      string[] names = new string[1];
-                     names[0] = string.Intern("<>");
+                     names[0] = string.Intern("op_Inequality");
                      if (!FindBinaryMethodInvoke(ALeft, ARight, names, out op_InequalityRet))
                      // If we get here, we have two unknown objects.  We
                      //  try op_Equality to see if maybe they respond to
@@ -433,7 +433,7 @@ namespace Elrevia.Vcl
                      // Here we should go to any binary operators present in 
                      //  COM to do the work and do it directly.
                      string[] names = new string[1];
-                     names[0] = string.Intern("<");
+                     names[0] = string.Intern("op_LessThan");
                      if (!FindBinaryMethodInvoke(ALeft, ARight, names, out op_LessThanRet))
                      {
                         // No operators on the two objects...
@@ -589,7 +589,7 @@ namespace Elrevia.Vcl
                      // Here we should go to any binary operators present in 
                      //  COM to do the work and do it directly.
                      string[] names = new string[1];
-                     names[0] = string.Intern("<=");
+                     names[0] = string.Intern("op_LessThanOrEqual");
                      if (!FindBinaryMethodInvoke(ALeft, ARight, names, out op_LessThanOrEqualRet))
                      {
                         try
@@ -759,7 +759,7 @@ namespace Elrevia.Vcl
                      // Here we should go to any binary operators present in 
                      //  COM to do the work and do it directly.
                      string[] names = new string[1];
-                     names[0] = string.Intern(">");
+                     names[0] = string.Intern("op_GreaterThan");
                      if (!FindBinaryMethodInvoke(ALeft, ARight, names, out op_GreaterThanRet))
                      // We have nothing to compare between the two objects.
                      {

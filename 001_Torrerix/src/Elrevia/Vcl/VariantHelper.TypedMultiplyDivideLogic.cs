@@ -525,7 +525,7 @@ namespace Elrevia.Vcl
                     }
                     case 16:
                     {
-                        result = op_Implicit((byte)~(uint)ToByte(V));
+                        result = op_Implicit((sbyte)~ToSByte(V));
                         break;
                     }
                     default:
@@ -573,7 +573,7 @@ namespace Elrevia.Vcl
                 {
                     case 17:
                     {
-                        result = op_Implicit((sbyte)~ToSByte(V));
+                        result = op_Implicit((byte)~(uint)ToByte(V));
                         break;
                     }
                     case 18:

@@ -193,7 +193,7 @@ namespace Elrevia.Vcl.Units
 		{
 			tagMULTI_QI[] pResults = null;
 			_COSERVERINFO cOSERVERINFO = default(_COSERVERINFO);
-			string str = "Elrevia.Vcl.ComConst:SDCOMNotInstalled";
+			string str = "ole32.dll";
 			int moduleHandle;
 			uint clsContext;
 			object result;

@@ -1,0 +1,46 @@
+using System.ComponentModel;
+using Elrevia.Vcl;
+using Xunit;
+
+namespace Backend.Tests.Framework.Lib
+{
+    /// <summary>
+    /// 001's VCL layer (components and the form-stream reader), called through its public calls
+    /// without the server.
+    /// </summary>
+    public class FrameworkVclTests
+    {
+        /// <summary>A component that no owner holds has no place in an owner's list: setting its
+        /// index does nothing and its index stays -1.</summary>
+        [Fact]
+        public void ComponentIndex_OfAComponentWithoutOwnerIsLeftAsItIs()
+        {
+            Component LComponent = new Component();
+
+            TComponentHelper.set_ComponentIndex(LComponent, 0);
+
+            Assert.Equal(-1, TComponentHelper.get_ComponentIndex(LComponent));
+        }
+
+        /// <summary>A string value in a binary form stream (value type vaString, a length byte,
+        /// then the characters) that is longer than the reader's buffer is read whole: the buffer
+        /// grows and keeps the bytes it had not yet handed out.</summary>
+        [Fact]
+        public void ReadString_LongerThanTheReaderBufferIsReadWhole()
+        {
+            string LText = new string('x', 20) + new string('y', 20);
+            byte[] LData = new byte[2 + LText.Length];
+            LData[0] = (byte)TValueType.vaString;
+            LData[1] = (byte)LText.Length;
+            for (int LIndex = 0; LIndex < LText.Length; LIndex++)
+                LData[2 + LIndex] = (byte)LText[LIndex];
+            TMemoryStream LStream = new TMemoryStream();
+            LStream.Write(LData, LData.Length);
+            LStream.Position = 0;
+
+            TReader LReader = new TReader(LStream, 16);
+
+            Assert.Equal(LText, LReader.ReadString());
+        }
+    }
+}
