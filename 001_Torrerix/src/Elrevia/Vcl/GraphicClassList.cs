@@ -706,7 +706,7 @@ namespace Elrevia.Vcl
         {
             if (!Disposed_)
             {
-                IconStream.Free();
+                IconStream?.Free();
                 if (Icon != null)
                 {
                     Elrevia.Delphi.TObjectHelper.Free(Icon);

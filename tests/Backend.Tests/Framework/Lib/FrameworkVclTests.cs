@@ -22,6 +22,17 @@ namespace Backend.Tests.Framework.Lib
             Assert.Equal(-1, TComponentHelper.get_ComponentIndex(LComponent));
         }
 
+        /// <summary>An icon given another icon's image lets go of its own, never loaded, image.</summary>
+        [Fact]
+        public void IconAssign_ReleasesAnUnloadedImage()
+        {
+            TIcon LIcon = new TIcon();
+
+            LIcon.Assign(new TIcon());
+
+            LIcon.Dispose();
+        }
+
         /// <summary>A string value in a binary form stream (value type vaString, a length byte,
         /// then the characters) that is longer than the reader's buffer is read whole: the buffer
         /// grows and keeps the bytes it had not yet handed out.</summary>
