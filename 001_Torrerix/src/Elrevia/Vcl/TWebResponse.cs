@@ -88,7 +88,7 @@ namespace Elrevia.Vcl
 			int t = this.FCustomHeaders.Count;
 			for (int i = 0; i < t; i++)
 			{
-				string n = this.FCustomHeaders[i];
+				string n = this.FCustomHeaders.GetName(i);
 				string p = this.FCustomHeaders.get_Values(n);
 				string[] by = new string[5];
 				by[0] = Headers;
@@ -187,8 +187,8 @@ namespace Elrevia.Vcl
 			for (int i = 0; i < p; i++)
 			{
 				global::Elrevia.Vcl.TCookie c = this.Cookies.Add();
-				c.Name = Values[i];
-				c.Value = Values.get_Values(Values[i]);
+				c.Name = Values.GetName(i);
+				c.Value = Values.get_Values(Values.GetName(i));
 				c.Domain = ADomain;
 				c.Path = APath;
 				c.Expires = AExpires;

@@ -79,6 +79,8 @@ public class CalendarCell : GridCell {
 		DateInformationList = new TStringList();
 	}
 	public CalendarCell(TAlignment AAlignment, Color ABGColor, CustomControl AControl, bool ADoSubmitValidation, WebFont AWebFont, bool AHeader, string AHeight, string AHint, object ATag, string AText, GridVAlign AVAlign, bool AVisible, string AWidth, bool AWrap) : base(AAlignment, ABGColor, AControl, ADoSubmitValidation, AWebFont, AHeader, AHeight, AHint, ATag, AText, AVAlign, AVisible, AWidth, AWrap) {
+		ImageValue = new ImageFile();
+		DateInformationList = new TStringList();
 	}
 	public override void Dispose() {
 		if (!Disposed_){

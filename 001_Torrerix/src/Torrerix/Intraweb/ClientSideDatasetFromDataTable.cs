@@ -122,7 +122,7 @@ namespace Torrerix.Intraweb {
 								if (this.UseDisplayFormat) {
 									Result = Result + "\"" + EscapeJavaScriptString(Value.ToString()) + "\"";
 								} else {
-									Result = Result + Value.ToString();
+									Result = Result + (Value is bool ? ((bool)Value ? "true" : "false") : Convert.ToString(Value, System.Globalization.CultureInfo.InvariantCulture));
 								}
 							} else {
 								Result = Result + "\"" + EscapeJavaScriptString(Value.ToString()) + "\"";

@@ -247,7 +247,7 @@ using System.Drawing.Design;
 			string Result = base.RenderStyle(AContext);
 			if (ColorUnit.toTColor(BGColor) != (Elrevia.Vcl.TColor)536870911)
 			{
-                Result = Result + "{ background-color: " + ColorUnit.ColorToRGBString(BGColor) + "; } ";
+                Result = Result + "background-color: " + ColorUnit.ColorToRGBString(BGColor) + "; ";
 			}
 			return Result;
 		}

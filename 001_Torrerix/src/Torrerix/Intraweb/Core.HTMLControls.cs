@@ -276,8 +276,8 @@ namespace Torrerix.Intraweb
 				for (I = 0; I <= vParamCount - 1; I++)
 				{
 					vParam = vApplet.Contents.AddTag(string.Intern("param"), false);
-					vParam.AddStringParam(string.Intern("name"), Params[I]);
-					vParam.AddStringParam(string.Intern("value"), Params.get_Values(Params[I]));
+					vParam.AddStringParam(string.Intern("name"), Params.GetName(I));
+					vParam.AddStringParam(string.Intern("value"), Params.get_Values(Params.GetName(I)));
 				}
 			}
 			catch (Exception e)

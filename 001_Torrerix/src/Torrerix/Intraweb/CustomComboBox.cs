@@ -342,6 +342,8 @@ namespace Torrerix.Intraweb
     /// </summary>
     /// <param name="AOwner">The AOwner</param>
     public CustomComboBox( TPlatformComponent AOwner )  : base(AOwner)  {
+      FButtonImage = new FileReference();
+      FButtonColor = ColorUnit.fromTColor((TColor)(-16777201));
     }
     #endregion
 

@@ -95,7 +95,7 @@ namespace Torrerix.Intraweb {
         }
         
         public void SaveToFile([System.Runtime.InteropServices.DefaultParameterValue("")] new_AnsiString AFilename) {
-            if (string.IsNullOrEmpty(AFilename)) AFilename = Filename;
+            if (string.IsNullOrEmpty(AFilename)) AFilename = SysUtils.ExtractFileName(Filename);
             if (FFile != null) FFile.SaveToFile(AFilename);
         }
         
