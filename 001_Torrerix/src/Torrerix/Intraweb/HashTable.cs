@@ -56,7 +56,7 @@ namespace Torrerix.Intraweb
 					Result = checked(Result + BucketList[i].Count);
 				}
 			}
-			return Result;
+			return Result / BucketCount;
 		}
 		
 		[BrowsableAttribute(false)]

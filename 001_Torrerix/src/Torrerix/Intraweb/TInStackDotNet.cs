@@ -388,7 +388,7 @@ namespace Torrerix.Intraweb
             {
                 try
                 {
-                    result = ASocket.SendTo(ABuffer, System.Net.Sockets.SocketFlags.None, sa);
+                    result = ASocket.SendTo(ABuffer, AOffset, checked((ABuffer == null ? 0 : ABuffer.Length) - AOffset), System.Net.Sockets.SocketFlags.None, sa);
                 }
                 catch (Exception E1)
                 {

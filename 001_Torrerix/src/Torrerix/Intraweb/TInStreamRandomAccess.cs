@@ -30,9 +30,9 @@ namespace Torrerix.Intraweb
         }
         public virtual bool EOF()
         {
-            // True once the position reaches the last byte, not only past it: with Size 10,
-            // position 9 already counts as EOF, and an empty stream is always EOF.
-            bool Result = Position >= (Size - 1);
+            // True once the position reaches the size: with Size 10, position 9 still has one byte
+            // to read; an empty stream is always EOF.
+            bool Result = Position >= Size;
 
             return Result;
         }

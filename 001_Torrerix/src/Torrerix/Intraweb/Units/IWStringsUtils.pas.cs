@@ -109,7 +109,7 @@ namespace Torrerix.Intraweb.Units
             LpntEnd = checked(Elrevia.Delphi.Units.System.Pos(psEnd, Elrevia.Delphi.Units.System.eat(LSearchIn, checked(LpntStart + (psStart?.Length ?? 0)), int.MaxValue)) + LpntStart);
             if (checked(LpntStart + LpntEnd) > 0)
             {
-                LResult = Elrevia.Delphi.Units.System.eat(psSearchIn, checked(LpntStart + (psStart?.Length ?? 0)), checked(checked(LpntEnd - LpntStart) - (psEnd?.Length ?? 0)));
+                LResult = Elrevia.Delphi.Units.System.eat(psSearchIn, checked(LpntStart + (psStart?.Length ?? 0)), checked(checked(LpntEnd - LpntStart) - 1));
             }
             return LResult;
         }
