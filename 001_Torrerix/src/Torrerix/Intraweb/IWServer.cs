@@ -210,7 +210,7 @@ namespace Torrerix.Intraweb
                             {
                                 AResponse.ContentStream = stream;
                             }
-                            if (AResponse.ContentStream.Size == 0L)
+                            if ((AResponse.ContentStream != null) && (AResponse.ContentStream.Size == 0L))
                             {
                                 AResponse.ContentStream = null;
                             }
@@ -228,7 +228,7 @@ namespace Torrerix.Intraweb
                                 {
                                     AResponse.ContentStream = stream;
                                 }
-                                if (AResponse.ContentStream.Size == 0L)
+                                if ((AResponse.ContentStream != null) && (AResponse.ContentStream.Size == 0L))
                                 {
                                     AResponse.ContentStream = null;
                                 }

@@ -407,7 +407,7 @@ namespace Torrerix.Intraweb
                     Torrerix.Intraweb.Units.Global.GServerController.DoWAPClientDetect(ref FWAPClient);
                 }
             }
-            else
+            else if (FClientType == ClientType.ctUnknown)
             {
                 UnknownBrowserAction f = Torrerix.Intraweb.Units.Global.GServerController.UnknownBrowserAction;
                 switch (f)

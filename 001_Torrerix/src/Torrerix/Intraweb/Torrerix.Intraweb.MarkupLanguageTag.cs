@@ -124,6 +124,7 @@ namespace Torrerix.Intraweb
                 string Space;
                 string s;
                 string open_tag = "";
+                this.IsBusy = true;
                 try
                 {
                     string tag_name = Elrevia.Delphi.Units.System.ebj(this.Tag.Data);
@@ -549,7 +550,7 @@ namespace Torrerix.Intraweb
         {
             if ((object)(this.parentElement) != null)
             {
-                if (!this.IsBusy)
+                if (!this.parentElement.IsBusy)
                 {
                     this.IsBusy = true;
                     try
