@@ -100,7 +100,7 @@ namespace Torrerix.Intraweb
 			{
 				for (int I = 0; I < Items.Count; I++)
 				{
-					if (string.CompareOrdinal(S, Items.get_Values(Items[I])) == 0)
+					if (string.CompareOrdinal(S, Items.get_ValueFromIndex(I)) == 0)
 					{
 						ItemIndex = I;
 						break;
@@ -121,7 +121,7 @@ namespace Torrerix.Intraweb
 					int J = 0;
 					if (ItemsHaveValues)
 					{
-						while ((J < Items.Count) && (string.CompareOrdinal(S, Items.get_Values(Items[J])) != 0))
+						while ((J < Items.Count) && (string.CompareOrdinal(S, Items.get_ValueFromIndex(J)) != 0))
 							J++;
 					}
 					else

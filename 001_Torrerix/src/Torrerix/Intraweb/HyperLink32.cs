@@ -61,6 +61,7 @@ namespace Torrerix.Intraweb {
 				label = new TextLabel32();
 				try {
 					label.Name = HTMLName;
+					label.Caption = Caption;
 					label.RawText = FRawText;
 					label.Width = Width;
 					label.Height = Height;

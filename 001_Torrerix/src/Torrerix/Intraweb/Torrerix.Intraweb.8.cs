@@ -58,7 +58,7 @@ namespace Torrerix.Intraweb
                 int c = 0;
                 for (; c <= Items.Count - 1; c++)
                 {
-                    if (0 == string.CompareOrdinal(lValue ?? string.Empty, Items.get_Values(Items[c]) ?? string.Empty))
+                    if (0 == string.CompareOrdinal(lValue ?? string.Empty, Items.get_ValueFromIndex(c) ?? string.Empty))
                     {
                         ItemIndex = c;
                         break;

@@ -113,7 +113,7 @@ namespace Torrerix.Intraweb {
 				int I;
 				for (I = 0; I < Items.Count; I++)
 				{
-					if (C == Items.get_Values(Items[I]))
+					if (C == Items.get_ValueFromIndex(I))
 					{
 						ItemIndex = I;
 						break;

@@ -58,7 +58,7 @@ namespace Torrerix.Intraweb {
 			string Result = default(string);
 			if(ItemIndex > -1 && ItemIndex < Items.Count) {
 				if(ItemsHaveValues) {
-					Result = Items.get_Values(Items[ItemIndex]);
+					Result = Items.get_ValueFromIndex(ItemIndex);
 				} else {
 					Result = Items[ItemIndex];
 				}

@@ -132,14 +132,13 @@ namespace Torrerix.Intraweb
 		{
 			base.RenderScripts(AComponentContext);
 			Component40Context C = AComponentContext as Component40Context;
-			string[] parts = new string[7];
+			string[] parts = new string[6];
 			parts[0] = "input.addInitializationProc(\"customListCombo1\",\"";
 			parts[1] = HTMLName;
 			parts[2] = "\",\"";
 			parts[3] = HTMLName;
 			parts[4] = "\"";
 			parts[5] = autoHideOnMenuActivation ? ",1,0);" : ",0,0);";
-			parts[6] = "\");";
 			C.AddToIWCLInitProc(string.Concat(parts));
 		}
 		protected internal override void InitControl()

@@ -94,11 +94,11 @@ namespace Torrerix.Intraweb
 			base.ParentChanging(AOldParent, AParent);
 			
 			if (AOldParent!=null) {
-				(AOldParent as TabControl).pageRemoved(this);
+				(AOldParent as TabControl)?.pageRemoved(this);
 			}
 			
 			if (AParent!=null) {
-				(AParent as TabControl).pageAdded(this);
+				(AParent as TabControl)?.pageAdded(this);
 			}
 		}
 		
