@@ -215,7 +215,7 @@ public partial class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseCo
             rtlContext.AddScriptFile("/js/IWSplitter.js");
             int k = (int) this.splitterMode;
             string iStr = System.Convert.ToString(k);
-            this.frameTag.AddStringParam("onmousedown", "StartDrag(event," + iStr + ":this)");
+            this.frameTag.AddStringParam("onmousedown", "StartDrag(event," + iStr + ",this)");
         }
         Result = this.frameTag;
         return Result;

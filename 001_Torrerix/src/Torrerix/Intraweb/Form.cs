@@ -208,15 +208,15 @@ namespace Torrerix.Intraweb
 
 				    atag_strarr2 = new string[10];
 				    atag_strarr2[0] = FrameTag.Params[StringDecryptor.DecryptString("", 52434613)];
-				    atag_strarr2[1] = "position: absolute; ";
+				    atag_strarr2[1] = "position: absolute; left: ";
 				    atag_strarr2[2] = LeftString;
-				    atag_strarr2[3] = "px;";
+				    atag_strarr2[3] = "px; top: ";
 				    atag_strarr2[4] = TopString;
-				    atag_strarr2[5] = "px;";
+				    atag_strarr2[5] = "px; width: ";
 				    atag_strarr2[6] = WidthString;
-				    atag_strarr2[7] = "width: ";
+				    atag_strarr2[7] = "px; height: ";
 				    atag_strarr2[8] = HeightString;
-				    atag_strarr2[9] = "\"";
+				    atag_strarr2[9] = "px;";
 
 				    FrameTag.AddStringParam(StringDecryptor.DecryptString("", 1139589674), string.Concat(atag_strarr2));
 			    }
@@ -318,7 +318,7 @@ namespace Torrerix.Intraweb
 			LBody = LBody + get_PageContext().UpdateControlsProc + StringDecryptor.DecryptString("", 372372473) + Utils.DebugEOL;
 			LBody = LBody + StringDecryptor.DecryptString("", 1540748343) + Utils.DebugEOL + StringDecryptor.DecryptString("", 1498845062) + Utils.DebugEOL;
 			LBody = LBody + StringDecryptor.DecryptString("", 721804303) + Utils.DebugEOL;
-			LBody = LBody + (Elrevia.Delphi.Units.System.eah(get_PageContext().UpdateControlsProc, "") != 0 ? SysUtils.Format("<style>form{ height:{0}px; width:{1}px; top:0px; left: 0px; ", new object[] {Width,Height}) + Utils.DebugEOL + "position:absolute;}</style>" + Utils.DebugEOL : "");
+			LBody = LBody + (Elrevia.Delphi.Units.System.eah(get_PageContext().UpdateControlsProc, "") != 0 ? string.Format("<style>form{{ height:{0}px; width:{1}px; top:0px; left: 0px; ", Height, Width) + Utils.DebugEOL + "position:absolute;}</style>" + Utils.DebugEOL : "");
 			LBody = LBody + get_PageContext().UpdateInitProc + Utils.DebugEOL + StringDecryptor.DecryptString("", 2086935660) + Utils.DebugEOL;
 			LBody = LBody + (Elrevia.Delphi.Units.System.eah(get_PageContext().UpdateControlsProc, "") != 0 && ! (get_LayoutMgr() is TemplateProcessorHTML) ? "<body onload=\"IWStart();\">" + Utils.DebugEOL : "");
 			LBody = LBody + StringDecryptor.DecryptString("", 632643772) + Utils.DebugEOL + StringDecryptor.DecryptString("", 1563210606);

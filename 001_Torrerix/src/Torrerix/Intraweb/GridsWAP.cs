@@ -357,8 +357,8 @@ namespace Torrerix.Intraweb
 						{
 							LTag.Add(LValign);
 						}// if ..
-						LTag.Add(SWSystem.iif(DelphiSystem.CompareStrings(this.Width, "") != 0, " width=\"" + this.Width, ""));
-						LTag.Add(SWSystem.iif(DelphiSystem.CompareStrings(this.Height, "") != 0, " height=\"" + this.Height, ""));
+						LTag.Add(SWSystem.iif(DelphiSystem.CompareStrings(this.Width, "") != 0, " width=\"" + this.Width + "\"", ""));
+						LTag.Add(SWSystem.iif(DelphiSystem.CompareStrings(this.Height, "") != 0, " height=\"" + this.Height + "\"", ""));
 						if (DelphiSystem.CompareStrings(SysUtils.Trim(AText), "") != 0)
 						{
 							if (!(Control != null))

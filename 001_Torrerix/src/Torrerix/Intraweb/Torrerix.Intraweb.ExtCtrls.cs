@@ -95,7 +95,7 @@ using System;
                     (AContext.WebApplication.Browser ==  Browser.brAOL)))
                 {
                     AScriptEvents.HookEvent("click", 
-                        string.Intern("function(e) {") + 
+                        string.Intern("function(e) {if (") + 
                         Torrerix.Intraweb.Units.SWSystem.iif(DoSubmitValidation, 
                             string.Intern("SubmitClick(\'\',\'"), 
                             string.Intern("SubmitClick2(\'")
