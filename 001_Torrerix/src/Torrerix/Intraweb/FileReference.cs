@@ -65,7 +65,7 @@ namespace Torrerix.Intraweb {
                 string file = fileName;
                 if (Global.GServerController != null) SWStrings.Fetch(ref file, Global.GServerController.FilesDir, true, false);
                 if (string.IsNullOrEmpty(file)) file = SysUtils.ExtractFileName(fileName);
-                else file = SysUtils.StringReplace(file, "/", "\\", TReplaceFlags.rfReplaceAll);
+                else file = SysUtils.StringReplace(file, "\\", "/", TReplaceFlags.rfReplaceAll);
                 result = AURLBase + file;
             }
             else result = URL;

@@ -35,7 +35,7 @@ namespace Torrerix.Intraweb
         CodeBase = controller.FilesURL;
         if (String.IsNullOrEmpty(CodeBase)) CodeBase = string.Intern(StringDecryptor.DecryptString("", 789339401));
         if (CodeBase[0] == '/') CodeBase = CodeBase.Substring(1);
-        if (Elrevia.Delphi.Units.System.Pos(string.Intern(StringDecryptor.DecryptString("", 954494698)), CodeBase) != 1) CodeBase = "." + CodeBase;
+        if (Elrevia.Delphi.Units.System.Pos(string.Intern(StringDecryptor.DecryptString("", 954494698)), CodeBase) != 1) CodeBase = "../" + CodeBase;
         Data = CodeBase + SysUtils.ExtractFileName(MPEGFile.Filename);
       }
     }

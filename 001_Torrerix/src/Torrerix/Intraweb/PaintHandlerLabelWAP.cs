@@ -22,10 +22,6 @@ namespace Torrerix.Intraweb
 			canvas.Brush.Style = Elrevia.Vcl.TBrushStyle.bsClear;
 			int textWidth = canvas.TextWidth(label.Caption);
 			canvas.TextRect(Elrevia.Vcl.Units.Types.Rect((int) 0, (int) 0, textWidth, canvas.TextHeight(label.Caption)), (int) 0, (int) 0, label.Caption);
-			// Painting writes Width and Height back to the label, so any size set at design time
-			// is replaced by the text extent.
-			label.Width = textWidth;
-			label.Height = canvas.TextHeight(label.Caption);
 		}
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]

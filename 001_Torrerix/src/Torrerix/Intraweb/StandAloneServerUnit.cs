@@ -454,7 +454,7 @@ namespace Torrerix.Intraweb
 					if (LPos > 0)
 						Result = Result + string.Intern(StringDecryptor.DecryptString("", 460884619)) + CopyStr(Global.GServerController.BoundIP, 1, LPos - 1);
 					else
-						Result = Result + string.Intern("localhost") + Global.GServerController.BoundIP;
+						Result = Result + Global.GServerController.BoundIP;
 				}
 
 				if (Global.GServerController.Port != 80)

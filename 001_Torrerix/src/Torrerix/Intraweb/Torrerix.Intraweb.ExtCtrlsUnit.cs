@@ -94,7 +94,7 @@ public class ImageFile : CustomImage
 		}
 		else
 		{
-			if (AutoSize && FPicture != null)
+			if (AutoSize && FPicture != null && FPicture.Graphic != null)
 			{
 				if (FPicture.Graphic.Width > 0 && FPicture.Graphic.Height > 0)
 				{
