@@ -188,7 +188,7 @@ namespace Elrevia.Vcl
 			{
 				global::Elrevia.Vcl.TCookie c = this.Cookies.Add();
 				c.Name = Values.GetName(i);
-				c.Value = Values.get_Values(Values.GetName(i));
+				c.Value = Values.get_ValueFromIndex(i);
 				c.Domain = ADomain;
 				c.Path = APath;
 				c.Expires = AExpires;

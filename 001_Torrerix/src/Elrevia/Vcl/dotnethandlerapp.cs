@@ -246,7 +246,7 @@ namespace Elrevia.Vcl
                 }
                 for (int i = 0; i <= (CustomHeaders.Count - 1); i++)
                 {
-                    HTTPResponse.AppendHeader(FCustomHeaders.GetName(i), FCustomHeaders.get_Values(FCustomHeaders.GetName(i)));
+                    HTTPResponse.AppendHeader(FCustomHeaders.GetName(i), FCustomHeaders.get_ValueFromIndex(i));
                 }
                 if (!string.IsNullOrEmpty(ContentVersion))
                 {

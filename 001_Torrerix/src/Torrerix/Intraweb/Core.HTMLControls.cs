@@ -277,7 +277,7 @@ namespace Torrerix.Intraweb
 				{
 					vParam = vApplet.Contents.AddTag(string.Intern("param"), false);
 					vParam.AddStringParam(string.Intern("name"), Params.GetName(I));
-					vParam.AddStringParam(string.Intern("value"), Params.get_Values(Params.GetName(I)));
+					vParam.AddStringParam(string.Intern("value"), Params.get_ValueFromIndex(I));
 				}
 			}
 			catch (Exception e)
