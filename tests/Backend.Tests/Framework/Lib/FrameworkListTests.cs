@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Runtime.Serialization;
 using Torrerix.Intraweb;
 using Xunit;
@@ -62,11 +61,11 @@ namespace Backend.Tests.Framework.Lib
         {
             CustomListbox LCombo = new CustomListbox();
             IWApplication LApp = (IWApplication)FormatterServices.GetUninitializedObject(typeof(IWApplication));
-            Component40Context LContext = new Component40Context(LCombo, new ContainerContext(LApp), new PageContext40(LApp));
+            Component40Context LContext = FrameworkScriptTests.ContextFor(LCombo, LApp);
 
             ((IIWHTML40Component)LCombo).RenderScripts(LContext);
 
-            string LScript = (string)typeof(Component40Context).GetField("iwclInitCode", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LContext);
+            string LScript = FrameworkScriptTests.InternalText(LContext, "iwclInitCode");
             Assert.EndsWith(",0,0);\r\n\r\n", LScript);
         }
 

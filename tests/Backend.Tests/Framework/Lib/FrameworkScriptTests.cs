@@ -27,12 +27,12 @@ namespace Backend.Tests.Framework.Lib
             public void EndSession() { FTerminated = true; }
         }
 
-        static Component40Context ContextFor(TPlatformComponent AComponent, IWApplication AApp)
+        internal static Component40Context ContextFor(TPlatformComponent AComponent, IWApplication AApp)
         {
             return new Component40Context(AComponent, new ContainerContext(AApp), new PageContext40(AApp));
         }
 
-        static string InternalText(Component40Context AContext, string AField)
+        internal static string InternalText(Component40Context AContext, string AField)
         {
             return (string)typeof(Component40Context).GetField(AField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AContext);
         }
