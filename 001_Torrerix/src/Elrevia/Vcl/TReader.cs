@@ -1269,7 +1269,7 @@ namespace Elrevia.Vcl
 						result = Elrevia.Vcl.Units.Variants.Null();
 					break;
 				case TValueType.vaInt8:
-					result = VariantHelper.op_Implicit((byte)ReadInteger());
+					result = VariantHelper.op_Implicit((sbyte)ReadInteger());
 					break;
 				case TValueType.vaInt16:
 					result = VariantHelper.op_Implicit((short)ReadInteger());

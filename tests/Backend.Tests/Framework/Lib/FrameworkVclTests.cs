@@ -53,5 +53,18 @@ namespace Backend.Tests.Framework.Lib
 
             Assert.Equal(LText, LReader.ReadString());
         }
+
+        /// <summary>A variant stored as a signed one-byte integer (vaInt8) keeps its sign.</summary>
+        [Fact]
+        public void ReadVariant_Int8KeepsItsSign()
+        {
+            TMemoryStream LStream = new TMemoryStream();
+            LStream.Write(new byte[] { (byte)TValueType.vaInt8, 0xFF }, 2);
+            LStream.Position = 0;
+
+            TReader LReader = new TReader(LStream, 16);
+
+            Assert.Equal(-1, System.Convert.ToInt32(LReader.ReadVariant()));
+        }
     }
 }
