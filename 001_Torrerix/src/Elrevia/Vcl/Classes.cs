@@ -198,6 +198,7 @@ Elrevia.Vcl.Units.Classes.b3195c0903d754ed(this, this, TOperation.opInsert);
 /// </summary>
     public   virtual  void Dispose() {
 if(!Disposed_) {updateDepth = 1;
+Clear();
 Elrevia.Vcl.Units.Classes.b3195c0903d754ed(this, this, TOperation.opRemove);
 Disposed_ = true;}
 }

@@ -66,5 +66,17 @@ namespace Backend.Tests.Framework.Lib
 
             Assert.Equal(-1, System.Convert.ToInt32(LReader.ReadVariant()));
         }
+
+        /// <summary>A collection disposed with items in it frees them: none stays linked to it.</summary>
+        [Fact]
+        public void CollectionDispose_FreesItsItems()
+        {
+            TCollection LCollection = new TCollection(null);
+            TCollectionItem LItem = new TCollectionItem(LCollection);
+
+            LCollection.Dispose();
+
+            Assert.Null(LItem.Collection);
+        }
     }
 }
