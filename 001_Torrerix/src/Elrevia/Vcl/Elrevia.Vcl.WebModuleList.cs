@@ -93,6 +93,8 @@ namespace Elrevia.Vcl
 				if (updateDepth == 0)
 				{
 					Elrevia.Vcl.Units.WebReq.CurrentModuleList = null;
+					Elrevia.Vcl.Units.Classes.IsUniqueGlobalComponentNameProc = isUniqueGlobalNameProc;
+					Elrevia.Vcl.Units.Classes.UnRegisterFindGlobalComponentProc(new TFindGlobalComponent(Elrevia.Vcl.Units.WebReq.FindOrAddModule));
 				}
 			}
 		}

@@ -128,6 +128,12 @@ namespace Elrevia.Vcl.Units
             FindGlobalComponentProc = AFindGlobalComponent;
         }
 
+        public static void UnRegisterFindGlobalComponentProc(TFindGlobalComponent AFindGlobalComponent)
+        {
+            if (FindGlobalComponentProc == AFindGlobalComponent)
+                FindGlobalComponentProc = null;
+        }
+
         public static bool IntToIdent(int Int, ref string Ident, Elrevia.Vcl.TIdentMapEntry[] Map)
         {
             foreach (Elrevia.Vcl.TIdentMapEntry lEntry in Map)

@@ -78,5 +78,16 @@ namespace Backend.Tests.Framework.Lib
 
             Assert.Null(LItem.Collection);
         }
+
+        /// <summary>A module list's update cycle hands the global name check back as it found it.</summary>
+        [Fact]
+        public void WebModuleListUpdate_RestoresTheUniqueNameCheck()
+        {
+            TIsUniqueGlobalComponentName LProc = Elrevia.Vcl.Units.Classes.IsUniqueGlobalComponentNameProc;
+
+            new TWebModuleList(new TWebModuleFactoryList()).AutoCreateModules();
+
+            Assert.Same(LProc, Elrevia.Vcl.Units.Classes.IsUniqueGlobalComponentNameProc);
+        }
     }
 }
