@@ -605,6 +605,7 @@ namespace Elrevia.Vcl
         {
             uint handle;
             TIconImage image;
+            EnsureIconLoaded();
             image = Image;
             if (image.boq > 1)
             {
