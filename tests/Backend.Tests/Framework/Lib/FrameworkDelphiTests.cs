@@ -77,5 +77,24 @@ namespace Backend.Tests.Framework.Lib
             Assert.Equal(0, Elrevia.Delphi.Units.System.CompareBytesSized(new byte[] { 1, 2, 9 }, LRight, 2));
             Assert.Equal(-1, Elrevia.Delphi.Units.System.CompareBytesSized(new byte[] { 1, 2 }, LRight, 10));
         }
+
+        /// <summary>A short string of the greatest length assigned into a null destination is copied
+        /// whole, its length byte first.</summary>
+        [Fact]
+        public void AssignShortString_MaximalSourceIntoNullDestinationIsCopiedWhole()
+        {
+            byte[] LSource = new byte[256];
+            for (int I = 1; I < LSource.Length; I++)
+                LSource[I] = (byte)'a';
+            LSource[0] = 255;
+            byte[] LAnsi = null;
+            byte[] LShort = null;
+
+            Elrevia.Delphi.Units.System.AssignAnsiString(ref LAnsi, LSource);
+            Elrevia.Delphi.Units.System.AssignShortString(ref LShort, LSource);
+
+            Assert.Equal(LSource, LAnsi);
+            Assert.Equal(LSource, LShort);
+        }
     }
 }

@@ -1798,7 +1798,7 @@ namespace Elrevia.Delphi.Units
 			if (SrcLen <= 0)
 				return;
 			if (Dest == null)
-				Dest = NewByteArray(Size);
+				Dest = NewByteArray(Size + 1);
 			DestLen = Dest[0];
 			if (DestLen + SrcLen > Size)
 				SrcLen = Size - DestLen;
@@ -1824,7 +1824,7 @@ namespace Elrevia.Delphi.Units
 			if (Len > 0)
 			{
 				if (Dest == null)
-					Dest = NewByteArray(Size);
+					Dest = NewByteArray(Size + 1);
 				Array.Copy(Src, 1, Dest, 1, Len);
 			}
 			SetShortLength(ref Dest, Len);
