@@ -60,5 +60,39 @@ namespace Backend.Tests.Framework.Lib
             Assert.Equal(0f, LSettings);
             Assert.Equal(0f, LProvider);
         }
+
+        /// <summary>A date-time made from a whole Unix second count converts back to that same count.</summary>
+        [Fact]
+        public void DateTimeToUnix_GivesBackTheSecondsOfUnixToDateTime()
+        {
+            Assert.Equal(1600000002L, DateUtils.DateTimeToUnix(DateUtils.UnixToDateTime(1600000002)));
+        }
+
+        /// <summary>CompareStr compares by character code: a lower-case letter comes after every upper-case one.</summary>
+        [Fact]
+        public void CompareStr_ComparesByCharacterCode()
+        {
+            Assert.True(SysUtils.CompareStr("a", "B") > 0);
+        }
+
+        /// <summary>A number far beyond the currency range is not read as a currency: the try gives false.</summary>
+        [Fact]
+        public void TryFloatToCurr_FarOutOfRangeGivesFalse()
+        {
+            Currency LResult;
+
+            Assert.False(SysUtils.TryFloatToCurr(1e30, out LResult));
+        }
+
+        /// <summary>The format "c" writes the short date and the long time.</summary>
+        [Fact]
+        public void DateTimeToString_FormatCIsShortDateAndLongTime()
+        {
+            string LResult = null;
+
+            SysUtils.DateTimeToString(ref LResult, "c", new TDateTime(2020, 1, 2, 3, 4, 5, 0), CultureInfo.InvariantCulture);
+
+            Assert.Equal("01/02/2020 03:04:05", LResult);
+        }
     }
 }

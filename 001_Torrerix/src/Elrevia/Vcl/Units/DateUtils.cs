@@ -1274,7 +1274,7 @@ namespace Elrevia.Vcl.Units
         public static long DateTimeToUnix([In] TDateTime AValue)
         {
             double num2 = (double)AValue;
-            long aLargeInt = s.TruncToInt64((num2 - 25569.0) * 86400.0);
+            long aLargeInt = Convert.ToInt64((num2 - 25569.0) * 86400.0);
             return aLargeInt;
         }
 

@@ -115,7 +115,7 @@ namespace Elrevia.Vcl.Units {
 		}
 		 public static int CompareStr(string S1, string S2) {
 			int Result;
-			Result = string.Compare(S1, S2, false);
+			Result = string.CompareOrdinal(S1, S2);
 			return Result;
 		}
 		 public static int CompareStr(string S1, string S2, TLocaleOptions LocaleOptions) {

@@ -312,7 +312,7 @@ namespace Elrevia.Vcl.Units
             else if (l == 1) {
                 Char ch = Format[0];
                 if (ch == 'c' || ch == 'C')
-                    return "'Z'";
+                    return "G";
             }
             var pct = System.Threading.Thread.CurrentThread.CurrentCulture;
             var df = pct.DateTimeFormat;

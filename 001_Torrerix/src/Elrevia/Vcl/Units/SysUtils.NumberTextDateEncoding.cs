@@ -417,9 +417,9 @@ namespace Elrevia.Vcl.Units
 		public static bool TryFloatToCurr([In()] [Extended()] double Value, out Currency AResult)
 		{
 			bool result;
-			if ((Currency)Value >= Currency.MinValue())
+			if (Value >= (double)Currency.MinValue())
 			{
-				if ((Currency)Value <= Currency.MaxValue())
+				if (Value <= (double)Currency.MaxValue())
 				{
 					result = true;
 					double value = Value;
