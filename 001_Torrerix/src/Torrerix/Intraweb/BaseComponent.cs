@@ -169,6 +169,7 @@ namespace Torrerix.Intraweb {
 			
 			Object Implementation;
 			if (!this.Disposed_) {
+				this.FBaseComponentImplementation.DoFreeNotification();
 				this.Dispose(true);
 				Implementation = this.FBaseComponentImplementation;
 				SysUtils.FreeAndNil(ref Implementation);

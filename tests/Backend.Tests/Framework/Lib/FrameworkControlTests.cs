@@ -64,6 +64,17 @@ namespace Backend.Tests.Framework.Lib
             }
         }
 
+        /// <summary>Keeps the object it was told is being freed.</summary>
+        class FreeNotificationProbe : IIWFreeNotification
+        {
+            public object Freed;
+
+            public void Freeing(object AObject)
+            {
+                Freed = AObject;
+            }
+        }
+
         /// <summary>Custom headers and cookie fields, kept as name=value lines, are written by
         /// their name with their value.</summary>
         [Fact]
@@ -134,6 +145,19 @@ namespace Backend.Tests.Framework.Lib
 
             Assert.Equal("Holiday", LCell.DateInformation[0]);
             LCell.Dispose();
+        }
+
+        /// <summary>A component that is freed tells the objects that asked to be told.</summary>
+        [Fact]
+        public void Component_DisposeTellsItsFreeNotifiers()
+        {
+            Torrerix.Intraweb.Timer LTimer = new Torrerix.Intraweb.Timer();
+            FreeNotificationProbe LProbe = new FreeNotificationProbe();
+            ((IIWBaseComponent)LTimer).AddFreeNotifier(LProbe);
+
+            LTimer.Dispose();
+
+            Assert.Same(LTimer, LProbe.Freed);
         }
 
         /// <summary>A data table's booleans and numbers go into the JavaScript array as JavaScript
