@@ -67,17 +67,28 @@ namespace Torrerix.Intraweb
 			Application.GSetWebApplicationThreadVar(aApplication);
 			
 			ConstructorInfo aCI;
-			if (AFormType != null)
+			try
 			{
-				aCI = AFormType.GetConstructor(Type.EmptyTypes);
-				form = (BaseHTMLForm)aCI.Invoke(null);
-			}
-			else
-				if (NETPageModeWebDispatcherModule.GReferenceService != null)
+				if (AFormType != null)
 				{
-					BaseHTMLForm aForm = NETPageModeWebDispatcherModule.GReferenceService.GetReference(AFormName) as BaseHTMLForm;
-					if (aForm != null) form = aForm;
+					aCI = AFormType.GetConstructor(Type.EmptyTypes);
+					form = (BaseHTMLForm)aCI.Invoke(null);
 				}
+				else
+					if (NETPageModeWebDispatcherModule.GReferenceService != null)
+					{
+						BaseHTMLForm aForm = NETPageModeWebDispatcherModule.GReferenceService.GetReference(AFormName) as BaseHTMLForm;
+						if (aForm != null) form = aForm;
+					}
+			}
+			finally
+			{
+				if (form == null)
+				{
+					Global.GIWApplicationPool.Add(aApplication);
+					Application.GSetWebApplicationThreadVar(null);
+				}
+			}
 			
 			if (form != null)
 			{
