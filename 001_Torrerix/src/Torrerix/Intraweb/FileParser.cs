@@ -177,6 +177,9 @@ public class FileParser : TAbstractContentParser, IDisposable
               }
             }
           }
+
+          if (CurrentFile == null && (fileName == null ? 0 : fileName.Length) > 0)
+            CurrentFile = new THTTPFile(fieldName, fileName, "");
         }
       }
       finally
