@@ -99,8 +99,9 @@ namespace Torrerix.Intraweb
 				System.Drawing.Imaging.EncoderParameters EncoderParameters;
 				EncoderParameters = new System.Drawing.Imaging.EncoderParameters(1);
 				EncoderParameters.Param[0] = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long) FCompression);
-				System.Drawing.Image Image = System.Drawing.Image.FromStream(TStreamToCLRStream.GetStream(lTemp0));
-				Image.Save(TStreamToCLRStream.GetStream(Stream), FJpegCodec, EncoderParameters);
+				using (EncoderParameters)
+				using (System.Drawing.Image Image = System.Drawing.Image.FromStream(TStreamToCLRStream.GetStream(lTemp0)))
+					Image.Save(TStreamToCLRStream.GetStream(Stream), FJpegCodec, EncoderParameters);
 			}
 			finally
 			{lTemp0.Free();}
