@@ -193,8 +193,8 @@ public partial class CustomRegion : HTMLContainer, IIWHTML40Container, IIWBaseCo
             js.AddToIWCLInitProc(WebUnit.IW_itsizer + this.get_HTMLName() + WebUnit.IW_DisplayNormal);
             int width = this.borderSettings.PixelWidth;
             string cWidth = System.Convert.ToString(width);
-            js.AddToIWCLInitProc(this.get_HTMLName() + WebUnit.IW_ControlNumber + ".wleft = " + cWidth);
-            js.AddToIWCLInitProc(WebUnit.IW_ControlNumber + ".leftmargin = ");
+            js.AddToIWCLInitProc(this.get_HTMLName() + WebUnit.IW_ControlNumber + ".wleft = " + cWidth + ";");
+            js.AddToIWCLInitProc(this.get_HTMLName() + WebUnit.IW_ControlNumber + ".leftmargin = " + cWidth + ";");
         }
     }
     

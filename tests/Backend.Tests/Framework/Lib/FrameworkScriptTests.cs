@@ -87,6 +87,22 @@ namespace Backend.Tests.Framework.Lib
             }
         }
 
+        /// <summary>A region on a form layout sets its own left border width and left margin in two
+        /// closed statements of the init script.</summary>
+        [Fact]
+        public void Region_FormLayoutInitScriptSetsItsWidthAndMargin()
+        {
+            Region LRegion = new Region();
+            LRegion.Name = "RegionA";
+            Component40Context LContext = ContextFor(LRegion, AppProbe.For(Browser.brIE));
+            LContext.ContainerContext.LayoutManager = new LayoutProbe();
+
+            ((IIWHTML40Component)LRegion).RenderScripts(LContext);
+
+            string LControl = LRegion.get_HTMLName() + Torrerix.Intraweb.Units.WebUnit.IW_ControlNumber;
+            Assert.EndsWith(LControl + ".wleft = 1;" + LControl + ".leftmargin = 1;", ((PageContext40)LContext.PageContext).IWCLInitProc);
+        }
+
         /// <summary>A region with a splitter starts its drag with a call the browser can parse.</summary>
         [Fact]
         public void Region_SplitterStartsDragWithCommaSeparatedArguments()
