@@ -226,6 +226,11 @@ namespace Torrerix.Intraweb
 					return;
 				}// if ..
 			}// if ..
+			else
+			{
+				this.FHeight = s;
+				return;
+			}// else ..
 			RaiseInvalidHeight(s);
 		}// SetHeight ..
 		
@@ -249,6 +254,11 @@ namespace Torrerix.Intraweb
 					return;
 				}// if ..
 			}// if ..
+			else
+			{
+				this.FWidth = s;
+				return;
+			}// else ..
 			RaiseInvalidWidth(s);
 		}// SetWidth ..
 		

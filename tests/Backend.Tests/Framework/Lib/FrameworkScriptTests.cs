@@ -148,6 +148,19 @@ namespace Backend.Tests.Framework.Lib
             Assert.True(LTag.Params.IndexOf(" height=\"10\"") >= 0);
         }
 
+        /// <summary>A WAP grid cell takes an empty width and height, as a new cell has, so one cell
+        /// can be assigned to another.</summary>
+        [Fact]
+        public void GridCellWAP_TakesAnEmptySizeFromAnotherCell()
+        {
+            GridCellWAP LCell = new GridCellWAP(null);
+            LCell.Width = "20";
+
+            LCell.Assign(new GridCellWAP(null));
+
+            Assert.Equal("", LCell.Width);
+        }
+
         /// <summary>A framed control redrawn in a partial update is placed and sized by a style with
         /// left, top, width and height, each in pixels.</summary>
         [Fact]
