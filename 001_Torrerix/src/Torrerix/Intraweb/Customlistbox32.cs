@@ -128,7 +128,8 @@ namespace Torrerix.Intraweb
 					{
 						J = SysUtils.StrToInt(S);
 					}
-					this[J] = true;
+					if (J < Items.Count)
+						this[J] = true;
 				}
 			}
 		}

@@ -24,6 +24,22 @@ namespace Backend.Tests.Framework.Lib
             Assert.Equal(1, LList.ItemIndex);
         }
 
+        /// <summary>A multi-select list box whose items are name=value lines selects no item for a
+        /// posted value that matches none.</summary>
+        [Fact]
+        public void Listbox32_MultiSelectSkipsAPostedValueThatMatchesNoItem()
+        {
+            CustomListbox32 LList = new CustomListbox32();
+            LList.MultiSelect = LList.ItemsHaveValues = true;
+            LList.Items.Add("Apple=a");
+            LList.Items.Add("Pear=p");
+
+            ((IIWInputControl)LList).SetValue("a;x");
+
+            Assert.True(LList[0]);
+            Assert.False(LList[2]);
+        }
+
         /// <summary>The WAP list and combo boxes select the item whose value is set, and give that value as their text.</summary>
         [Fact]
         public void ListAndComboWAP_SelectTheItemWhoseValueIsSet()
