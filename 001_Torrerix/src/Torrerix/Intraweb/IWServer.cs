@@ -370,7 +370,7 @@ namespace Torrerix.Intraweb
                 {
                     AResponse.ContentStream = stream;
                 }
-                if (AResponse.ContentStream.Size == 0L)
+                if ((AResponse.ContentStream != null) && (AResponse.ContentStream.Size == 0L))
                 {
                     AResponse.ContentStream = null;
                 }
