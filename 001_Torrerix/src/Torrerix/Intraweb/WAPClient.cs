@@ -35,14 +35,14 @@ namespace Torrerix.Intraweb
 				string UpperAgent = "";
 				if (AgentString != null && AgentString.Length > 0)
 					UpperAgent = AgentString.ToUpper();
-				string Entry = Application.GWAPDB[Iterator_i];
+				string Entry = Application.GWAPDB.GetName(Iterator_i);
 				string UpperEntry = "";
 				if (Entry != null && Entry.Length > 0)
 					UpperEntry = Entry.ToUpper();
-				if (Elrevia.Delphi.Units.System.Pos(UpperAgent, UpperEntry) > 0)
+				if (Elrevia.Delphi.Units.System.Pos(UpperEntry, UpperAgent) > 0)
 				{
 					KnownClient = true;
-					string Buffer = Application.GWAPDB.get_Values(Application.GWAPDB[Iterator_i]);
+					string Buffer = Application.GWAPDB.get_ValueFromIndex(Iterator_i);
 					WidthValue = Elrevia.Vcl.Units.SysUtils.StrToIntDef(SWStrings.Fetch(ref Buffer, "@", true, true), -1);
 					HeightValue = Elrevia.Vcl.Units.SysUtils.StrToIntDef(SWStrings.Fetch(ref Buffer, "@", true, true), -1);
 					AreaWidthValue = Elrevia.Vcl.Units.SysUtils.StrToIntDef(SWStrings.Fetch(ref Buffer, "@", true, true), -1);

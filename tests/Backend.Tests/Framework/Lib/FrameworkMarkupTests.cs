@@ -44,5 +44,28 @@ namespace Backend.Tests.Framework.Lib
 
             Assert.Equal(ClientType.ctHTML32, LApp.ClientType);
         }
+
+        /// <summary>A device is known when the name of a WAP database line (name=value) stands in
+        /// its user agent, and its screen comes from that line's value.</summary>
+        [Fact]
+        public void WAPClient_KnowsTheDeviceWhoseNameIsInTheAgent()
+        {
+            Elrevia.Vcl.TStrings LDB = Torrerix.Intraweb.Units.Application.GWAPDB;
+            Torrerix.Intraweb.Units.Application.GWAPDB = new Elrevia.Vcl.TStringList();
+            Torrerix.Intraweb.Units.Application.GWAPDB.Add("Nokia6230=128@128@120@90@16@TRUE@2.0@1.3");
+            try
+            {
+                WAPClient LClient = new WAPClient();
+                LClient.UserAgent = "Nokia6230/2.0 (03.15) Profile/MIDP-2.0 Configuration/CLDC-1.1";
+
+                Assert.True(LClient.IsKnownClient);
+                Assert.Equal(128, LClient.ScreenWidth);
+                Assert.Equal("1.3", LClient.WMLVersion);
+            }
+            finally
+            {
+                Torrerix.Intraweb.Units.Application.GWAPDB = LDB;
+            }
+        }
     }
 }
