@@ -61,5 +61,21 @@ namespace Backend.Tests.Framework.Lib
         {
             Assert.Equal("bold", SWStrings.Pluck("x<b>bold</b>y", "<b>", "</b>", false));
         }
+
+        /// <summary>A color name maps to a TColor (0x00BBGGRR); the table of names is filled here
+        /// because no file of 001 fills it.</summary>
+        [Fact]
+        public void StringToIWColor_ReadsTheNamedColorAsATColor()
+        {
+            ColorUnit.IWColors = new[] { new TIdentMapEntry { Name = "clWebRed", Value = (int)ColorUnit.clWebRED } };
+            try
+            {
+                Assert.Equal(System.Drawing.Color.FromArgb(255, 255, 0, 0).ToArgb(), ColorUnit.StringToIWColor("clWebRed").ToArgb());
+            }
+            finally
+            {
+                ColorUnit.IWColors = null;
+            }
+        }
     }
 }

@@ -374,11 +374,11 @@ public sealed class ColorUnit
         int LResult = default;
         if (!IdentToIWColor(S, ref LResult))
         {
-            result = System.Drawing.Color.FromArgb((SysUtils.StrToInt(S)));
+            result = fromTColor((TColor)SysUtils.StrToInt(S));
         }
         else
         {
-            result = System.Drawing.Color.FromArgb((LResult));
+            result = fromTColor((TColor)LResult);
         }
         return result;
     }
