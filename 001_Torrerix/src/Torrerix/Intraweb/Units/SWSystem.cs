@@ -405,10 +405,13 @@ namespace Torrerix.Intraweb.Units
 				if ((int)Elrevia.Vcl.Units.Win32Native.GetFileVersionInfo(asFileName, 0u, dwLenInfo, aVerBuf) != 0)
 				{
 					Elrevia.Vcl.Units.Win32Native.VerQueryValue(aVerBuf, (Elrevia.Delphi.StringDecryptor.DecryptString("", 23146231)), out pLangName, out dwLenInfo);
-					cbCmp = (uint)pLangName.ToInt64();
+					cbCmp = (uint)System.Runtime.InteropServices.Marshal.ReadInt32(pLangName);
 					codePage = (ushort)(cbCmp >> 16);
-					szOutBuf = (Elrevia.Delphi.StringDecryptor.DecryptString("", 876386313)) + Elrevia.Vcl.Units.SysUtils.IntToHex((int)(ushort)pLangName.ToInt64(), 4) + Elrevia.Vcl.Units.SysUtils.IntToHex((int)codePage, 4) + (Elrevia.Delphi.StringDecryptor.DecryptString("", 102373531)) + szIteMDesc;
-					Elrevia.Vcl.Units.Win32Native.VerQueryValue(aVerBuf, szOutBuf, out pValue, out dwLenInfo);
+					szOutBuf = (Elrevia.Delphi.StringDecryptor.DecryptString("", 876386313)) + Elrevia.Vcl.Units.SysUtils.IntToHex((int)(ushort)cbCmp, 4) + Elrevia.Vcl.Units.SysUtils.IntToHex((int)codePage, 4) + (Elrevia.Delphi.StringDecryptor.DecryptString("", 102373531)) + szIteMDesc;
+					if ((int)Elrevia.Vcl.Units.Win32Native.VerQueryValue(aVerBuf, szOutBuf, out pValue, out dwLenInfo) != 0)
+					{
+						result = System.Runtime.InteropServices.Marshal.PtrToStringAuto(pValue);
+					}
 				}
 			}
 			return result;
