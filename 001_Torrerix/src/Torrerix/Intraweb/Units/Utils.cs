@@ -264,7 +264,7 @@ namespace Torrerix.Intraweb.Units
 
             string fileDrive = Elrevia.Vcl.Units.SysUtils.ExtractFileDrive(APath);
             string upperDrive = string.IsNullOrEmpty(fileDrive) ? "" : fileDrive.ToUpper();
-            Elrevia.Delphi.Units.System.dyu(checked((byte)(upperDrive[0] - 65)), ref driveDir);
+            Elrevia.Delphi.Units.System.dyu(checked((byte)(upperDrive[0] - 64)), ref driveDir);
             APath = string.Concat(driveDir, string.Intern(StringDecryptor.DecryptString("", 1563581971)), Elrevia.Delphi.Units.System.eat(APath, (fileDrive == null ? 0 : fileDrive.Length) + 1, APath == null ? 0 : APath.Length));
             return true;
         }
