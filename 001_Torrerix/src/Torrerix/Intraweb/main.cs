@@ -365,7 +365,7 @@ namespace Torrerix.Intraweb
                     PutXMLSetting(ref LConfig, "DebugInfo", SWSystem.iif(debugInfoButton.Pushed, "Yes", "No"));
                     PutXMLSetting(ref LConfig, "HTML32", SWSystem.iif(outputComboBox.SelectedIndex == 1, "HTML32", "HTML"));
                     PutXMLSetting(ref LConfig, "MAXCONNECTIONS", SWSystem.iif(this.outputComboBox.SelectedIndex == 2, "1000", "66"));
-                    PutXMLSetting(ref LConfig, "XHTML-MP", SWSystem.iif(outputComboBox.SelectedIndex == 3, "XHTML-MP", "XHTML-MP"));
+                    PutXMLSetting(ref LConfig, "XHTML-MP", SWSystem.iif(outputComboBox.SelectedIndex == 3, "XHTML-MP", "HTML"));
                     if (defaultBrowserMenuItem.Checked)
                         PutXMLSetting(ref LConfig, "RunIn", "0");
                     if (ieMenuItem.Checked)
