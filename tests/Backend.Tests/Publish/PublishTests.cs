@@ -40,6 +40,8 @@ namespace Backend.Tests
             int news;
             r.B.CreateNewFolder(r.ProjectID, r.RootID, "news", 1, out news, out delta).Check();
             int story = r.NewDoc(news, "story", "<p>Big story</p>");
+            // The import's after-save thread writes the story's DOC row too.
+            r.WaitIdle();
             ds = Load(r);
             ds.Folder.FindByID(news).ShouldPublishRSSFeed = true;
             ds.Folder.FindByID(news).RSSFeedDescription = "All the news";
