@@ -8,7 +8,7 @@ using Xunit;
 namespace Backend.Tests.Framework.Lib
 {
     /// <summary>
-    /// 001's hash table, socket stack, random-access in-stream and string helpers, called through
+    /// 001's hash table, socket stack, random-access in-stream, string and file helpers, called through
     /// their public calls.
     /// </summary>
     public class FrameworkUtilsTests
@@ -75,6 +75,23 @@ namespace Backend.Tests.Framework.Lib
             finally
             {
                 ColorUnit.IWColors = null;
+            }
+        }
+
+        /// <summary>A file moved to an empty destination stays where it is, as nothing was copied.</summary>
+        [Fact]
+        public void FileMove_KeepsTheSourceWhenNothingWasCopied()
+        {
+            string LSource = System.IO.Path.GetTempFileName();
+            try
+            {
+                SWSystem.FileMove(LSource, "", false);
+
+                Assert.True(System.IO.File.Exists(LSource));
+            }
+            finally
+            {
+                System.IO.File.Delete(LSource);
             }
         }
     }

@@ -527,7 +527,10 @@ namespace Torrerix.Intraweb.Units
 		public static void FileMove([In] string ASource, [In] string ADest, [In] [DefaultParameterValue(false)] bool AOverwrite)
 		{
 			FileCopy(ASource, ADest, AOverwrite);
-			FileDelete(ASource);
+			if (Elrevia.Vcl.Units.SysUtils.FileExists(ADest))
+			{
+				FileDelete(ASource);
+			}
 		}
 
 		public static void FileCopy([In] string ASource, [In] string ADest, [In] [DefaultParameterValue(false)] bool AOverwrite)
