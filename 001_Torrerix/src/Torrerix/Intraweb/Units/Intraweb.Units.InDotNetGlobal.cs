@@ -106,7 +106,7 @@ public sealed class InDotNetGlobal
             upperName = "";
         }
 
-        return (byte)System.Math.Max(System.Array.IndexOf(UpperMonthNames, upperName), 0);
+        return (byte)(System.Array.IndexOf(UpperMonthNames, upperName) + 1);
     }
 
     internal static byte FindWeekdayIndex([System.Runtime.InteropServices.In] string name)
@@ -121,7 +121,7 @@ public sealed class InDotNetGlobal
             upperName = "";
         }
 
-        return (byte)System.Math.Max(System.Array.IndexOf(UpperWeekdayNames, upperName), 0);
+        return (byte)(System.Array.IndexOf(UpperWeekdayNames, upperName) + 1);
     }
 
     internal static void ParseDay([System.Runtime.InteropServices.In] ref string value, [System.Runtime.InteropServices.In] ref DateTokens tokens)
