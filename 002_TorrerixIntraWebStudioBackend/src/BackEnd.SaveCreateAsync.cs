@@ -788,8 +788,8 @@ namespace Torrerix.IntraWeb.Studio.Backend
 
         /// <summary>
         /// The thread entry points below set Status to 0 while running and 1 when finished. The
-        /// finally block sets 1 even if the work throws. They all read the shared FStatus, so they
-        /// take whatever value FStatus holds when they run.
+        /// finally block sets 1 even if the work throws. They read FStatus, which DoAsyncAction sets
+        /// on each started thread to that action's own status.
         /// </summary>
         public void ThreadRelinkStart()
         {
@@ -903,11 +903,11 @@ namespace Torrerix.IntraWeb.Studio.Backend
 
         public int DoAsyncAction(int AAction, int AProjectID, bool AWantStatus)
         {
-            FStatus = new AsyncActionStatus();
-            FStatus.Project = AProjectID;
+            AsyncActionStatus LStatus = new AsyncActionStatus();
+            LStatus.Project = AProjectID;
             // Only tracked statuses can be polled later. With AWantStatus false, -1 is returned
             // and the action cannot be queried.
-            if (AWantStatus) FAsyncActions.Add(FStatus);
+            if (AWantStatus) FAsyncActions.Add(LStatus);
             ThreadStart threadStart = null;
             switch (AAction)
             {
@@ -933,13 +933,13 @@ namespace Torrerix.IntraWeb.Studio.Backend
                     return -1;
             }
 
-            Thread t = new Thread(threadStart);
+            Thread t = new Thread(delegate() { FStatus = LStatus; threadStart(); });
             t.Start();
 
 
             // The handle is the status object's hash code, and GetAsyncActionStatus compares
             // against it. The first tracked entry with a matching hash wins.
-            if (AWantStatus) return FStatus.GetHashCode();
+            if (AWantStatus) return LStatus.GetHashCode();
             return -1;
         }
 

@@ -17,7 +17,9 @@ namespace Torrerix.IntraWeb.Studio.Backend {
         internal  ProjectDS             _lastClientSideProjectDS;
         private   Renderer	            _renderer;
 
-        private   AsyncActionStatus     FStatus;
+        // The status of the asynchronous action running on this thread (set by DoAsyncAction).
+        [ThreadStatic]
+        private static AsyncActionStatus FStatus;
                   
         private int FUserID = -2;
         private const string RSLicenseError = "Your current license does not allow this action.";

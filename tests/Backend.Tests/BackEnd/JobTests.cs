@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using Torrerix.IntraWeb.Studio.Backend;
 using Xunit;
 
@@ -123,6 +124,25 @@ namespace Backend.Tests
                 r.Sql("DELETE FROM DOCITEM");
                 Assert.True(r.B.RepairDB(true));
                 Assert.Equal(0, Convert.ToInt32(r.Sql("SELECT COUNT(*) FROM DOC")));
+            }
+        }
+
+        /// <summary>
+        /// Two asynchronous actions started back to back each finish under their own handle, as
+        /// the main window polls them.
+        /// </summary>
+        [Fact]
+        public void AsyncActionsBackToBack()
+        {
+            using (Repo r = new Repo())
+            {
+                r.NewProject();
+                int relink = r.B.DoAsyncAction((int)AsyncActionCode.Relink, r.ProjectID);
+                int mark = r.B.DoAsyncAction((int)AsyncActionCode.MarkAllForDeployment, r.ProjectID);
+                for (int i = 0; (i < 200) && (r.B.GetAsyncActionStatus(relink) + r.B.GetAsyncActionStatus(mark) != 2); i++)
+                    Thread.Sleep(50);
+                Assert.Equal(1, r.B.GetAsyncActionStatus(relink));
+                Assert.Equal(1, r.B.GetAsyncActionStatus(mark));
             }
         }
 
