@@ -46,6 +46,7 @@ namespace Elrevia.Vcl
             // constructor.
             TextEncoding = AEncoding != null ? AEncoding : Elrevia.Delphi.Units.System.AnsiEncoding;
             WriteString(AString);
+            Position = 0;
         }
 
         public TStringStream()
