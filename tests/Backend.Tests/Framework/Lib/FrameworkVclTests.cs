@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Reflection;
 using Elrevia.Vcl;
 using Xunit;
 
@@ -88,6 +90,24 @@ namespace Backend.Tests.Framework.Lib
             new TWebModuleList(new TWebModuleFactoryList()).AutoCreateModules();
 
             Assert.Same(LProc, Elrevia.Vcl.Units.Classes.IsUniqueGlobalComponentNameProc);
+        }
+
+        /// <summary>An HTTP date that starts with its weekday name is read whole. No file fills the
+        /// month name table, so the test fills it.</summary>
+        [Fact]
+        public void ParseDate_ReadsADateThatStartsWithItsWeekday()
+        {
+            FieldInfo LMonths = typeof(Elrevia.Vcl.Units.HTTPApp).GetField("MonthNames", BindingFlags.NonPublic | BindingFlags.Static);
+            LMonths.SetValue(null, new[] { "Jan", "Feb", "Mar", "Apr", "May", "Jun", "Jul", "Aug", "Sep", "Oct", "Nov", "Dec" });
+            try
+            {
+                Assert.Equal(new DateTime(1994, 11, 6, 8, 49, 37),
+                    (DateTime)Elrevia.Vcl.Units.HTTPApp.ParseDate("Sun, 06 Nov 1994 08:49:37 GMT"));
+            }
+            finally
+            {
+                LMonths.SetValue(null, null);
+            }
         }
     }
 }

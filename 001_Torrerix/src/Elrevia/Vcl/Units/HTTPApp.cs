@@ -186,7 +186,7 @@ using Elrevia.Vcl;
       if (Stamp.Month < 13)
         return false;
       Stamp.Month = 1;
-      while (!Stamp.Parser.TokenSymbolIs(MonthNames[Stamp.Month - 1]) && Stamp.Month < 13)
+      while (Stamp.Month < 13 && !Stamp.Parser.TokenSymbolIs(MonthNames[Stamp.Month - 1]))
         Stamp.Month = Stamp.Month + 1;
       return Stamp.Month < 13;
     }
@@ -216,10 +216,6 @@ using Elrevia.Vcl;
         Stamp.Parser = new TParser(s, null);
         try
         {
-          Stamp.Month = (int)Stamp.Parser.TokenInt();
-          Stamp.Parser.NextToken();
-          if (Stamp.Parser.Token == ':')
-            Stamp.Parser.NextToken();
           Stamp.Parser.NextToken();
           if (Stamp.Parser.Token == ',')
             Stamp.Parser.NextToken();
