@@ -96,5 +96,15 @@ namespace Backend.Tests.Framework.Lib
             Assert.Equal(LSource, LAnsi);
             Assert.Equal(LSource, LShort);
         }
+
+        /// <summary>An empty set (null) equals a set of zero bytes and no set with an element in it,
+        /// on either side.</summary>
+        [Fact]
+        public void BytesEqual_EmptySetEqualsOnlyASetWithoutElements()
+        {
+            Assert.True(Elrevia.Delphi.Units.System.BytesEqual(null, new byte[] { 0, 0 }, 2));
+            Assert.True(Elrevia.Delphi.Units.System.BytesEqual(new byte[] { 0, 0 }, null, 2));
+            Assert.False(Elrevia.Delphi.Units.System.BytesEqual(null, new byte[] { 0, 4 }, 2));
+        }
     }
 }

@@ -1556,7 +1556,7 @@ namespace Elrevia.Delphi.Units
 		{
 			int I;
 
-			if (L != null || R != null)
+			if (L != null && R != null)
 			{
 				for (I = 0; I <= Size - 1; ++I)
 				{
@@ -1564,6 +1564,8 @@ namespace Elrevia.Delphi.Units
 						return false;
 				}
 			}
+			else
+				return IsSubset(L ?? R, null, Size);
 			return true;
 		}
 
