@@ -145,7 +145,7 @@ namespace Elrevia.Vcl
 		public virtual void Dispose()
 		{
 			 if (!(this.Disposed_)) {
-				graphic.Free();
+				Elrevia.Delphi.TObjectHelper.Free(graphic);
 				this.Disposed_ = true;
 			}
 		}

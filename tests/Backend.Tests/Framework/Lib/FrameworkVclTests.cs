@@ -109,5 +109,12 @@ namespace Backend.Tests.Framework.Lib
                 LMonths.SetValue(null, null);
             }
         }
+
+        /// <summary>A picture that never had a graphic is disposed without error.</summary>
+        [Fact]
+        public void PictureDispose_WithoutAGraphic()
+        {
+            new TPicture().Dispose();
+        }
     }
 }
