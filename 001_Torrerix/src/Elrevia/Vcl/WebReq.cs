@@ -238,6 +238,8 @@ namespace Elrevia.Vcl
 						Elrevia.Delphi.Units.System.LastException = ex; continueProcessing = true; Elrevia.Delphi.Units.System.LastException = null;
 					}
 				}
+				if (!continueProcessing)
+					throw loc_E;
 			}
 		}
 		

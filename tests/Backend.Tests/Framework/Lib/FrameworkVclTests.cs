@@ -110,6 +110,24 @@ namespace Backend.Tests.Framework.Lib
             }
         }
 
+        /// <summary>A request handler whose sender has no exception handler raises the exception
+        /// again instead of dropping it.</summary>
+        [Fact]
+        public void WebRequestHandlerHandleException_RaisesAnUnhandledException()
+        {
+            Exception LError = new InvalidOperationException("unhandled");
+            Elrevia.Delphi.Units.System.LastException = LError;
+            try
+            {
+                Assert.Same(LError, Assert.Throws<InvalidOperationException>(
+                    () => new TWebRequestHandler(null).HandleException(new object())));
+            }
+            finally
+            {
+                Elrevia.Delphi.Units.System.LastException = null;
+            }
+        }
+
         /// <summary>A picture that never had a graphic is disposed without error.</summary>
         [Fact]
         public void PictureDispose_WithoutAGraphic()
