@@ -106,5 +106,15 @@ namespace Backend.Tests.Framework.Lib
             Assert.True(Elrevia.Delphi.Units.System.BytesEqual(new byte[] { 0, 0 }, null, 2));
             Assert.False(Elrevia.Delphi.Units.System.BytesEqual(null, new byte[] { 0, 4 }, 2));
         }
+
+        /// <summary>Copying up to a nul from a start copies at most the N bytes or characters counted
+        /// from the start when no nul comes before them.</summary>
+        [Fact]
+        public void CopyUntilNul_CopiesAtMostNFromTheStart()
+        {
+            Assert.Equal(new byte[] { 2, 3 },
+                Elrevia.Delphi.Units.System.CopyBytesUntilNul(new byte[] { 1, 2, 3, 4 }, 1, 2));
+            Assert.Equal("bc", Elrevia.Delphi.Units.System.CopyCharsToStringNul("abcd".ToCharArray(), 1, 2));
+        }
     }
 }

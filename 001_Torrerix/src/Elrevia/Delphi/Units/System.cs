@@ -2313,12 +2313,12 @@ namespace Elrevia.Delphi.Units
 				N = result - S;
 			if (S > result)
 				return 0;
-			for (I = S; I <= N - 1; ++I)
+			for (I = S; I <= S + N - 1; ++I)
 			{
 				if (A[I] == 0)
 					return I - S;
 			}
-			return result;
+			return N;
 		}
 
 		internal static int CountCharsUntilNul(char[] A, int S, int N)
@@ -2332,12 +2332,12 @@ namespace Elrevia.Delphi.Units
 				N = result - S;
 			if (S > result)
 				return 0;
-			for (I = S; I <= N - 1; ++I)
+			for (I = S; I <= S + N - 1; ++I)
 			{
 				if (A[I] == 0)
 					return I - S;
 			}
-			return result;
+			return N;
 		}
 
 		public static byte[] CopyBytesUntilNul(byte[] A, int S, int N)
