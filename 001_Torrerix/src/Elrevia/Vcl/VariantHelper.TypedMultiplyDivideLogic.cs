@@ -364,7 +364,7 @@ namespace Elrevia.Vcl
                 {
                     VarDivideByZeroError();
                 }
-                result = op_Implicit(System.Math.IEEERemainder(ToDouble(L), r));
+                result = op_Implicit(ToDouble(L) % r);
             }
             catch (Exception E)
             {

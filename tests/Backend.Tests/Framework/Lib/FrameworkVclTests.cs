@@ -110,6 +110,15 @@ namespace Backend.Tests.Framework.Lib
             }
         }
 
+        /// <summary>The remainder of two doubles truncates the quotient, as Delphi's mod does.</summary>
+        [Fact]
+        public void RemainderDouble_TruncatesTheQuotient()
+        {
+            MethodInfo LRemainder = typeof(VariantHelper).GetMethod("RemainderDouble", BindingFlags.NonPublic | BindingFlags.Static);
+
+            Assert.Equal(2.0, LRemainder.Invoke(null, new object[] { 5.0, 3.0 }));
+        }
+
         /// <summary>A request handler whose sender has no exception handler raises the exception
         /// again instead of dropping it.</summary>
         [Fact]
