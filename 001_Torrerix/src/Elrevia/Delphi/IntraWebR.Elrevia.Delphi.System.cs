@@ -268,7 +268,7 @@ namespace Elrevia.Delphi
 				Reader.Read();
 				ch = (char)Reader.Peek();
 			}
-			return Result;
+			return Result || Reader.Peek() == -1;
 		}
 
 		public AnsiChar ReadAnsiChar()

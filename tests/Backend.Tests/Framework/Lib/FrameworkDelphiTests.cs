@@ -97,6 +97,17 @@ namespace Backend.Tests.Framework.Lib
             Assert.Equal(LSource, LShort);
         }
 
+        /// <summary>SeekEoln at the end of the input, after trailing blanks, is true.</summary>
+        [Fact]
+        public void TextSeekEoln_IsTrueAtTheEndOfTheInput()
+        {
+            Text LText = new Text();
+            LText.Mode = 55217;
+            LText.Reader = new StringReader("  ");
+
+            Assert.True(LText.SeekEoln());
+        }
+
         /// <summary>An empty set (null) equals a set of zero bytes and no set with an element in it,
         /// on either side.</summary>
         [Fact]
