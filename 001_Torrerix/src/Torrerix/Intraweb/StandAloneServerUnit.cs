@@ -26,7 +26,7 @@ namespace Torrerix.Intraweb
 			}
 		}
 		[Browsable(false)]
-		public int TotalBytes
+		public long TotalBytes
 		{
 			get
 			{
@@ -132,7 +132,7 @@ namespace Torrerix.Intraweb
 		}
 
 		protected internal int FActiveSessions;
-		protected internal int FTotalBytes;
+		protected internal long FTotalBytes;
 		protected internal bool FDebugLog;
 		protected internal bool FHTML32;
 		protected internal bool FWML;
@@ -301,7 +301,7 @@ namespace Torrerix.Intraweb
 				FOnDebugLogBytes(this, ABytes);
 		}
 
-		protected internal void DoUpdateTotalBytes(int ABytes)
+		protected internal void DoUpdateTotalBytes(long ABytes)
 		{
 			if (FOnUpdateTotalBytes != null)
 				FOnUpdateTotalBytes(this, ABytes);

@@ -352,7 +352,7 @@ namespace Torrerix.Intraweb {
   public delegate void TOnCloseSessionEvent(IWApplication ASession);
   public delegate void TReceivedFileEvent(object ASender, string AFilename);
   public delegate void TInBufferBytesRemoved(object ASender, int ABytes);
-  public delegate void TOnUpdateTotalBytes(object ASender, int ABytes);
+  public delegate void TOnUpdateTotalBytes(object ASender, long ABytes);
   /// <summary>
   /// Both sequence numbers are passed so a handler can compare a resubmitted request against the
   /// current one. VHandled and VExecute are written back to the caller.

@@ -23,6 +23,18 @@ namespace Backend.Tests.Framework.Server
 			return new TDotNETResponse(ARequest);
 		}
 
+		/// <summary>The stand-alone server counts the bytes it sends on past two gigabytes.</summary>
+		[Fact]
+		public void StandAloneServer_CountsBytesPastTwoGigabytes()
+		{
+			StandAloneServer LServer = new StandAloneServer();
+
+			LServer.LogBytes(int.MaxValue);
+			LServer.LogBytes(1);
+
+			Assert.Equal(2147483648L, LServer.TotalBytes);
+		}
+
 		[Fact]
 		public void ServeFile_AnswersAnExistingFileWithItsBytesAndMimeType()
 		{
