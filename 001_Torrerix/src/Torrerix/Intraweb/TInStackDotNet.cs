@@ -526,6 +526,9 @@ namespace Torrerix.Intraweb
             try
             {
                 result = ASocket.Accept();
+                System.Net.EndPoint sa = result.RemoteEndPoint;
+                VIP = ((System.Net.IPEndPoint)(object)sa).Address.ToString();
+                VPort = ((System.Net.IPEndPoint)(object)sa).Port;
                 return result;
             }
             catch (Exception E1)

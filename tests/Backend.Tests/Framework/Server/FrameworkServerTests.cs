@@ -1,4 +1,6 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Web;
 using System.Web.Hosting;
 using Elrevia.Vcl;
@@ -21,6 +23,27 @@ namespace Backend.Tests.Framework.Server
 			HttpContext LContext = new HttpContext(new SimpleWorkerRequest("/", Path.GetTempPath(), APage, "", new StringWriter()));
 			ARequest = new TDotNETRequest(LContext);
 			return new TDotNETResponse(ARequest);
+		}
+
+		/// <summary>Accepting a connection gives the address and port the client connects from.</summary>
+		[Fact]
+		public void Accept_GivesThePeerAddressAndPort()
+		{
+			Socket LListener = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+			Socket LClient = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+			LListener.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+			LListener.Listen(1);
+			LClient.Connect(LListener.LocalEndPoint);
+			string LIP = "";
+			int LPort = 0;
+
+			Socket LAccepted = new TInStackDotNet().Accept(LListener, ref LIP, ref LPort, TIdIPVersion.Id_IPv4);
+
+			Assert.Equal("127.0.0.1", LIP);
+			Assert.Equal(((IPEndPoint)LClient.LocalEndPoint).Port, LPort);
+			LAccepted.Close();
+			LClient.Close();
+			LListener.Close();
 		}
 
 		/// <summary>The stand-alone server counts the bytes it sends on past two gigabytes.</summary>
