@@ -400,7 +400,7 @@ namespace Torrerix.Intraweb
 			int LCount = 0;
 			for (LCount = 0; LCount <= AParams.Count - 1; LCount++)
 			{
-				LName = AParams[LCount];
+				LName = AParams.GetName(LCount);
 				this[LName] = AParams[LName];
 			}
 		}

@@ -32,6 +32,19 @@ namespace Backend.Tests.Framework.Lib
             Assert.Equal(1, TableOpenings(LRow));
         }
 
+        /// <summary>Appending a tag's name=value parameters copies each name with its value.</summary>
+        [Fact]
+        public void TagParams_AppendCopiesEachNameWithItsValue()
+        {
+            TagParamsStringList LParams = new TagParamsStringList();
+            TagParamsStringList LOther = new TagParamsStringList();
+            LOther.Add("id=main");
+
+            LParams.AppendParams(LOther);
+
+            Assert.Equal("main", LParams["id"]);
+        }
+
         /// <summary>Initialize keeps the client type InitApplication chose for a known browser.</summary>
         [Fact]
         public void Application_InitializeKeepsTheClientTypeOfAKnownBrowser()
