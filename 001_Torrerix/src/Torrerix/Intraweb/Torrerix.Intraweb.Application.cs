@@ -1106,7 +1106,7 @@ namespace Torrerix.Intraweb
         private static uint SubnetMask(byte c)
         {
             uint f = 0u;
-            if (c >= 1 && c <= 124)
+            if (c >= 1 && c <= 126)
             {
                 f = 4278190080u;
             }
