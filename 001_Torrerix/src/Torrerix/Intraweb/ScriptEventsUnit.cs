@@ -403,7 +403,7 @@ namespace Torrerix.Intraweb
 
 		public override object CreateInstance(ITypeDescriptorContext AContext, IDictionary APropertyValues)
 		{
-			return new ScriptEventsItem(APropertyValues["FEvent"] as string, (APropertyValues["EventCode"] as TDotNetStringList).Text);
+			return new ScriptEventsItem(APropertyValues["Event"] as string, (APropertyValues["EventCode"] as TDotNetStringList).Text);
 		}
 		public class ScriptEventsItemConverterClassFactory : ExpandableObjectConvertor.ExpandableObjectConvertorClass
 		{

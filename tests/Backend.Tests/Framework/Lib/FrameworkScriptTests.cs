@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Reflection;
 using System.Runtime.Serialization;
 using Torrerix.Intraweb;
@@ -85,6 +86,24 @@ namespace Backend.Tests.Framework.Lib
                 Assert.Contains(" UpdateInt" + LTimer.HTMLName + "();\", 1000); function UpdateInt" + LTimer.HTMLName +
                     "(){document.getElementById('" + LTimer.HTMLName + "').click();}", LCode);
             }
+        }
+
+        /// <summary>A script event item made again from its property values, as the designer
+        /// does, keeps its event and code.</summary>
+        [Fact]
+        public void ScriptEventsItem_IsMadeAgainWithItsEventAndCode()
+        {
+            ScriptEventsItemConverter LConverter = new ScriptEventsItemConverter();
+            TDotNetStringList LCode = new TDotNetStringList();
+            LCode.Add("alert(1);");
+            Hashtable LValues = new Hashtable();
+            LValues["Event"] = "onclick";
+            LValues["EventCode"] = LCode;
+
+            ScriptEventsItem LItem = (ScriptEventsItem)LConverter.CreateInstance(null, LValues);
+
+            Assert.Equal("onclick", LItem.Event);
+            Assert.Equal(LCode.Text, LItem.EventCode.Text);
         }
 
         /// <summary>A region on a form layout sets its own left border width and left margin in two
