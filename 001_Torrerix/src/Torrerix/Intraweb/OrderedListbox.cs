@@ -282,7 +282,7 @@ namespace Torrerix.Intraweb
           option.AddStringParam(string.Intern("VALUE"), items.get_ValueFromIndex(index));
           if ((FMultiSelect && this[index]) || (FMultiSelect == false && FItemIndex == index))
             option.Add(string.Intern(" SELECTED"));
-          option.Contents.AddText(items[index], false);
+          option.Contents.AddText(items.GetName(index), false);
         }
 
         HTMLTag upCell = firstRow.AddTag(string.Intern("TD"), false);
