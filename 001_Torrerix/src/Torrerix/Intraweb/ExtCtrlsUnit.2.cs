@@ -429,7 +429,7 @@ public partial class Timer : BaseHTMLComponent, IIWHTML40Component, IIWSubmitCon
 		var LContext = AComponentContext as Component40Context;
 		if (Enabled && Interval > 0)
 		{
-			var /* String */ _s = "setTimeout(\"" + "SetSubmit(" + '\'' + this.HTMLName + '\'' + ");" + " UpdateInt" + this.HTMLName + "();" + "\", " +
+			var /* String */ _s = "document.getElementById(" + '\'' + this.HTMLName + '\'' + ").timeoutId = setTimeout(\"" + "SetSubmit(" + '\'' + this.HTMLName + '\'' + ");" + " UpdateInt" + this.HTMLName + "();" + "\", " +
 				Convert.ToString(Interval) + "); function UpdateInt" + this.HTMLName + "(){document.getElementById(" + '\'' + this.HTMLName + '\'' + ").click();}";
 			if (LContext.WebApplication.IsPartialUpdate)
 			{

@@ -88,6 +88,21 @@ namespace Backend.Tests.Framework.Lib
             }
         }
 
+        /// <summary>A running timer redrawn in a partial update keeps its timeout on its element,
+        /// where the script of a disabled timer clears it.</summary>
+        [Fact]
+        public void Timer_PartialUpdateKeepsItsTimeoutOnItsElement()
+        {
+            AppProbe LApp = AppProbe.For(Browser.brIE);
+            LApp.IsPartialUpdate = true;
+            TimerProbe LTimer = new TimerProbe("TimerA");
+            Component40Context LContext = ContextFor(LTimer, LApp);
+
+            LTimer.Render(LContext);
+
+            Assert.StartsWith("document.getElementById('" + LTimer.HTMLName + "').timeoutId = setTimeout(", InternalText(LContext, "updateInitCode"));
+        }
+
         /// <summary>A script event item made again from its property values, as the designer
         /// does, keeps its event and code.</summary>
         [Fact]
