@@ -30,6 +30,12 @@ namespace Torrerix.Intraweb
 		}
 
 		
+		public override bool CanConvertTo(ITypeDescriptorContext AContext, Type AType)
+		{
+			return ( !AType.Equals(typeof(InstanceDescriptor)) && base.CanConvertTo(AContext, AType) );
+		}
+
+		
 		public override bool GetPropertiesSupported(ITypeDescriptorContext context)
 		{
 			return  true;

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.Design.Serialization;
 using System.Data;
 using System.Drawing;
 using System.Globalization;
@@ -145,6 +146,20 @@ namespace Backend.Tests.Framework.Lib
 
             Assert.Equal("Holiday", LCell.DateInformation[0]);
             LCell.Dispose();
+        }
+
+        /// <summary>The web font converter makes each conversion it claims, as the designer asks
+        /// before it writes a font to code.</summary>
+        [Fact]
+        public void WebFontConverter_MakesEachConversionItClaims()
+        {
+            WebFontConverter LConverter = new WebFontConverter();
+
+            foreach (Type LType in new[] { typeof(string), typeof(InstanceDescriptor) })
+            {
+                if (LConverter.CanConvertTo(LType))
+                    Assert.NotNull(LConverter.ConvertTo(new WebFont(), LType));
+            }
         }
 
         /// <summary>A component that is freed tells the objects that asked to be told.</summary>
