@@ -405,6 +405,16 @@ namespace Torrerix.Intraweb
 		{
 			return new ScriptEventsItem(APropertyValues["Event"] as string, (APropertyValues["EventCode"] as TDotNetStringList).Text);
 		}
+
+		public override object ConvertTo(ITypeDescriptorContext AContext, System.Globalization.CultureInfo ACultureInfo, object AObject, Type AType)
+		{
+			ScriptEventsItem LItem = AObject as ScriptEventsItem;
+			if (LItem != null && AType.Equals(typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor)))
+			{
+				return new System.ComponentModel.Design.Serialization.InstanceDescriptor(typeof(ScriptEventsItem).GetConstructor(new Type[] { typeof(string), typeof(string) }), new object[] { LItem.Event, LItem.EventCode.Text });
+			}
+			return base.ConvertTo(AContext, ACultureInfo, AObject, AType);
+		}
 		public class ScriptEventsItemConverterClassFactory : ExpandableObjectConvertor.ExpandableObjectConvertorClass
 		{
 			public static ScriptEventsItemConverter.ScriptEventsItemConverterClassFactory SharedFactory = new ScriptEventsItemConverter.ScriptEventsItemConverterClassFactory();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.ComponentModel.Design.Serialization;
 using System.Reflection;
 using System.Runtime.Serialization;
 using Torrerix.Intraweb;
@@ -103,8 +104,8 @@ namespace Backend.Tests.Framework.Lib
             Assert.StartsWith("document.getElementById('" + LTimer.HTMLName + "').timeoutId = setTimeout(", InternalText(LContext, "updateInitCode"));
         }
 
-        /// <summary>A script event item made again from its property values, as the designer
-        /// does, keeps its event and code.</summary>
+        /// <summary>A script event item made again from its property values, or from the instance
+        /// descriptor the designer writes to code, keeps its event and code.</summary>
         [Fact]
         public void ScriptEventsItem_IsMadeAgainWithItsEventAndCode()
         {
@@ -116,9 +117,11 @@ namespace Backend.Tests.Framework.Lib
             LValues["EventCode"] = LCode;
 
             ScriptEventsItem LItem = (ScriptEventsItem)LConverter.CreateInstance(null, LValues);
+            ScriptEventsItem LCopy = (ScriptEventsItem)((InstanceDescriptor)LConverter.ConvertTo(LItem, typeof(InstanceDescriptor))).Invoke();
 
             Assert.Equal("onclick", LItem.Event);
-            Assert.Equal(LCode.Text, LItem.EventCode.Text);
+            Assert.Equal("onclick", LCopy.Event);
+            Assert.Equal(LCode.Text, LCopy.EventCode.Text);
         }
 
         /// <summary>A region on a form layout sets its own left border width and left margin in two
