@@ -786,7 +786,7 @@ namespace Torrerix.Intraweb
                 list.Add(string.Concat(StringDecryptor.DecryptString("", 1072236270), Units.SWSystem.iif(Units.Global.GServerController.Description, Units.Global.GServerController.Description, StringDecryptor.DecryptString("", 785257739))));
                 for (int index = 0; index <= list.Count - 1; index++)
                 {
-                    str = SysUtils.StringReplace(str, string.Concat(StringDecryptor.DecryptString("", 1750867365), list[index], StringDecryptor.DecryptString("", 1325300371)), list.get_Values(list[index]), TReplaceFlags.rfReplaceAll | TReplaceFlags.rfIgnoreCase);
+                    str = SysUtils.StringReplace(str, string.Concat(StringDecryptor.DecryptString("", 1750867365), list.GetName(index), StringDecryptor.DecryptString("", 1325300371)), list.get_ValueFromIndex(index), TReplaceFlags.rfReplaceAll | TReplaceFlags.rfIgnoreCase);
                 }
                 if (!(AException is EDeviceNotSupported) && (!(AException is EUnknownBrowserException) || ((EUnknownBrowserException) AException).SupportsJS))
                 {
