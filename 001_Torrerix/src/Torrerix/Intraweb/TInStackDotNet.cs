@@ -526,9 +526,7 @@ namespace Torrerix.Intraweb
             try
             {
                 result = ASocket.Accept();
-                System.Net.EndPoint sa = result.RemoteEndPoint;
-                VIP = ((System.Net.IPEndPoint)(object)sa).Address.ToString();
-                VPort = ((System.Net.IPEndPoint)(object)sa).Port;
+                GetPeerName(result, ref VIP, ref VPort);
                 return result;
             }
             catch (Exception E1)
